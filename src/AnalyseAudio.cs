@@ -1,0 +1,325 @@
+using System;
+using System.Globalization;
+using System.Text;
+using System.Xml;
+using System.Net;
+using System.IO; 
+using System.Windows.Forms; //Pour utilisé Application.DoEvents(); 
+using MusicBrainz; // http://musicbrainz.org/doc/MusicBrainz_API/Results/Track
+
+
+
+namespace MyDuneMusic
+
+{
+    // <summary>
+    // Analyse les piste audio
+    // </summary> 
+    class AnalyseAudio
+    {
+
+        // <summary>
+        // Reconnaitre un fichier audio
+        // </summary> 
+        public static Info.File AnalyseFichierAudio(string PathFichierAudio, int Duration, double ScoreMini=0.75)
+        {
+
+            Info.File NewFile = new Info.File();
+            NewFile = new Info.File();
+            try
+            {
+                // Deplace le fichier audio  
+                System.IO.File.Copy(PathFichierAudio, Init.FolderCache+"\\input"+PathFichierAudio.Substring(PathFichierAudio.LastIndexOf(".")), true);                
+
+                // Calcul des lignes de commandes
+                string ArgsFfmpeg = "-i \"" + Init.FolderCache + "\\input" + PathFichierAudio.Substring(PathFichierAudio.LastIndexOf(".")) + "\" -acodec pcm_s16le \"" + Init.FolderCache + "\\output.wav\" -y";
+                string ArgsFpcalc = "\"" + Init.FolderCache + "\\output.wav\"";
+                // Pending window messages are processed between the blocking steps so the
+                // interface keeps redrawing.
+                Application.DoEvents();
+
+                // Calcul du nouveau fichier audio
+                System.Diagnostics.Process Pressrun = new System.Diagnostics.Process();
+                Pressrun.EnableRaisingEvents = true;
+                Pressrun.StartInfo.FileName = Application.StartupPath + "\\ffmpeg";
+                Pressrun.StartInfo.Arguments = ArgsFfmpeg;
+                Pressrun.StartInfo.UseShellExecute = false;
+                Pressrun.StartInfo.CreateNoWindow = true;
+                Pressrun.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                Pressrun.Start();
+                // fpcalc reads output.wav, so it must not start until ffmpeg has finished writing
+                // it.
+                Pressrun.WaitForExit();
+                Application.DoEvents();
+
+                // récupère le resultat
+                string Resultat;
+                using (System.Diagnostics.Process Fpcalc = new System.Diagnostics.Process())
+                {
+                    Fpcalc.StartInfo.FileName = Application.StartupPath + "\\fpcalc";
+                    Fpcalc.StartInfo.Arguments = ArgsFpcalc;
+                    Fpcalc.StartInfo.UseShellExecute = false;
+                    Fpcalc.StartInfo.CreateNoWindow = true;
+                    Fpcalc.StartInfo.RedirectStandardOutput = true;
+                    Fpcalc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                    Fpcalc.Start();
+                    // Read standard output to the end before waiting, since a child process that
+                    // fills the redirected pipe would block and WaitForExit would never return.
+                    Resultat = Fpcalc.StandardOutput.ReadToEnd();
+                    Fpcalc.WaitForExit();
+                }
+                Application.DoEvents();
+
+                // Supprime les fichiers temporaires
+                try
+                {
+                  // Failures to delete are ignored. The next run overwrites both files anyway,
+                  // because the copy overwrites and ffmpeg is called with -y.
+                  System.IO.File.Delete(Init.FolderCache + @"\output.wav");
+                  System.IO.File.Delete(Init.FolderCache + @"\input" + PathFichierAudio.Substring(PathFichierAudio.LastIndexOf(".")));
+                }
+                catch {}
+
+                string[] Lignes = null;
+                FingerPrint fp = new FingerPrint();
+
+                if (Resultat != "")
+                {
+                    Lignes = Resultat.Split(new string[] {"\r\n"},StringSplitOptions.None);
+                }
+
+                if ( Lignes != null )
+                {
+                    // Exactly four pieces are expected, such as three CRLF-terminated lines plus
+                    // the empty remainder after the last one; piece 1 carries DURATION= and piece
+                    // 2 carries FINGERPRINT=. Any other shape leaves fp at its defaults, so no
+                    // lookup is made.
+                    if (Lignes.Length == 4)
+                    {
+                        // 9 and 12 are the lengths of "DURATION=" and "FINGERPRINT=". Text that is
+                        // not an integer makes int.Parse throw, which the outer catch turns into
+                        // an empty result.
+                        fp.Duration = int.Parse(Lignes[1].Substring(Lignes[1].IndexOf("DURATION=") +9));
+                        fp.Print = Lignes[2].Substring(Lignes[2].IndexOf("FINGERPRINT=") + + 12);
+                    }
+                }
+
+                // fp.Duration only decides whether to search; the lookup sends the caller's
+                // Duration, not the length measured by fpcalc.
+                if (fp.Print != "" &  !(fp.Duration == 0))
+                {
+                    // On recherche 
+                    NewFile = Find_acoustid(fp,Duration,ScoreMini);
+                }
+
+                Application.DoEvents();
+            }
+            catch {}
+            // Any failure along the chain returns a File with default fields: null strings and a
+            // score of 0.
+            return NewFile;
+        }
+
+
+        // <summary>
+        // Recherche un fingerprint via acoustid
+        // </summary> 
+        static Info.File Find_acoustid(FingerPrint LeFingerPrint, int Duration,double ScoreMini = 0.75)
+        {
+            Info.File NewFile = new Info.File();
+
+            // Charge le fichier reponse de recheche acoustid 
+            XmlDocument DocXML = new XmlDocument();
+            string ClientID = "YOUR_ACOUSTID_CLIENT_KEY";
+            // The fingerprint is appended as printed by fpcalc. The meta values request the
+            // recordings and releases read below.
+            string Url = "http://api.acoustid.org/v2/lookup?client=" + ClientID + "&format=xml&meta=recordings+releases+compress&duration=" + Duration.ToString() + "&fingerprint=" + LeFingerPrint.Print + "";
+            string XmlString = "";
+
+            try
+            {
+                using( WebClient wb = new WebClient() )
+                {
+                    // Detecte le proxy
+                    IWebProxy proxy = wb.Proxy;
+                    if (proxy != null )
+                    {
+                        // The proxy is given the current Windows user's credentials.
+                        proxy.Credentials =  CredentialCache.DefaultNetworkCredentials;
+                        wb.Credentials = CredentialCache.DefaultNetworkCredentials;
+                    }
+
+                    // On charge la reponse au format xml
+                    wb.Proxy = WebRequest.DefaultWebProxy;
+                    wb.Encoding =  Encoding.UTF8;
+                    XmlString = wb.DownloadString(Url);
+                    wb.Dispose();
+                }
+            }
+            catch {}
+            // A failed download leaves the string empty, so LoadXml throws; the exception is not
+            // caught here and reaches the caller.
+            DocXML.LoadXml(XmlString); 
+
+            // Statut de la réponse
+            XmlNode Status;
+            Status = DocXML.SelectSingleNode("//response/status");
+
+            if( Status != null)
+            {
+                // Reponse OK
+                if (Status.InnerText == "ok")
+                {
+                    // Recherche du score maxi
+                    double MaxScore = 0d;
+                    // -1 means no result carried a score.
+                    int num_MaxScore = -1;
+
+                    // Boucle  sur les resultats
+                    XmlNodeList ResultXML = DocXML.SelectNodes("//response/results/result");
+                    if( ResultXML != null)
+                    {
+                        for ( int ResultNum=0; ResultNum < ResultXML.Count;ResultNum++ )
+                        {
+                            // Cherche le score
+                            XmlNode ElementScore = ResultXML[ResultNum].SelectSingleNode("score");
+                            if( ElementScore != null )
+                            {
+                                // The invariant culture reads the score with a dot as the decimal
+                                // separator whatever the machine's regional settings.
+                                double ScoreMusique = double.Parse(ElementScore.InnerText, CultureInfo.InvariantCulture);
+                                // Strictly greater: on equal scores the first result is kept, and
+                                // a score of 0 is never chosen.
+                                if ( ScoreMusique > MaxScore )
+                                {
+                                    MaxScore = ScoreMusique;
+                                    num_MaxScore = ResultNum;
+                                }
+                            }
+                        }
+                    }
+
+                    // Score max > score mini
+                    if (num_MaxScore > -1 & MaxScore > ScoreMini)
+                    {
+                        // Recherche dans recordings/recording le plus proche de Duration
+                        int DureeMini = 999;
+                        // Starting the minimum at 999 means a recording whose length differs by
+                        // 999 or more is never picked; on equal gaps the earliest recording is
+                        // kept.
+                        int num_recordings = -1;
+
+                        XmlNodeList ResulArtistXML = ResultXML[num_MaxScore].SelectNodes("recordings/recording");
+                        for ( int recordingNum=0; recordingNum < ResulArtistXML.Count;recordingNum++ )
+                        {
+                            XmlNode Dureerecording = ResulArtistXML[recordingNum].SelectSingleNode("duration");
+                            if( Dureerecording != null )
+                            {
+                                int ThisDuree = int.Parse(Dureerecording.InnerText);
+                                // Absolute gap, e.g. Duration 240 and recording 236 give 4.
+                                int Diff = Duration-ThisDuree;
+                                if (Diff < 0) {Diff = -Diff;}
+
+                                if (Diff < DureeMini)
+                                {
+                                    // Plus proche.
+                                    DureeMini = Diff;
+                                    num_recordings = recordingNum;
+                                }
+                            }
+                        }
+
+                        // If no recording has a usable duration, every field stays empty and
+                        // ScoreFingerPrint stays 0, even though the score passed.
+                        if (num_recordings > -1 )
+                        {
+                            // On déclare un nœud XML depuis la répertoire le plus proche
+                            XmlNode xnoeudrecording = ResulArtistXML[num_recordings];
+                            if ( ! (xnoeudrecording == null))
+                            {
+                                // On recherche des artistes
+                                XmlNodeList LesArtistes = xnoeudrecording.SelectNodes("artists");
+                                if ( ! (LesArtistes == null ))
+                                {
+                                    for (int i = 0; i < LesArtistes.Count; i++)
+                                    {
+                                        XmlNode ArtistName = LesArtistes[i].SelectSingleNode("artist/name");
+                                        if (ArtistName != null)
+                                        {
+                                            // The array grows to i+1, so an artists entry without
+                                            // a name leaves a null slot, e.g. a nameless first
+                                            // entry and a named second give a null then the name.
+                                            System.Array.Resize(ref NewFile.Performers,i+1);
+                                            NewFile.Performers[NewFile.Performers.Length-1] = ArtistName.InnerText;
+                                        }
+
+                                        XmlNode mbid = LesArtistes[i].SelectSingleNode("artist/id");
+                                        // The artist id is kept only when there is exactly one
+                                        // artists node; with several, MusicBrainzArtistId stays
+                                        // null.
+                                        if ( LesArtistes.Count==1)
+                                        {
+                                            NewFile.MusicBrainzArtistId = mbid.InnerText;
+                                        }
+                                    }
+                                }
+
+                                // On cherche le titre
+                                XmlNode TitleTrack = xnoeudrecording.SelectSingleNode("title");
+                                if (TitleTrack != null)
+                                {
+                                    NewFile.Track = TitleTrack.InnerText;
+                                }
+
+                                // On cherche l'id de la musique
+                                XmlNode Musicid = xnoeudrecording.SelectSingleNode("id");
+                                if (Musicid != null)
+                                {
+                                    NewFile.MusicBrainzTrackId = Musicid.InnerText;
+                                }
+
+                                // Le score du Fingerprint
+                                NewFile.ScoreFingerPrint = MaxScore; // ex. 0.974291503429413 ==> 97%
+
+                                // On recherche dans recordings/recording/releases .. titre et albumID
+                                XmlNodeList Lesreleases = xnoeudrecording.SelectNodes("releases");
+                                if ( ! (Lesreleases == null))
+                                {
+                                    for (int i = 0; i < Lesreleases.Count; i++)
+                                    {
+                                        XmlNode AlbumName = Lesreleases[i].SelectSingleNode("release/title");
+                                        if (AlbumName != null)
+                                        {
+                                            // Each release overwrites Album, so the last release
+                                            // with a title wins.
+                                            NewFile.Album = AlbumName.InnerText;
+                                        }
+
+                                        XmlNode mbid = Lesreleases[i].SelectSingleNode("release/id");
+                                        // As for artists, the release id is kept only when there
+                                        // is a single releases node.
+                                        if (Lesreleases.Count == 1)
+                                        {
+                                            NewFile.MusicBrainzReleaseId = mbid.InnerText;
+                                        }
+                                    }
+                                }
+                            }
+                        } // Les recording
+                    }
+                }
+            }
+            return NewFile;
+        }
+
+        /// <summary>
+        /// A default FingerPrint has a null Print and a Duration of 0.
+        /// </summary>
+        private struct FingerPrint
+        {
+           public int Duration;
+           public string Print;
+        }
+
+    }
+}
