@@ -5,7 +5,6 @@ using System.Xml;
 using System.Net;
 using System.IO; 
 using System.Windows.Forms; //Pour utilisé Application.DoEvents(); 
-using MusicBrainz; // http://musicbrainz.org/doc/MusicBrainz_API/Results/Track
 
 
 

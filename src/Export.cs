@@ -2197,7 +2197,7 @@ namespace MyDuneMusic
 
                 //
                 // GENRES.DIR
-                DuneFolder.Item Item = null;
+                DuneFolder.Item Item = default(DuneFolder.Item);
                 
 
                 // Create Menu of all Characters of Genres...

@@ -1,5 +1,5 @@
 using System;
-using MyDuneMusic.Info;
+using static MyDuneMusic.Info;
 
 namespace MyDuneMusic
 {

@@ -1,4 +1,4 @@
-using MyDuneMusic.Tools;
+using static MyDuneMusic.Tools;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -31,8 +31,8 @@ namespace MyDuneMusic
             // Loading runs on Shown so the window is painted before the slow image loads start.
             this.Shown += new System.EventHandler(this.LoadInfos);
 
-            Tools.Tools.CreateDirectories(TempoWallpaperPerso);
-            Tools.Tools.CreateDirectories(TempoPortraitPerso);
+            Tools.CreateDirectories(TempoWallpaperPerso);
+            Tools.CreateDirectories(TempoPortraitPerso);
         }
 
         private void LoadInfos(Object sender, EventArgs e)
@@ -422,7 +422,7 @@ namespace MyDuneMusic
                         // 12-character "htbackdrops:" prefix. For example, "htbackdrops:x" becomes
                         // FolderCacheWallPapper\ValideFileName("x"). It matches the selected item
                         // only when this equals the Tag.
-                        fileNameWallPaperToLoad = Init.FolderCacheWallPapper + "\\" + Tools.Tools.ValideFileName(fileNameWallPaperToLoad.Substring(12));
+                        fileNameWallPaperToLoad = Init.FolderCacheWallPapper + "\\" + Tools.ValideFileName(fileNameWallPaperToLoad.Substring(12));
                     }
 
                     if (fileNameWallPaperToLoad == fileNameWallPaperSelected)

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Drawing;
 using System.IO;
-using SL.DuneApiCodePack;
 
 namespace MyDuneMusic
 {

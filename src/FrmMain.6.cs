@@ -1,11 +1,9 @@
 using System.Collections;
-using Dune;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Resources;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using DiscogsNet;
 
 namespace MyDuneMusic
 {

@@ -101,7 +101,7 @@ namespace MyDuneMusic
                         // still read.
                         if (((tags.TagTypes & TagTypes.Id3v2) == TagTypes.Id3v2) && (!aFile.Compilation))
                         {
-                            var Id3v2tag = new TagLib.Id3v2.Tag(tags, 0);
+                            var Id3v2tag = new TagLib.Id3v2.Tag(tags, 0, ReadStyle.Average);
                             aFile.Compilation = Id3v2tag.IsCompilation;
                         }
                     }

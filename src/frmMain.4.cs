@@ -6,8 +6,6 @@ using System.Drawing.Imaging;
 using System.Resources;
 using System.Threading;
 using Microsoft.Win32;
-using MusicBrainz;
-using DiscogsAPI.DTO;
 
 namespace MyDuneMusic
 {
