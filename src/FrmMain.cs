@@ -10,6 +10,167 @@ namespace MyDuneMusic
 {
     public partial class FrmMain : System.Windows.Forms.Form
     {
+        // Temporary background of the page previewed; never null
+        private System.Drawing.Image BackgroundTempo;
+        private System.Drawing.Image[] IconsMenuTempo;
+        // Template parts being edited, and guards while their controls are loaded
+        private Templates._AreaItems AreaItemsEnCours;
+        private Templates._Info LesInfosEnCours;
+        private bool UpdateEditTemplateAreaItemsEncours;
+        private bool UpdateEditTemplateNameInfoEnCours;
+        private bool InfoAreaEdit;
+        private bool ChargingTreeviewInfo;
+        // Scan counters and the artist shown in the scan window
+        private int nbNewArtist, nbNewAlbum, nbNewTrack, nbNewFile;
+        private string mbidArtistImageInfo = "";
+        private FrmInfoExport InfosWindow;
+        private System.Drawing.Image ImageDonation;
+        private bool DonationIn;
+        // Extensions of the files the scan reads
+        private static readonly string[] ExtensionsAudio = { ".mp3", ".flac", ".ogg", ".m4a", ".aac", ".wma", ".wav", ".ape", ".mpc", ".wv", ".opus", ".aif", ".aiff" };
+
+        public FrmMain()
+        {
+            InitializeComponent();
+            Init.InfoDuringEdit = true;
+
+            // Both are disposed without a null check before being replaced
+            pictureBoxPreview.BackgroundImage = new Bitmap(1920, 1080);
+            BackgroundTempo = new Bitmap(1920, 1080);
+            treeViewInfo.TreeViewNodeSorter = new NodeSorter();
+
+            // Current template of the settings
+            Templates.TemplateEnCours.Name = Configs.ReadNode("Template").Value;
+            Templates.TemplateEnCours.Path = System.IO.Path.Combine(Init.FolderTemplates, Templates.TemplateEnCours.Name);
+            Templates.ReadTemplate();
+            Templates.AutoSave = Configs.ReadNode("TemplateAutoSave").Value == "True";
+
+            // Loads the database, which ChargeTreeviewInfo does not
+            BaseDeDonnees.FindAllGenres();
+        }
+
+        private void FrmMain_Load(object sender, EventArgs e)
+        {
+            ChargeTreeviewInfo();
+            TreeNode[] Node = treeViewInfo.Nodes.Find("Menu", true);
+            if (Node.Length > 0) treeViewInfo.SelectedNode = Node[0];
+        }
+
+        private void scanToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Init.InfoDuringEdit = false;
+            Enabled = false;
+            this.scanExportToolStripMenuScanAndExport.Enabled = false;
+            this.exportToolStripMenuItem.Enabled = false;
+            this.scanToolStripMenuItem.Enabled = false;
+            Refresh();
+            Application.DoEvents();
+
+            if (Scanne())
+            {
+                ChargeTreeviewInfo();
+                TreeNode[] Node = treeViewInfo.Nodes.Find("Menu", true);
+                if (Node.Length > 0) treeViewInfo.SelectedNode = Node[0];
+            }
+
+            this.scanExportToolStripMenuScanAndExport.Enabled = true;
+            this.exportToolStripMenuItem.Enabled = true;
+            this.scanToolStripMenuItem.Enabled = true;
+            Enabled = true;
+            Focus();
+            Export.DoJob = false;
+            Init.InfoDuringEdit = true;
+        }
+
+        /// <summary>
+        /// Scans the music folders of the settings ("MusicFolders", UNC paths separated by ";")
+        /// into the database. Cancel in the window stops it and the job (Export.DoJob). Returns
+        /// true when a folder was found.
+        /// </summary>
+        private bool Scanne()
+        {
+            bool ScanFait = false;
+            nbNewArtist = 0;
+            nbNewAlbum = 0;
+            nbNewTrack = 0;
+            nbNewFile = 0;
+            mbidArtistImageInfo = "";
+            Export.DoJob = true;
+
+            InfosWindow = new FrmInfoExport();
+            InfosWindow.label1.Text = "Scanning...";
+            InfosWindow.Show();
+            RefreshInfoScan(default(Info.Artist));
+
+            string[] Dossiers = (Configs.ReadNode("MusicFolders").Value ?? "").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            InfosWindow.progressBar1.Maximum = Math.Max(1, Dossiers.Length);
+            for (int i = 0; i < Dossiers.Length && !InfosWindow.Cancelled; i++)
+            {
+                string Dossier = Dossiers[i].Trim();
+                if (!Directory.Exists(Dossier)) continue;
+                ScanFait = true;
+                InfosWindow.labelProgressBar1.Text = "Folder " + (i + 1) + "/" + Dossiers.Length + ": " + Dossier;
+                InfosWindow.progressBar1.Value = i + 1;
+
+                string[] LesFichiers = Directory.GetFiles(Dossier, "*.*", SearchOption.AllDirectories);
+                InfosWindow.progressBar2.Maximum = Math.Max(1, LesFichiers.Length);
+                for (int j = 0; j < LesFichiers.Length && !InfosWindow.Cancelled; j++)
+                {
+                    if (Array.IndexOf(ExtensionsAudio, Path.GetExtension(LesFichiers[j]).ToLower()) >= 0)
+                    {
+                        // The analysis splits paths on "\\" (UNC server, folder)
+                        AnalyseFichiers(LesFichiers[j].Replace('/', '\\'), Path.GetFileNameWithoutExtension(LesFichiers[j]));
+                    }
+                    InfosWindow.progressBar2.Value = j + 1;
+                    Application.DoEvents();
+                }
+            }
+            if (InfosWindow.Cancelled) Export.DoJob = false;
+
+            // AnalyseFichiers does not save
+            BaseDeDonnees.Sauve_DB_Music();
+            BaseDeDonneesExploitation.ResetCache();
+            InfosWindow.Hide();
+            InfosWindow.Dispose();
+            return ScanFait;
+        }
+
+        /// <summary>
+        /// Shows the scan counters, and the artist's picture when it is not the one shown.
+        /// </summary>
+        private void RefreshInfoScan(Info.Artist artist)
+        {
+            InfosWindow.labelProgressBar2.Text = "New: " + nbNewArtist + " artists, " + nbNewAlbum + " albums, " + nbNewTrack + " tracks, " + nbNewFile + " files";
+            if (artist.mbid != null && artist.image != null && artist.mbid != mbidArtistImageInfo)
+            {
+                try
+                {
+                    // Cached as <mbid>.jpg, downloaded on a miss
+                    System.Drawing.Image image = null;
+                    string Cache = Init.FolderCacheArtist + "\\" + artist.mbid + ".jpg";
+                    if (Fichiers.Exists2(Cache))
+                    {
+                        image = System.Drawing.Image.FromFile(Cache);
+                    }
+                    else
+                    {
+                        image = Download.DownloadImage(artist.image, artist.Name);
+                        image.Save(Cache, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    }
+                    System.Drawing.Image Ancienne = InfosWindow.pictureBoxInfo.BackgroundImage;
+                    InfosWindow.pictureBoxInfo.BackgroundImage = image;
+                    InfosWindow.pictureBoxInfo.Visible = true;
+                    if (Ancienne != null) Ancienne.Dispose();
+                    mbidArtistImageInfo = artist.mbid;
+                }
+                catch
+                {
+                }
+            }
+            InfosWindow.Refresh();
+            Application.DoEvents();
+        }
+
         private void AnalyseFichiers(String Fichier, String NomFichier)
         {
 
