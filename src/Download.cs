@@ -81,7 +81,7 @@ namespace MyDuneMusic
                             client.Dispose();
                             // The copy is taken so the file lock held by the first Bitmap is
                             // released before the file is deleted.
-                            Image imgDownload2 = new Bitmap(Init.FolderCache + "\\dummy.jpg");
+                            Image imgDownload2 = new Bitmap(Fichiers.CheminLocal(Init.FolderCache + "\\dummy.jpg"));
                             imgDownload = new Bitmap(imgDownload2);
                             imgDownload2.Dispose();
                             File.Delete(Init.FolderCache + "\\dummy.jpg");
@@ -101,7 +101,7 @@ namespace MyDuneMusic
                     {
                         try
                         {
-                            imgDownload = Bitmap.FromFile(path);
+                            imgDownload = Bitmap.FromFile(Fichiers.CheminLocal(path));
                         }
                         catch
                         {
@@ -185,7 +185,7 @@ namespace MyDuneMusic
                             }
                             client.CancelAsync();
                             client.Dispose();
-                            Image imgDownload3 = new Bitmap(Init.FolderCache + "\\dummy.jpg");
+                            Image imgDownload3 = new Bitmap(Fichiers.CheminLocal(Init.FolderCache + "\\dummy.jpg"));
                             imgDownload2 = new Bitmap(imgDownload3);
                             imgDownload3.Dispose();
                             File.Delete(Init.FolderCache + "\\dummy.jpg");
@@ -304,7 +304,7 @@ namespace MyDuneMusic
                         {
                             // Saved as JPEG whatever format was downloaded, so the file written
                             // here matches its .jpg name.
-                            imgDownload.Save(cachePath + "\\" + Nom + ".jpg", ImageFormat.Jpeg);
+                            imgDownload.Save(Fichiers.CheminLocal(cachePath + "\\" + Nom + ".jpg"), ImageFormat.Jpeg);
                             return (cachePath + "\\" + Nom + ".jpg");
                         }
                         catch

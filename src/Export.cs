@@ -159,21 +159,21 @@ namespace MyDuneMusic
                 Tools.CreateDirectories(FolderCacheExport_Artists);
                 {
                     string FileName = FolderCacheExport_Artists + @"\" + Templates.Menu_Artist.Icon;
-                    System.Drawing.Image imgToResize = new Bitmap(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist.Icon);
+                    System.Drawing.Image imgToResize = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist.Icon));
                     // The section icon is resized to the largest icon its own area allows and
                     // saved as PNG under its template name.
                     Image imgToExport = Dessin.RetailleImage(imgToResize, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Artist.area));
-                    imgToExport.Save(FileName, ImageFormat.Png);
+                    imgToExport.Save(Fichiers.CheminLocal(FileName), ImageFormat.Png);
                     imgToResize.Dispose();
                     imgToExport.Dispose();
 
                     // Create an Icon for a Child Menu
-                    System.Drawing.Image imgToResize1 = System.Drawing.Image.FromFile(FileName);
+                    System.Drawing.Image imgToResize1 = System.Drawing.Image.FromFile(Fichiers.CheminLocal(FileName));
                     // Stamps the template's Empty.png onto the resized section icon; letter
                     // entries with an empty menu point at this file. The icon is reloaded from
                     // disk because imgToExport has already been disposed.
-                    System.Drawing.Image imgToExport1 = Dessin.StampOnImage(imgToResize1, System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "Empty.png"), 1, 1);
-                    imgToExport1.Save(FolderCacheExport_Artists + @"\Empty.png", ImageFormat.Png);
+                    System.Drawing.Image imgToExport1 = Dessin.StampOnImage(imgToResize1, System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Empty.png")), 1, 1);
+                    imgToExport1.Save(Fichiers.CheminLocal(FolderCacheExport_Artists + @"\Empty.png"), ImageFormat.Png);
                     imgToExport1.Dispose();
                     imgToResize1.Dispose();
                 }
@@ -186,16 +186,16 @@ namespace MyDuneMusic
                 Tools.CreateDirectories(FolderCacheExport_Albums);
                 {
                     string FileName = FolderCacheExport_Albums + @"\" + Templates.Menu_Album.Icon;
-                    System.Drawing.Image imgToResize = new Bitmap(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon);
+                    System.Drawing.Image imgToResize = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon));
                     Image imgToExport = Dessin.RetailleImage(imgToResize, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Album.area));
-                    imgToExport.Save(FileName, ImageFormat.Png);
+                    imgToExport.Save(Fichiers.CheminLocal(FileName), ImageFormat.Png);
                     imgToResize.Dispose();
                     imgToExport.Dispose();
 
                     // Create an Icon for a Child Menu
-                    System.Drawing.Image imgToResize1 = System.Drawing.Image.FromFile(FileName);
-                    System.Drawing.Image imgToExport1 = Dessin.StampOnImage(imgToResize1, System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "Empty.png"), 1, 1);
-                    imgToExport1.Save(FolderCacheExport_Albums + @"\Empty.png", ImageFormat.Png);
+                    System.Drawing.Image imgToResize1 = System.Drawing.Image.FromFile(Fichiers.CheminLocal(FileName));
+                    System.Drawing.Image imgToExport1 = Dessin.StampOnImage(imgToResize1, System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Empty.png")), 1, 1);
+                    imgToExport1.Save(Fichiers.CheminLocal(FolderCacheExport_Albums + @"\Empty.png"), ImageFormat.Png);
                     imgToExport1.Dispose();
                     imgToResize1.Dispose();
                 }
@@ -208,17 +208,17 @@ namespace MyDuneMusic
                 Tools.CreateDirectories(FolderCacheExport_Compilations);
                 {
                     string FileName = FolderCacheExport_Compilations + @"\" + Templates.Menu_Compilation.Icon;
-                    System.Drawing.Image imgToResize = new Bitmap(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon);
+                    System.Drawing.Image imgToResize = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon));
                     Image imgToExport = Dessin.RetailleImage(imgToResize, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Compilation.area));
 
-                    imgToExport.Save(FileName, ImageFormat.Png);
+                    imgToExport.Save(Fichiers.CheminLocal(FileName), ImageFormat.Png);
                     imgToExport.Dispose();
                     imgToResize.Dispose();
 
                     // Create an Icon for a Child Menu
-                    System.Drawing.Image imgToResize1 = System.Drawing.Image.FromFile(FileName);
-                    System.Drawing.Image imgToExport1 = Dessin.StampOnImage(imgToResize1, System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "Empty.png"), 1, 1);
-                    imgToExport1.Save(FolderCacheExport_Compilations + @"\Empty.png", ImageFormat.Png);
+                    System.Drawing.Image imgToResize1 = System.Drawing.Image.FromFile(Fichiers.CheminLocal(FileName));
+                    System.Drawing.Image imgToExport1 = Dessin.StampOnImage(imgToResize1, System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Empty.png")), 1, 1);
+                    imgToExport1.Save(Fichiers.CheminLocal(FolderCacheExport_Compilations + @"\Empty.png"), ImageFormat.Png);
                     imgToExport1.Dispose();
                     imgToResize1.Dispose();
                 }
@@ -272,7 +272,7 @@ namespace MyDuneMusic
                 System.Drawing.Image ImageMyDuneHDMusic = new Bitmap(MyDuneMusic.Properties.Resources.MyDuneHDMusic);
                 // The main menu icon is a fixed 80x80 PNG in the cache root, referenced by the
                 // relative name below.
-                Dessin.RetailleImage(ImageMyDuneHDMusic, 80, 80).Save(Init.FolderCacheExport + @"\" + "MyDuneMusic.png", ImageFormat.Png);
+                Dessin.RetailleImage(ImageMyDuneHDMusic, 80, 80).Save(Fichiers.CheminLocal(Init.FolderCacheExport + @"\" + "MyDuneMusic.png"), ImageFormat.Png);
                 DuneMainMenu._icon_path = "MyDuneMusic.png";
 
                 // Print a favorite icon on the dialog box.
@@ -286,13 +286,13 @@ namespace MyDuneMusic
                     // root copy is sized for the main menu area and is the one the main menu item
                     // shows.
                     string FileName = Init.FolderCacheExport + @"\" + Templates.Menu_Artist.Icon;
-                    System.Drawing.Image imgToResize = new Bitmap(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist.Icon);
+                    System.Drawing.Image imgToResize = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist.Icon));
                     Image imgToExport = Dessin.RetailleImage(imgToResize, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                    imgToExport.Save(FileName, ImageFormat.Png);
+                    imgToExport.Save(Fichiers.CheminLocal(FileName), ImageFormat.Png);
                     imgToExport.Dispose();
                     imgToResize.Dispose();
                 }
-                System.Drawing.Image CurrentImageWallPaper = new Bitmap(Templates.TemplateEnCours.Path + @"\" + Templates.Main.background);
+                System.Drawing.Image CurrentImageWallPaper = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Main.background));
                 if (Init.Beta)
                 {
                     System.Drawing.Image beta = new Bitmap(MyDuneMusic.Properties.Resources.beta);
@@ -304,7 +304,7 @@ namespace MyDuneMusic
                 System.Drawing.Image wall_paperHDMainMenu = Dessin.StampOnImage(CurrentImageWallPaper, ImageMyDuneHDMusic, 60, 60);
                 // Saved under the template's background name so that _background_path, set above,
                 // finds it in the cache root.
-                wall_paperHDMainMenu.Save(Init.FolderCacheExport + @"\" + Templates.Main.background, jgpEncoder, myEncoderParameters);
+                wall_paperHDMainMenu.Save(Fichiers.CheminLocal(Init.FolderCacheExport + @"\" + Templates.Main.background), jgpEncoder, myEncoderParameters);
                 wall_paperHDMainMenu.Dispose();
 
                 ImageMyDuneHDMusic.Dispose();
@@ -338,9 +338,9 @@ namespace MyDuneMusic
                 // Add Menu Albums to Main Menu
                 {
                     string FileName = Init.FolderCacheExport + @"\" + Templates.Menu_Album.Icon;
-                    System.Drawing.Image imgToResize = new Bitmap(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon);
+                    System.Drawing.Image imgToResize = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon));
                     Image imgToExport = Dessin.RetailleImage(imgToResize, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                    imgToExport.Save(FileName, ImageFormat.Png);
+                    imgToExport.Save(Fichiers.CheminLocal(FileName), ImageFormat.Png);
                     imgToExport.Dispose();
                     imgToResize.Dispose();
                 }
@@ -357,9 +357,9 @@ namespace MyDuneMusic
                 // Add Menu Compilation to Main Menu
                 {
                     string FileName = Init.FolderCacheExport + @"\" + Templates.Menu_Compilation.Icon;
-                    System.Drawing.Image imgToResize = new Bitmap(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon);
+                    System.Drawing.Image imgToResize = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon));
                     Image imgToExport = Dessin.RetailleImage(imgToResize, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                    imgToExport.Save(FileName, ImageFormat.Png);
+                    imgToExport.Save(Fichiers.CheminLocal(FileName), ImageFormat.Png);
                     imgToExport.Dispose();
                     imgToResize.Dispose();
                 }
@@ -375,9 +375,9 @@ namespace MyDuneMusic
                 // Add Menu Genres to Main Menu
                 {
                     string FileName = Init.FolderCacheExport + @"\" + Templates.Menu_Genres.Icon;
-                    System.Drawing.Image imgToResize = new Bitmap(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Genres.Icon);
+                    System.Drawing.Image imgToResize = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Genres.Icon));
                     Image imgToExport = Dessin.RetailleImage(imgToResize, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                    imgToExport.Save(FileName, ImageFormat.Png);
+                    imgToExport.Save(Fichiers.CheminLocal(FileName), ImageFormat.Png);
                     imgToExport.Dispose();
                     imgToResize.Dispose();
                 }
@@ -575,7 +575,7 @@ namespace MyDuneMusic
                 if (!Fichiers.Exists2(FolderCacheExport_Artists + @"\" + Templates.Menu_Artist.background))
                 {
                     System.Drawing.Image wallpaper = Dessin.ImageFileToFullHD(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist.background);
-                    wallpaper.Save(FolderCacheExport_Artists + @"\" + Templates.Menu_Artist.background, jgpEncoder, myEncoderParameters);
+                    wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Artists + @"\" + Templates.Menu_Artist.background), jgpEncoder, myEncoderParameters);
                     wallpaper.Dispose();
                 }
 
@@ -618,7 +618,7 @@ namespace MyDuneMusic
                     if (!Fichiers.Exists2(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Artist_Level2.background))
                     {
                         System.Drawing.Image wallpaper = Dessin.ImageFileToFullHD(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist_Level2.background);
-                        wallpaper.Save(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Artist_Level2.background, jgpEncoder, myEncoderParameters);
+                        wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Artist_Level2.background), jgpEncoder, myEncoderParameters);
                         wallpaper.Dispose();
                     }
                     if (Mompxav.Value == "True")
@@ -629,7 +629,7 @@ namespace MyDuneMusic
                         if (!Fichiers.Exists2(FolderCacheExport_Artists + @"\All.dir" + @"\" + Templates.Menu_Artist_Level2.background))
                         {
                             System.Drawing.Image wallpaper = Dessin.ImageFileToFullHD(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist_Level2.background);
-                            wallpaper.Save(FolderCacheExport_Artists + @"\All.dir" + @"\" + Templates.Menu_Artist_Level2.background, jgpEncoder, myEncoderParameters);
+                            wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Artists + @"\All.dir" + @"\" + Templates.Menu_Artist_Level2.background), jgpEncoder, myEncoderParameters);
                             wallpaper.Dispose();
                         }
                     }
@@ -694,7 +694,7 @@ namespace MyDuneMusic
                             {
                                 try
                                 {
-                                    img = System.Drawing.Image.FromFile(image);
+                                    img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(image));
                                 }
                                 catch
                                 {
@@ -710,7 +710,7 @@ namespace MyDuneMusic
                                 {
                                     try
                                     {
-                                        img.Save(image, jgpEncoder, myEncoderParameters);
+                                        img.Save(Fichiers.CheminLocal(image), jgpEncoder, myEncoderParameters);
                                     }
                                     catch
                                     {
@@ -724,7 +724,7 @@ namespace MyDuneMusic
                             // the info wallpaper below depend on that.
                             if (img == null)
                             {
-                                img = System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist.Icon);
+                                img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Artist.Icon));
                             }
                             if (img != null)
                             {
@@ -742,7 +742,7 @@ namespace MyDuneMusic
                                     Bitmap bimp = new Bitmap(ImageResized);
                                     Image imgRotate = Dessin.rotateImage(bimp, angle);
                                     
-                                    imgRotate.Save(FinalFileName, ImageFormat.Png);
+                                    imgRotate.Save(Fichiers.CheminLocal(FinalFileName), ImageFormat.Png);
                                     ImageResized.Dispose();
                                     bimp.Dispose();
                                     imgRotate.Dispose();
@@ -818,7 +818,7 @@ namespace MyDuneMusic
                                     wallpaperath = Dessin.DefaultWallpaper();
                                 }
 
-                                System.Drawing.Image ImageFond = System.Drawing.Image.FromFile(wallpaperath);
+                                System.Drawing.Image ImageFond = System.Drawing.Image.FromFile(Fichiers.CheminLocal(wallpaperath));
                                 // Draws the artist name and bio over the backdrop together with
                                 // the thumbnail. The result is cached under
                                 // FolderCacheWallPapperArtists by mbid and copied as the folder's
@@ -828,7 +828,7 @@ namespace MyDuneMusic
                                 ImageFond.Dispose();
                                 ImageFond = null;
 
-                                WallpaperGenere.Save(Init.FolderCacheWallPapperArtists + @"\" + colAlphaA[iArtist].mbid + ".jpg", jgpEncoder, myEncoderParameters);
+                                WallpaperGenere.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + @"\" + colAlphaA[iArtist].mbid + ".jpg"), jgpEncoder, myEncoderParameters);
 
                                 Fichiers.CopyIfNew(Init.FolderCacheWallPapperArtists + @"\" + colAlphaA[iArtist].mbid + ".jpg", FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\background.jpg");
                                 WallpaperGenere.Dispose();
@@ -880,7 +880,7 @@ namespace MyDuneMusic
                                             {
                                                 try
                                                 {
-                                                    img = System.Drawing.Image.FromFile(image);
+                                                    img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(image));
                                                 }
                                                 catch
                                                 {
@@ -897,7 +897,7 @@ namespace MyDuneMusic
                                             {
                                                 try
                                                 {
-                                                    img.Save(image, jgpEncoder, myEncoderParameters);
+                                                    img.Save(Fichiers.CheminLocal(image), jgpEncoder, myEncoderParameters);
                                                 }
                                                 catch
                                                 {
@@ -912,11 +912,11 @@ namespace MyDuneMusic
                                         {
                                                 if (ArrayArtistsAlbums[iAlbum].Compilation)
                                                 {
-                                                    img = System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon);
+                                                    img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon));
                                                 }
                                                 else
                                                 {
-                                                    img = System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon);
+                                                    img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon));
                                                 }
                                         }
                                         if (img != null)
@@ -924,7 +924,7 @@ namespace MyDuneMusic
                                             if (!Fichiers.Exists2(FinalFileName))
                                             {
                                                 img = Dessin.RetailleImage(img, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.ArtistInfo.area_item));
-                                                img.Save(FinalFileName, ImageFormat.Png);
+                                                img.Save(Fichiers.CheminLocal(FinalFileName), ImageFormat.Png);
                                             }
 
                                             if (img != null)
@@ -971,9 +971,9 @@ namespace MyDuneMusic
                                             Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png", DateTimeLastWallPaperForMenu_Artist_Level2);
                                             if (!Fichiers.Exists2(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png"))
                                             {
-                                                System.Drawing.Image ImageSong = Dessin.RetailleImage(System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "Song.png"),
+                                                System.Drawing.Image ImageSong = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Song.png")),
                                                                                                                         Dessin.CalculateSizeMaxIconForOneTemplate(Templates.ArtistInfo.area_item));
-                                                ImageSong.Save(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png", ImageFormat.Png);
+                                                ImageSong.Save(Fichiers.CheminLocal(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png"), ImageFormat.Png);
                                                 ImageSong.Dispose();
                                             }
                                             Item = new DuneFolder.Item("Song.png");
@@ -1025,7 +1025,7 @@ namespace MyDuneMusic
 
                                                         imgHD = Dessin.ImageFileToFullHD(wallpaperDest);
 
-                                                        imgHD.Save(NewImport, jgpEncoder, myEncoderParameters);
+                                                        imgHD.Save(Fichiers.CheminLocal(NewImport), jgpEncoder, myEncoderParameters);
                                                         imgHD.Dispose();
                                                     }
                                                 }
@@ -1047,9 +1047,9 @@ namespace MyDuneMusic
                                 Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png", DateTimeLastWallPaperForMenu_Artist_Level2);
                                 if (!Fichiers.Exists2(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png"))
                                 {
-                                    System.Drawing.Image ImagePlayList = Dessin.RetailleImage(System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "PlayList.png"),
+                                    System.Drawing.Image ImagePlayList = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "PlayList.png")),
                                                                                                 Dessin.CalculateSizeMaxIconForOneTemplate(Templates.ArtistInfo.area_item));
-                                    ImagePlayList.Save(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png", ImageFormat.Png);
+                                    ImagePlayList.Save(Fichiers.CheminLocal(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png"), ImageFormat.Png);
                                     ImagePlayList.Dispose();
                                 }
 
@@ -1126,7 +1126,7 @@ namespace MyDuneMusic
                             // The letter thumbnail is 1.2 times the section's largest icon size,
                             // truncated to int: a maximum of 150 gives 180.
                             System.Drawing.Image ImageFinalResized = Dessin.RetailleImage(FinalImage, (int)(Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Artist.area) * 1.2) );
-                            ImageFinalResized.Save(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                            ImageFinalResized.Save(Fichiers.CheminLocal(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".png"), System.Drawing.Imaging.ImageFormat.Png);
                             ImageFinalResized.Dispose();
                             FinalImage.Dispose();
                         }
@@ -1223,7 +1223,7 @@ namespace MyDuneMusic
                 if (!Fichiers.Exists2(FolderCacheExport_Albums + @"\" + Templates.Menu_Album.background))
                 {
                     System.Drawing.Image wallpaper = Dessin.ImageFileToFullHD(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.background);
-                    wallpaper.Save(FolderCacheExport_Albums + @"\" + Templates.Menu_Album.background, jgpEncoder, myEncoderParameters);
+                    wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Albums + @"\" + Templates.Menu_Album.background), jgpEncoder, myEncoderParameters);
                     wallpaper.Dispose();
                 }
 
@@ -1242,7 +1242,7 @@ namespace MyDuneMusic
                     if (!Fichiers.Exists2(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Album_Level2.background))
                     {
                         System.Drawing.Image wallpaper = Dessin.ImageFileToFullHD(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album_Level2.background);
-                        wallpaper.Save(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Album_Level2.background, jgpEncoder, myEncoderParameters);
+                        wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Album_Level2.background), jgpEncoder, myEncoderParameters);
                         wallpaper.Dispose();
                     }
 
@@ -1303,7 +1303,7 @@ namespace MyDuneMusic
                             {
                                 try
                                 {
-                                    img = System.Drawing.Image.FromFile(image);
+                                    img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(image));
                                 }
                                 catch
                                 {
@@ -1319,7 +1319,7 @@ namespace MyDuneMusic
                                 {
                                     try
                                     {
-                                        img.Save(image, jgpEncoder, myEncoderParameters);
+                                        img.Save(Fichiers.CheminLocal(image), jgpEncoder, myEncoderParameters);
                                     }
                                     catch
                                     {
@@ -1333,7 +1333,7 @@ namespace MyDuneMusic
                             // No jpeg... we take the default image...
                             if (img == null)
                             {
-                                img = System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon);
+                                img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon));
                             }
                             if (img != null)
                             {
@@ -1347,7 +1347,7 @@ namespace MyDuneMusic
                                     Bitmap bimp = new Bitmap(ImageResized);
                                     Image imgRotate = Dessin.rotateImage(bimp, angle);
 
-                                    imgRotate.Save(FinalFileName, ImageFormat.Png);
+                                    imgRotate.Save(Fichiers.CheminLocal(FinalFileName), ImageFormat.Png);
 
                                     ImageResized.Dispose();
                                     bimp.Dispose();
@@ -1425,7 +1425,7 @@ namespace MyDuneMusic
                                 {
                                     try
                                     {
-                                        img = System.Drawing.Image.FromFile(image);
+                                        img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(image));
                                     }
                                     catch
                                     {
@@ -1441,7 +1441,7 @@ namespace MyDuneMusic
                                     {
                                         try
                                         {
-                                            img.Save(image, jgpEncoder, myEncoderParameters);
+                                            img.Save(Fichiers.CheminLocal(image), jgpEncoder, myEncoderParameters);
                                         }
                                         catch
                                         {
@@ -1453,7 +1453,7 @@ namespace MyDuneMusic
                                 // no jpeg found? use a jpg by default
                                 if (img == null)
                                 {
-                                    img = System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon);
+                                    img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Album.Icon));
                                 }
 
                                 if (wallpaperath == null)
@@ -1461,14 +1461,14 @@ namespace MyDuneMusic
                                     wallpaperath = Dessin.DefaultWallpaper();
                                 }
                                                     
-                                System.Drawing.Image ImageFond1 = System.Drawing.Image.FromFile(wallpaperath);
+                                System.Drawing.Image ImageFond1 = System.Drawing.Image.FromFile(Fichiers.CheminLocal(wallpaperath));
                                 // Draws the title and summary over the backdrop together with the
                                 // cover. The result is cached under FolderCacheWallPapperAlbums by
                                 // mbid and copied as background.jpg.
                                 System.Drawing.Image WallpaperGenere1 = Dessin.GenereBackground_Infos(Templates.AlbumInfo, ImageFond1, img, colAlphaA[iArtist].Title, colAlphaA[iArtist].summary);
                                 ImageFond1.Dispose();
                                 ImageFond1 = null;
-                                WallpaperGenere1.Save(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg", jgpEncoder, myEncoderParameters);
+                                WallpaperGenere1.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg"), jgpEncoder, myEncoderParameters);
 
                                 Fichiers.CopyIfNew(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg", FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\background.jpg");
 
@@ -1504,9 +1504,9 @@ namespace MyDuneMusic
                                             Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png", DateTimeLastWallPaperForAlbumInfo);
                                             if (!Fichiers.Exists2(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png"))
                                             {
-                                                System.Drawing.Image ImageSong = Dessin.RetailleImage(System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "Song.png"),
+                                                System.Drawing.Image ImageSong = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Song.png")),
                                                                                                                         Dessin.CalculateSizeMaxIconForOneTemplate(Templates.AlbumInfo.area_item));
-                                                ImageSong.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png", ImageFormat.Png);
+                                                ImageSong.Save(Fichiers.CheminLocal(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png"), ImageFormat.Png);
                                                 ImageSong.Dispose();
                                             }
 
@@ -1563,7 +1563,7 @@ namespace MyDuneMusic
 
                                                         imgHD = Dessin.ImageFileToFullHD(wallpaperDest);
 
-                                                        imgHD.Save(NewExport, jgpEncoder, myEncoderParameters);
+                                                        imgHD.Save(Fichiers.CheminLocal(NewExport), jgpEncoder, myEncoderParameters);
                                                         imgHD.Dispose();
                                                     }
                                                 }
@@ -1583,9 +1583,9 @@ namespace MyDuneMusic
                                 Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png", DateTimeLastWallPaperForAlbumInfo);
                                 if (!Fichiers.Exists2(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png"))
                                 {
-                                    System.Drawing.Image ImagePlayList = Dessin.RetailleImage(System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "PlayList.png"),
+                                    System.Drawing.Image ImagePlayList = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "PlayList.png")),
                                                                                                 Dessin.CalculateSizeMaxIconForOneTemplate(Templates.AlbumInfo.area_item));
-                                    ImagePlayList.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png", ImageFormat.Png);
+                                    ImagePlayList.Save(Fichiers.CheminLocal(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png"), ImageFormat.Png);
                                     ImagePlayList.Dispose();
                                 }
 
@@ -1642,7 +1642,7 @@ namespace MyDuneMusic
                         else
                         {
                             System.Drawing.Image ImageFinalResized = Dessin.RetailleImage(FinalImage, (int)(Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Album.area) * 1.2));
-                            ImageFinalResized.Save(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                            ImageFinalResized.Save(Fichiers.CheminLocal(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".png"), System.Drawing.Imaging.ImageFormat.Png);
                             ImageFinalResized.Dispose();
                             FinalImage.Dispose();
                         }
@@ -1727,7 +1727,7 @@ namespace MyDuneMusic
                 if (!Fichiers.Exists2(FolderCacheExport_Compilations + @"\" + Templates.Menu_Compilation.background))
                 {
                     System.Drawing.Image wallpaper = Dessin.ImageFileToFullHD(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.background);
-                    wallpaper.Save(FolderCacheExport_Compilations + @"\" + Templates.Menu_Compilation.background, jgpEncoder, myEncoderParameters);
+                    wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Compilations + @"\" + Templates.Menu_Compilation.background), jgpEncoder, myEncoderParameters);
                     wallpaper.Dispose();
                 }
 
@@ -1746,7 +1746,7 @@ namespace MyDuneMusic
                     if (!Fichiers.Exists2(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Compilation_Level2.background))
                     {
                         System.Drawing.Image wallpaper = Dessin.ImageFileToFullHD(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation_Level2.background);
-                        wallpaper.Save(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Compilation_Level2.background, jgpEncoder, myEncoderParameters);
+                        wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Compilation_Level2.background), jgpEncoder, myEncoderParameters);
                         wallpaper.Dispose();
                     }
 
@@ -1802,7 +1802,7 @@ namespace MyDuneMusic
                             {
                                 try
                                 {
-                                    img = System.Drawing.Image.FromFile(image);
+                                    img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(image));
                                 }
                                 catch
                                 {
@@ -1818,7 +1818,7 @@ namespace MyDuneMusic
                                 {
                                     try
                                     {
-                                        img.Save(image, jgpEncoder, myEncoderParameters);
+                                        img.Save(Fichiers.CheminLocal(image), jgpEncoder, myEncoderParameters);
                                     }
                                     catch
                                     {
@@ -1833,7 +1833,7 @@ namespace MyDuneMusic
                             // No jpeg... we take the default image...
                             if (img == null)
                             {
-                                img = System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon);
+                                img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon));
                             }
                             if (img != null)
                             {
@@ -1845,7 +1845,7 @@ namespace MyDuneMusic
                                     int angle = r.Next(-10, 10);
                                     Bitmap bimp = new Bitmap(ImageResized);
                                     Image imgRotate = Dessin.rotateImage(bimp, angle);
-                                    imgRotate.Save(FinalFileName, ImageFormat.Png);
+                                    imgRotate.Save(Fichiers.CheminLocal(FinalFileName), ImageFormat.Png);
                                     ImageResized.Dispose();
                                     bimp.Dispose();
                                     imgRotate.Dispose();
@@ -1920,7 +1920,7 @@ namespace MyDuneMusic
                                 {
                                     try
                                     {
-                                        img = System.Drawing.Image.FromFile(image);
+                                        img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(image));
                                     }
                                     catch
                                     {
@@ -1936,7 +1936,7 @@ namespace MyDuneMusic
                                     {
                                         try
                                         {
-                                            img.Save(image, jgpEncoder, myEncoderParameters);
+                                            img.Save(Fichiers.CheminLocal(image), jgpEncoder, myEncoderParameters);
                                         }
                                         catch
                                         {
@@ -1949,13 +1949,13 @@ namespace MyDuneMusic
                                 // no jpeg found? use a jpg by default
                                 if (img == null)
                                 {
-                                    img = System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon);
+                                    img = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Compilation.Icon));
                                 }
-                                System.Drawing.Image ImageFond = System.Drawing.Image.FromFile(wallpaperath);
+                                System.Drawing.Image ImageFond = System.Drawing.Image.FromFile(Fichiers.CheminLocal(wallpaperath));
                                 System.Drawing.Image WallpaperGenere = Dessin.GenereBackground_Infos(Templates.CompilationInfo, ImageFond, img, colAlphaA[iComp].Title, colAlphaA[iComp].summary);
                                 ImageFond.Dispose();
                                 ImageFond = null;
-                                WallpaperGenere.Save(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iComp].mbid + ".jpg", jgpEncoder, myEncoderParameters);
+                                WallpaperGenere.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iComp].mbid + ".jpg"), jgpEncoder, myEncoderParameters);
 
                                 Fichiers.CopyIfNew(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iComp].mbid + ".jpg", FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\background.jpg");
 
@@ -1992,9 +1992,9 @@ namespace MyDuneMusic
                                             Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "Song.png", DateTimeLastWallPaperForCompilationInfo);
                                             if (!Fichiers.Exists2(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "Song.png"))
                                             {
-                                                System.Drawing.Image ImageSong = Dessin.RetailleImage(System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "Song.png"),
+                                                System.Drawing.Image ImageSong = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Song.png")),
                                                                                                                         Dessin.CalculateSizeMaxIconForOneTemplate(Templates.CompilationInfo.area_item));
-                                                ImageSong.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "Song.png", ImageFormat.Png);
+                                                ImageSong.Save(Fichiers.CheminLocal(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "Song.png"), ImageFormat.Png);
                                                 ImageSong.Dispose();
                                             }
 
@@ -2044,7 +2044,7 @@ namespace MyDuneMusic
 
                                                         imgHD = Dessin.ImageFileToFullHD(wallpaperDest);
 
-                                                        imgHD.Save(NewExport, jgpEncoder, myEncoderParameters);
+                                                        imgHD.Save(Fichiers.CheminLocal(NewExport), jgpEncoder, myEncoderParameters);
                                                         imgHD.Dispose();
                                                     }
                                                 }
@@ -2064,9 +2064,9 @@ namespace MyDuneMusic
                                 Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "PlayList.png", DateTimeLastWallPaperForCompilationInfo);
                                 if (!Fichiers.Exists2(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "PlayList.png"))
                                 {
-                                    System.Drawing.Image ImagePlayList = Dessin.RetailleImage(System.Drawing.Image.FromFile(Templates.TemplateEnCours.Path + @"\" + "PlayList.png"),
+                                    System.Drawing.Image ImagePlayList = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "PlayList.png")),
                                                                                                 Dessin.CalculateSizeMaxIconForOneTemplate(Templates.CompilationInfo.area_item));
-                                    ImagePlayList.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "PlayList.png", ImageFormat.Png);
+                                    ImagePlayList.Save(Fichiers.CheminLocal(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "PlayList.png"), ImageFormat.Png);
                                     ImagePlayList.Dispose();
                                 }
 
@@ -2122,7 +2122,7 @@ namespace MyDuneMusic
                         else
                         {
                             System.Drawing.Image ImageFinalResized = Dessin.RetailleImage(FinalImage, (int)(Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Compilation.area) * 1.2));
-                            ImageFinalResized.Save(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                            ImageFinalResized.Save(Fichiers.CheminLocal(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".png"), System.Drawing.Imaging.ImageFormat.Png);
                             ImageFinalResized.Dispose();
                             FinalImage.Dispose();
                         }
@@ -2191,7 +2191,7 @@ namespace MyDuneMusic
                 if (!Fichiers.Exists2(FolderCacheExport_Genres + @"\" + Templates.Menu_Genres.background))
                 {
                     System.Drawing.Image wallpaper = Dessin.ImageFileToFullHD(Templates.TemplateEnCours.Path + @"\" + Templates.Menu_Genres.background);
-                    wallpaper.Save(FolderCacheExport_Genres + @"\" + Templates.Menu_Genres.background, jgpEncoder, myEncoderParameters);
+                    wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Genres + @"\" + Templates.Menu_Genres.background), jgpEncoder, myEncoderParameters);
                     wallpaper.Dispose();
                 }
 
@@ -2372,10 +2372,10 @@ namespace MyDuneMusic
                                             Fichiers.DeleteFileIfOlderThan(FolderCacheExport_Genres1 + @"\" + BigArtistList[iAlbum1].mbid + ".png", DateTimeLastWallPaperForMenu_Genres_Level2);
                                             if (Fichiers.Exists2(Init.FolderCacheWallPapperArtists + @"\" + BigArtistList[iAlbum1].mbid + ".jpg") && !Fichiers.Exists2( FolderCacheExport_Genres1 + @"\" + BigArtistList[iAlbum1].mbid + ".png"))
                                             {
-                                                System.Drawing.Image ImageFond = new Bitmap(Init.FolderCacheWallPapperArtists + @"\" + BigArtistList[iAlbum1].mbid + ".jpg");
+                                                System.Drawing.Image ImageFond = new Bitmap(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + @"\" + BigArtistList[iAlbum1].mbid + ".jpg"));
                                                 System.Drawing.Image ImageWithFramework = Dessin.AddFrameworkToImage(ImageFond, Templates.Menu_Genres_Level2.framework);
                                                 System.Drawing.Image ImageWithFrameworkResized = Dessin.RetailleImage(ImageWithFramework, Dessin.CalculateIconForOneTemplate(Templates.Menu_Genres_Level2.area));
-                                                ImageWithFrameworkResized.Save(FolderCacheExport_Genres1 + @"\" + BigArtistList[iAlbum1].mbid + ".png", ImageFormat.Png);
+                                                ImageWithFrameworkResized.Save(Fichiers.CheminLocal(FolderCacheExport_Genres1 + @"\" + BigArtistList[iAlbum1].mbid + ".png"), ImageFormat.Png);
                                                 ImageWithFramework.Dispose();
                                                 System.Windows.Forms.Application.DoEvents();
                                                 ImageWithFrameworkResized.Dispose();
@@ -2417,7 +2417,7 @@ namespace MyDuneMusic
                             // one, and from the built-in logo otherwise.
                             if (System.IO.File.Exists(Templates.TemplateEnCours.Path + @"\IconsGenres\" + "default.png"))
                             {
-                                MyDuneMusicIcon = new Bitmap(Templates.TemplateEnCours.Path + @"\IconsGenres\" + "default.png");
+                                MyDuneMusicIcon = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\IconsGenres\" + "default.png"));
                             }
                             else
                             {
@@ -2425,7 +2425,7 @@ namespace MyDuneMusic
                             }
 
                             System.Drawing.Image GreatMyDuneMusicIcon = Dessin.RetailleImage(MyDuneMusicIcon, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Genres.area));
-                            GreatMyDuneMusicIcon.Save(FolderCacheExport_Genres + @"\" + FichierJpg1, ImageFormat.Png);
+                            GreatMyDuneMusicIcon.Save(Fichiers.CheminLocal(FolderCacheExport_Genres + @"\" + FichierJpg1), ImageFormat.Png);
 
                             MyDuneMusicIcon.Dispose();
                             GreatMyDuneMusicIcon.Dispose();
@@ -2439,9 +2439,9 @@ namespace MyDuneMusic
 
                                 if (!Fichiers.Exists2(FolderCacheExport_Genres + @"\" + FichierJpg1))
                                 {
-                                    System.Drawing.Image MyIconMyDuneMusic = new Bitmap(Templates.TemplateEnCours.Path + @"\IconsGenres\" + Tools.ValideFileName(colGenres[i].Genre.ToLower()) + ".png");
+                                    System.Drawing.Image MyIconMyDuneMusic = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\IconsGenres\" + Tools.ValideFileName(colGenres[i].Genre.ToLower()) + ".png"));
                                     System.Drawing.Image MyIconResized = Dessin.RetailleImage(MyIconMyDuneMusic, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Genres.area));
-                                    MyIconResized.Save(FolderCacheExport_Genres + @"\" + FichierJpg1, ImageFormat.Png);
+                                    MyIconResized.Save(Fichiers.CheminLocal(FolderCacheExport_Genres + @"\" + FichierJpg1), ImageFormat.Png);
 
                                     MyIconMyDuneMusic.Dispose();
                                     MyIconResized.Dispose();

@@ -9,6 +9,13 @@ namespace MyDuneMusic
     /// </summary>
     static class Fichiers
     {
+        // GDI+ opens image files itself, past Mono's path mapping: it is handed the path with the
+        // system's own separator. On Windows the path is unchanged.
+        public static string CheminLocal(string path)
+        {
+            return path.Replace('\\', Path.DirectorySeparatorChar);
+        }
+
         // Like File.Exists, but an empty file counts as absent; null or "" gives false
         public static bool Exists2(string path)
         {

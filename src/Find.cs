@@ -256,7 +256,7 @@ namespace MyDuneMusic
                                     // An image embedded in the audio file takes priority over
                                     // Discogs. It is cached as "<FolderCacheAlbum>\<mbid>.jpg".
                                     AlbumInfo.image[0] = Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg";
-                                    ImageInFile.Save(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                    ImageInFile.Save(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                                 }
                                 else
                                 {
@@ -278,7 +278,7 @@ namespace MyDuneMusic
                             {
                                 AlbumInfo.image = new string[1];
                                 AlbumInfo.image[0] = Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg";
-                                ImageInFile.Save(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                ImageInFile.Save(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                             }
                             else
                             {
@@ -341,7 +341,7 @@ namespace MyDuneMusic
                         {
                             AlbumInfo.image = new string[1];
                             AlbumInfo.image[0] = Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg";
-                            ImageInFile.Save(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                            ImageInFile.Save(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                         }
                         AlbumInfo.num = BaseDeDonnees.AddAlbum(AlbumInfo, ref IsNew); //save this collection of album reference from MusicBrainz to the data base
                     }
@@ -356,7 +356,7 @@ namespace MyDuneMusic
                     {
                         AlbumInfo.image = new string[1];
                         AlbumInfo.image[0] = Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg";
-                        ImageInFile.Save(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                        ImageInFile.Save(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     AlbumInfo.num = BaseDeDonnees.AddAlbum(AlbumInfo, ref IsNew); //save this album info on data base
                 }

@@ -103,7 +103,7 @@ namespace MyDuneMusic
                     this.Focus();
                     if (fileNameWallPaperToLoad != null)
                     {
-                        Image imageTempo = Image.FromFile(fileNameWallPaperToLoad);
+                        Image imageTempo = Image.FromFile(Fichiers.CheminLocal(fileNameWallPaperToLoad));
                         // The resized thumbnail is copied into a new Bitmap before the source is
                         // disposed. Image.FromFile keeps the file open until disposal, so this
                         // releases the wallpaper file.
@@ -155,7 +155,7 @@ namespace MyDuneMusic
             if (frm.PathImage != "")
             {
                 fileNameImageSelected = frm.PathImage;
-                Image imageTempo = Image.FromFile(fileNameImageSelected);
+                Image imageTempo = Image.FromFile(Fichiers.CheminLocal(fileNameImageSelected));
 
                 // The old background image is disposed before it is replaced, releasing its bitmap
                 // and any file it holds.
@@ -168,14 +168,14 @@ namespace MyDuneMusic
                 string fileNameExchange = TempoPortraitPerso + "\\" + TheAlbum.mbid + ".jpg";
                 try
                 {
-                    imageTempo.Save(fileNameExchange, System.Drawing.Imaging.ImageFormat.Jpeg); //Change to JPEG type
+                    imageTempo.Save(Fichiers.CheminLocal(fileNameExchange), System.Drawing.Imaging.ImageFormat.Jpeg); //Change to JPEG type
                 }
                 catch
                 {
                 }
                 imageTempo.Dispose(); string[] tabTempo = { fileNameExchange }; TheAlbum.image = tabTempo;
                 TheAlbum.regenre = 1;
-                pictureBoxPortrait.BackgroundImage = Image.FromFile(TheAlbum.image[0]);
+                pictureBoxPortrait.BackgroundImage = Image.FromFile(Fichiers.CheminLocal(TheAlbum.image[0]));
                 pictureBoxPortrait.Refresh(); Application.DoEvents();
             }
             frm.Close(); frm.Dispose();
@@ -196,7 +196,7 @@ namespace MyDuneMusic
             string filenameToLoad = Download.DownloadImage(TheAlbum, TheAlbum.Title);
             if (filenameToLoad != null)
             {
-                Image imageTempo = Image.FromFile(filenameToLoad);
+                Image imageTempo = Image.FromFile(Fichiers.CheminLocal(filenameToLoad));
                 // Copied into a new Bitmap so the cached file is released once imageTempo is
                 // disposed.
                 Image ImagePortrait = new Bitmap(imageTempo);
@@ -372,7 +372,7 @@ namespace MyDuneMusic
             if (openFileDialog1.FileName != "")
             {
                 String P1File = openFileDialog1.FileName;
-                Image imageTempo = Image.FromFile(P1File);
+                Image imageTempo = Image.FromFile(Fichiers.CheminLocal(P1File));
 
                 FrmImportImage frm = new FrmImportImage();
                 frm.ImportWallpaper = true;
@@ -395,7 +395,7 @@ namespace MyDuneMusic
                     {
                         Array.Resize(ref TheAlbum.wallpaper, TheAlbum.wallpaper.Length + 1);
                     }
-                    frm.ImageTempo.Save(FileNameNew, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    frm.ImageTempo.Save(Fichiers.CheminLocal(FileNameNew), System.Drawing.Imaging.ImageFormat.Jpeg);
                     TheAlbum.wallpaper[TheAlbum.wallpaper.Length - 1] = FileNameNew;
                     updateAffichageWallpaperArtist(); frm.ImageTempo.Dispose();
                 }
@@ -819,7 +819,7 @@ namespace MyDuneMusic
                             }
                             if (fileNameWallPaperToLoad!=null)
                             {
-                                Image imageTempo = Image.FromFile(fileNameWallPaperToLoad);
+                                Image imageTempo = Image.FromFile(Fichiers.CheminLocal(fileNameWallPaperToLoad));
                                 Image ImageWallPaper = new Bitmap(Dessin.RetailleImage(imageTempo, this.imageListWallpaper.ImageSize.Width));
                                 imageTempo.Dispose(); imageTempo = null;
                                 Application.DoEvents();

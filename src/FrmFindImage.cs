@@ -208,7 +208,7 @@ namespace MyDuneMusic
                 String selectedFileName = openFileDialog1.FileName;
                 // Image.FromFile keeps the file open until the image is disposed, which only
                 // happens after the import form no longer shows it.
-                System.Drawing.Image ImageSelect = System.Drawing.Image.FromFile(selectedFileName);
+                System.Drawing.Image ImageSelect = System.Drawing.Image.FromFile(Fichiers.CheminLocal(selectedFileName));
                 // Format et reduction de l'image
                 FrmImportImage FrmImport = new FrmImportImage();
                 FrmImport.pictureBoxImport.BackgroundImage = ImageSelect;
@@ -224,7 +224,7 @@ namespace MyDuneMusic
                     string PathImage = PathTempo + "\\Img" + IndexImage.ToString() + ".jpg";
                     // The full-size edited picture goes to disk; only the 200x200 copy goes into
                     // the thumbnail list.
-                    FrmImport.ImageTempo.Save(PathImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    FrmImport.ImageTempo.Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                     // Affiche image
                     imageList.Images.Add(_ImageResize);
                     litemimageArtist = new ListViewItem();
@@ -276,7 +276,7 @@ namespace MyDuneMusic
                                         string PathImage = PathTempo + "\\Img" + IndexImage.ToString()+".jpg";
                                         // Saved at full size so the chosen file is not the reduced
                                         // thumbnail.
-                                        Image1.Save(PathImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                                        Image1.Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                                         // Affiche image
                                         imageList.Images.Add(_ImageResize);
                                         litemimageArtist = new ListViewItem();
@@ -303,7 +303,7 @@ namespace MyDuneMusic
                                         this.imageList.ImageSize.Width, this.imageList.ImageSize.Height, true);
                                     // Creation path image
                                     string PathImage = PathTempo + "\\Img" + IndexImage.ToString() + ".jpg";
-                                    imagesDownload[index].Save(PathImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                                    imagesDownload[index].Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                                     imageList.Images.Add(_ImageResize);
                                     litemimageArtist = new ListViewItem();
                                     litemimageArtist.ImageIndex = IndexImage;
@@ -339,7 +339,7 @@ namespace MyDuneMusic
                                             this.imageList.ImageSize.Width, this.imageList.ImageSize.Height, true);
                                         // Creation path image
                                         string PathImage = PathTempo + "\\Img" + IndexImage.ToString() + ".jpg";
-                                        Image1.Save(PathImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                                        Image1.Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                                         // Affiche image
                                         imageList.Images.Add(_ImageResize);
                                         litemimageArtist = new ListViewItem();
@@ -365,7 +365,7 @@ namespace MyDuneMusic
                                     this.imageList.ImageSize.Width, this.imageList.ImageSize.Height, true);
                                 // Creation path image
                                 string PathImage = PathTempo + "\\Img" + IndexImage.ToString() + ".jpg";
-                                imagesDownloadAlbum[index].Save(PathImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                                imagesDownloadAlbum[index].Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                                 // Affiche image
                                 imageList.Images.Add(_ImageResize);
                                 litemimageArtist = new ListViewItem();

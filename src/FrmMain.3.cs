@@ -142,7 +142,7 @@ namespace MyDuneMusic
                             // places is reused by the others.
                             if (Fichiers.Exists2(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg"))
                             {
-                                Image btm = Image.FromFile(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg");
+                                Image btm = Image.FromFile(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg"));
                                 pictureBoxAlbum.BackgroundImage = btm;
                             }
                             else
@@ -156,7 +156,7 @@ namespace MyDuneMusic
                                         // swallowed and the picture stays empty; nothing is
                                         // retried until the track is selected again.
                                         Image btm = Download.DownloadImage(album.image, "dummy");
-                                        btm.Save(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                        btm.Save(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                                         pictureBoxAlbum.BackgroundImage = btm;
                                     }
                                     catch { }
@@ -169,7 +169,7 @@ namespace MyDuneMusic
                             // shown; no download is attempted.
                             if (Fichiers.Exists2(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg"))
                             {
-                                Image btm = Image.FromFile(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg");
+                                Image btm = Image.FromFile(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg"));
                                 pictureBoxAlbum.BackgroundImage = btm;
                             }
                         }
@@ -206,26 +206,26 @@ namespace MyDuneMusic
                         case "Menu":
                             {
                                 ln = Configs.ReadNode("ExportAllArtistInMainMenu");
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Main.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Main.background));
                                 // The setting must be exactly "True" (case matters). It adds a
                                 // fifth icon, and the artist icon then fills both of the first two
                                 // slots.
                                 if (ln.Value == "True")
                                 {
                                     IconsMenuTempo = new Image[5];
-                                    IconsMenuTempo[0] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[1] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[2] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[3] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[4] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[0] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[1] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[2] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[3] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[4] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
                                 }
                                 else
                                 {
                                     IconsMenuTempo = new Image[4];
-                                    IconsMenuTempo[0] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[1] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[2] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[3] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[0] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[1] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[2] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[3] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
                                 }
                                 Templates.QuelTemplateEdit = "Menu";
                                 AreaItemsEnCours = Templates.Main.area;
@@ -241,7 +241,7 @@ namespace MyDuneMusic
                             }
                         case "Menu\\Artists Menu":
                             {
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.background));
                                 IconsMenuTempo = null;
                                 Templates.QuelTemplateEdit = "Menu_Artist";
                                 AreaItemsEnCours = Templates.Menu_Artist.area;
@@ -253,7 +253,7 @@ namespace MyDuneMusic
                             }
                         case "Menu\\Artists Menu\\Artists":
                             {
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist_Level2.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist_Level2.background));
                                 IconsMenuTempo = null;
                                 Templates.QuelTemplateEdit = "Menu_Artist_Level2";
                                 AreaItemsEnCours = Templates.Menu_Artist_Level2.area;
@@ -265,7 +265,7 @@ namespace MyDuneMusic
                             }
                         case "Menu\\Albums Menu":
                             {
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.background));
                                 IconsMenuTempo = null;
                                 Templates.QuelTemplateEdit = "Menu_Album";
                                 AreaItemsEnCours = Templates.Menu_Album.area;
@@ -277,7 +277,7 @@ namespace MyDuneMusic
                             }
                         case "Menu\\Albums Menu\\Albums":
                             {
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album_Level2.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album_Level2.background));
                                 IconsMenuTempo = null;
                                 Templates.QuelTemplateEdit = "Menu_Album_Level2";
                                 AreaItemsEnCours = Templates.Menu_Album_Level2.area;
@@ -289,7 +289,7 @@ namespace MyDuneMusic
                             }
                         case "Menu\\Compilations Menu":
                             {
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.background));
                                 IconsMenuTempo = null;
                                 Templates.QuelTemplateEdit = "Menu_Compilation";
                                 AreaItemsEnCours = Templates.Menu_Compilation.area;
@@ -301,7 +301,7 @@ namespace MyDuneMusic
                             }
                         case "Menu\\Compilations Menu\\Compilations":
                             {
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation_Level2.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation_Level2.background));
                                 IconsMenuTempo = null;
                                 Templates.QuelTemplateEdit = "Menu_Compilation_Level2";
                                 AreaItemsEnCours = Templates.Menu_Compilation_Level2.area;
@@ -313,7 +313,7 @@ namespace MyDuneMusic
                             }
                         case "Menu\\Genres Menu":
                             {
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.background));
                                 IconsMenuTempo = null;
                                 Templates.QuelTemplateEdit = "Menu_Genres";
                                 AreaItemsEnCours = Templates.Menu_Genres.area;
@@ -325,7 +325,7 @@ namespace MyDuneMusic
                             }
                         case "Menu\\Genres Menu\\Genres":
                             {
-                                BackgroundTempo = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres_Level2.background);
+                                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres_Level2.background));
                                 IconsMenuTempo = null;
                                 Templates.QuelTemplateEdit = "Menu_Genres_Level2";
                                 AreaItemsEnCours = Templates.Menu_Genres_Level2.area;
@@ -427,16 +427,16 @@ namespace MyDuneMusic
                         // A cached file that fails to load is deleted so the next selection
                         // downloads it again. Meanwhile btmImage stays null and the template
                         // default is used.
-                        try { btmImage=Image.FromFile( strImage); } catch { File.Delete(strImage); }
+                        try { btmImage=Image.FromFile( Fichiers.CheminLocal(strImage)); } catch { File.Delete(strImage); }
                     }
                     else
                     {
                         btmImage = Download.DownloadImage(artist.image, artist.Name);
                         if (btmImage != null)
-                            btmImage.Save(strImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            btmImage.Save(Fichiers.CheminLocal(strImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     if (btmImage == null)
-                        btmImage = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.ArtistInfo.image.Default);
+                        btmImage = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.ArtistInfo.image.Default));
                     #endregion
                     #region Generation image
                     // When the chosen wallpaper path does not exist on disk, the default wallpaper
@@ -445,14 +445,14 @@ namespace MyDuneMusic
                         strWallartist = Dessin.DefaultWallpaper();
                     // img2 is disposed right after the page is composed, which releases the lock
                     // Image.FromFile holds on the wallpaper file.
-                    Image img2 = Image.FromFile(strWallartist);
+                    Image img2 = Image.FromFile(Fichiers.CheminLocal(strWallartist));
                     BackgroundTempo = Dessin.GenereBackground_Infos(Templates.ArtistInfo, img2, btmImage, artist.Name, artist.bio);
                     img2.Dispose();
                     img2 = null;
                     // The composed page is saved first and then read back from disk, so the
                     // preview always shows the cached file, whether it was just built or already
                     // existed.
-                    BackgroundTempo.Save(Init.FolderCacheWallPapperArtists + "\\" + strPath + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + "\\" + strPath + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     BackgroundTempo.Dispose();
                     btmImage.Dispose();
                     #endregion
@@ -460,13 +460,13 @@ namespace MyDuneMusic
                 // Image.FromFile keeps the cached page file locked until BackgroundTempo is
                 // disposed at the end of this block. That dispose must stay, or the next selection
                 // of this artist cannot delete the file when it is stale.
-                BackgroundTempo = Bitmap.FromFile(Init.FolderCacheWallPapperArtists + "\\" + strPath + ".jpg");
+                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + "\\" + strPath + ".jpg"));
                 // One placeholder icon is made for every grid cell, e.g. 4 columns by 3 rows gives
                 // 12 copies of the album menu icon.
                 IconsMenuTempo = new Image[Templates.ArtistInfo.area_item.num_cols * Templates.ArtistInfo.area_item.num_rows];
                 for (int i = 0; i < IconsMenuTempo.Length; i++)
                 {
-                    IconsMenuTempo[i] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.ArtistInfo.area_item));
+                    IconsMenuTempo[i] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.ArtistInfo.area_item));
                     // DoEvents keeps the window responsive while the icons are resized one by one.
                     Application.DoEvents();
                 }
@@ -548,7 +548,7 @@ namespace MyDuneMusic
                     Image btmImage=null;
                     if (Fichiers.Exists2(strImage))
                     {
-                        try { btmImage=Image.FromFile(strImage); } catch { File.Delete(strImage); }
+                        try { btmImage=Image.FromFile(Fichiers.CheminLocal(strImage)); } catch { File.Delete(strImage); }
                     }
                     else
                     {
@@ -559,32 +559,32 @@ namespace MyDuneMusic
                             // this page.
                             try
                             {
-                                btmImage.Save(strImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                                btmImage.Save(Fichiers.CheminLocal(strImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                             }
                             catch { }
                         }
                     }
                     if (btmImage == null)
-                        btmImage = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.AlbumInfo.image.Default);
+                        btmImage = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.AlbumInfo.image.Default));
                     #endregion
                     #region Generation image
                     if (!Fichiers.Exists2(strWallartist))
                         strWallartist = Dessin.DefaultWallpaper();
-                    Image img2 = Image.FromFile(strWallartist);
+                    Image img2 = Image.FromFile(Fichiers.CheminLocal(strWallartist));
                     BackgroundTempo = new Bitmap(Dessin.GenereBackground_Infos(Templates.AlbumInfo, img2, btmImage, album.Title, album.summary));
                     img2.Dispose();
                     img2 = null;
-                    BackgroundTempo.Save(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     BackgroundTempo.Dispose();
                     btmImage.Dispose();
                     #endregion
                 }
-                BackgroundTempo = Bitmap.FromFile(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg");
+                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"));
                 IconsMenuTempo = new Image[Templates.AlbumInfo.area_item.num_cols * Templates.AlbumInfo.area_item.num_rows];
                 for (int i = 0; i < IconsMenuTempo.Length; i++)
                 {
                     // Every song slot shows the template's Song.png.
-                    IconsMenuTempo[i] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\Song.png"), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.AlbumInfo.area_item));
+                    IconsMenuTempo[i] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\Song.png")), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.AlbumInfo.area_item));
                 }
                 AreaItemsEnCours = Templates.AlbumInfo.area_item;
                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
@@ -648,34 +648,34 @@ namespace MyDuneMusic
                     Image btmImage=null;
                     if (Fichiers.Exists2(strImage))
                     {
-                        try { btmImage=Image.FromFile(strImage); } catch { File.Delete(strImage); }
+                        try { btmImage=Image.FromFile(Fichiers.CheminLocal(strImage)); } catch { File.Delete(strImage); }
                     }
                     else
                     {
                         btmImage = Download.DownloadImage(album.image, album.Title);
                         if (btmImage!=null)
-                            btmImage.Save(strImage, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            btmImage.Save(Fichiers.CheminLocal(strImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     if (btmImage == null)
-                        btmImage = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + Templates.CompilationInfo.image.Default);
+                        btmImage = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.CompilationInfo.image.Default));
                     #endregion
                     #region Generation image
                     if (!Fichiers.Exists2(strWallartist))
                         strWallartist = Dessin.DefaultWallpaper();
-                    Image img2 = Image.FromFile(strWallartist);
+                    Image img2 = Image.FromFile(Fichiers.CheminLocal(strWallartist));
                     BackgroundTempo = new Bitmap( Dessin.GenereBackground_Infos(Templates.CompilationInfo, img2, btmImage, album.Title,album.summary));
                     img2.Dispose();
                     img2 = null;
-                    BackgroundTempo.Save(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     BackgroundTempo.Dispose();
                     btmImage.Dispose();
                     #endregion
                 }
-                BackgroundTempo = Bitmap.FromFile(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg");
+                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"));
                 IconsMenuTempo = new Image[Templates.CompilationInfo.area_item.num_cols * Templates.CompilationInfo.area_item.num_rows];
                 for (int i = 0; i < IconsMenuTempo.Length; i++)
                 {
-                    IconsMenuTempo[i] = Dessin.RetailleImage(Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\Song.png"), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.CompilationInfo.area_item));
+                    IconsMenuTempo[i] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\Song.png")), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.CompilationInfo.area_item));
                 }
 
                 AreaItemsEnCours = Templates.CompilationInfo.area_item;

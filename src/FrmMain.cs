@@ -150,12 +150,12 @@ namespace MyDuneMusic
                     string Cache = Init.FolderCacheArtist + "\\" + artist.mbid + ".jpg";
                     if (Fichiers.Exists2(Cache))
                     {
-                        image = System.Drawing.Image.FromFile(Cache);
+                        image = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Cache));
                     }
                     else
                     {
                         image = Download.DownloadImage(artist.image, artist.Name);
-                        image.Save(Cache, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        image.Save(Fichiers.CheminLocal(Cache), System.Drawing.Imaging.ImageFormat.Jpeg);
                     }
                     System.Drawing.Image Ancienne = InfosWindow.pictureBoxInfo.BackgroundImage;
                     InfosWindow.pictureBoxInfo.BackgroundImage = image;
@@ -432,7 +432,7 @@ namespace MyDuneMusic
                                             InfoAlbum.image[0] = Init.FolderCacheAlbum + "\\" + InfoAlbum.mbid + ".jpg";
                                             if (Fichiers.Exists2(Init.FolderCacheAlbum + "\\" + InfoAlbum.mbid + ".jpg") == false)
                                             {
-                                                InfoFile.ImageInside.Save(Init.FolderCacheAlbum + "\\" + InfoAlbum.mbid + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                                InfoFile.ImageInside.Save(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + InfoAlbum.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                                             }
                                         }
                                         else
@@ -495,7 +495,7 @@ namespace MyDuneMusic
                                     {
                                         if (Fichiers.Exists2(ImagePath) == false)
                                         {
-                                            InfoFile.ImageInside.Save(ImagePath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                                            InfoFile.ImageInside.Save(Fichiers.CheminLocal(ImagePath), System.Drawing.Imaging.ImageFormat.Jpeg);
                                         }
 
                                         InfoAlbum.image = new string[] { ImagePath };
@@ -794,13 +794,13 @@ namespace MyDuneMusic
                             // it was.
                             if (Fichiers.Exists2(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"))
                             {
-                                image8 = System.Drawing.Image.FromFile(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg");
+                                image8 = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"));
                             }
                             else
                             {
                                 image8 = Download.DownloadImage(infoArtist.image, infoArtist.Name);
 
-                                image8.Save(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg", System.Drawing.Imaging.ImageFormat.Jpeg);
+                                image8.Save(Fichiers.CheminLocal(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                             }
 
                             InfosWindow.pictureBoxInfo.BackgroundImage = image8;

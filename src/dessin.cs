@@ -28,7 +28,7 @@ namespace MyDuneMusic
             Bitmap imMaskInfoTempo = null;
             Bitmap imMaskInfoTempo2 = null;
 
-            imMaskInfo = new Bitmap(Templates.TemplateEnCours.Path + "\\" + LeTemplate.framework.Default);
+            imMaskInfo = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + LeTemplate.framework.Default));
             Image imFrame = new Bitmap(imMaskInfo.Width, imMaskInfo.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics oGraphicImage = Graphics.FromImage(imFrame);
 
@@ -44,7 +44,7 @@ namespace MyDuneMusic
 
             if (LeTemplate.framework.Mask != null)
             {
-                imMaskInfoTempo2 = new Bitmap(Templates.TemplateEnCours.Path + "\\" + LeTemplate.framework.Mask);
+                imMaskInfoTempo2 = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + LeTemplate.framework.Mask));
                 // The mask file is laid out in the frame's coordinates. Only the hole's rectangle
                 // at (x, y) is cut from it, so it lines up pixel for pixel with the resized cover.
                 imMaskInfoTempo = DecoupeMask(imMaskInfoTempo2, LeTemplate.framework.x, LeTemplate.framework.y, LeTemplate.framework.width, LeTemplate.framework.height);
@@ -118,7 +118,7 @@ namespace MyDuneMusic
             Bitmap imMaskInfoTempo = null;
             Bitmap imMaskInfoTempo2 = null;
 
-            imMaskInfo = new Bitmap(Templates.TemplateEnCours.Path + "\\" + TheFramework.Default);
+            imMaskInfo = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + TheFramework.Default));
             Image imFrame = new Bitmap(imMaskInfo.Width, imMaskInfo.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics oGraphicImage = Graphics.FromImage(imFrame);
 
@@ -134,7 +134,7 @@ namespace MyDuneMusic
 
             if (TheFramework.Mask != null)
             {
-                imMaskInfoTempo2 = new Bitmap(Templates.TemplateEnCours.Path + "\\" + TheFramework.Mask);
+                imMaskInfoTempo2 = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + TheFramework.Mask));
                 imMaskInfoTempo = DecoupeMask(imMaskInfoTempo2, TheFramework.x, TheFramework.y, TheFramework.width, TheFramework.height);
 
                 Mask.loadedImage = Image2Info;
@@ -189,7 +189,7 @@ namespace MyDuneMusic
             iLog.AddLigne("DrawImage Wallpaper");
             oGraphicImage.DrawImage(Wallpaper, 1, 1, 1920, 1080);
             iLog.AddLigne("ImMask = Bitmap.FromFile");
-            Image imMask = Bitmap.FromFile(Templates.TemplateEnCours.Path + "\\" + LeTemplate.area_info.ImageMask);
+            Image imMask = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + LeTemplate.area_info.ImageMask));
             iLog.AddLigne("DrawImage(ImMask");
             oGraphicImage.DrawImage(imMask, LeTemplate.area_info.x, LeTemplate.area_info.y, LeTemplate.area_info.width, LeTemplate.area_info.height);
             iLog.AddLigne("MakeFramework(Im_Info");
@@ -208,8 +208,8 @@ namespace MyDuneMusic
             // The font is looked up by family name among the skin's .ttf files. A name that is not
             // among them gives an index equal to Families.Length, and indexing Families with it
             // throws.
-            Font fontName = new Font(fontCollection.Families[Dessin.FindIndexFont(fontCollection, LeTemplate.name.font)], LeTemplate.name.size, LeTemplate.name.style);
-            Font fontInfo = new Font(fontCollection.Families[Dessin.FindIndexFont(fontCollection, LeTemplate.info.font)], LeTemplate.info.size, LeTemplate.info.style);
+            Font fontName = new Font(fontCollection.Families[Dessin.FindIndexFont(fontCollection, LeTemplate.name.font)].Name, LeTemplate.name.size, LeTemplate.name.style);
+            Font fontInfo = new Font(fontCollection.Families[Dessin.FindIndexFont(fontCollection, LeTemplate.info.font)].Name, LeTemplate.info.size, LeTemplate.info.style);
 
             iLog.AddLigne("Ecriture Name");
             // Greedy word wrap. Each word is appended with a leading space, so every line starts
@@ -788,7 +788,7 @@ namespace MyDuneMusic
                 {
                     try
                     {
-                        imLocalImage = new Bitmap(PathCache + "\\" + strig + ".jpg");
+                        imLocalImage = new Bitmap(Fichiers.CheminLocal(PathCache + "\\" + strig + ".jpg"));
 
                         // The longest side becomes 200 px before framing.
                         imResize = RetailleImage(imLocalImage, 200);
@@ -1013,7 +1013,7 @@ namespace MyDuneMusic
                     DefaultWallpaperPre = 0;
                 }
 
-                DefaultWallpaperPath = Templates.TemplateEnCours.Path + "\\DefaultWallpaper\\" + files[DefaultWallpaperPre];
+                DefaultWallpaperPath = files[DefaultWallpaperPre].FullName;
 
             }
             catch { }
@@ -1026,7 +1026,7 @@ namespace MyDuneMusic
         /// </summary>
         public static Image ImageFileToFullHD(string PathImage)
         {
-            System.Drawing.Image imFond = Image.FromFile(PathImage);
+            System.Drawing.Image imFond = Image.FromFile(Fichiers.CheminLocal(PathImage));
 
             Bitmap imEmpty = new Bitmap(1920, 1080, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 

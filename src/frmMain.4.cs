@@ -159,47 +159,47 @@ namespace MyDuneMusic
                         // The old preview bitmap is disposed before it is replaced, so each
                         // keystroke does not leave a GDI bitmap waiting for the finalizer.
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Main.background), Templates.Main.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Main.background)), Templates.Main.area, IconsMenuTempo, 2);
                         break;
                     case "Menu_Artist":
                         Templates.Menu_Artist.area = AreaItemsEnCours;
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.background), Templates.Menu_Artist.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.background)), Templates.Menu_Artist.area, IconsMenuTempo, 2);
                         break;
                     case "Menu_Artist_Level2":
                         Templates.Menu_Artist_Level2.area = AreaItemsEnCours;
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist_Level2.background), Templates.Menu_Artist_Level2.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist_Level2.background)), Templates.Menu_Artist_Level2.area, IconsMenuTempo, 2);
                         break;
                     case "Menu_Album":
                         Templates.Menu_Album.area = AreaItemsEnCours;
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.background), Templates.Menu_Album.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.background)), Templates.Menu_Album.area, IconsMenuTempo, 2);
                         break;
                     case "Menu_Album_Level2":
                         Templates.Menu_Album_Level2.area = AreaItemsEnCours;
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album_Level2.background), Templates.Menu_Album_Level2.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album_Level2.background)), Templates.Menu_Album_Level2.area, IconsMenuTempo, 2);
                         break;
                     case "Menu_Compilation":
                         Templates.Menu_Compilation.area = AreaItemsEnCours;
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.background), Templates.Menu_Compilation.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.background)), Templates.Menu_Compilation.area, IconsMenuTempo, 2);
                         break;
                     case "Menu_Compilation_Level2":
                         Templates.Menu_Compilation_Level2.area = AreaItemsEnCours;
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation_Level2.background), Templates.Menu_Compilation_Level2.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation_Level2.background)), Templates.Menu_Compilation_Level2.area, IconsMenuTempo, 2);
                         break;
                     case "Menu_Genres":
                         Templates.Menu_Genres.area = AreaItemsEnCours;
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.background), Templates.Menu_Genres.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.background)), Templates.Menu_Genres.area, IconsMenuTempo, 2);
                         break;
                     case "Menu_Genres_Level2":
                         Templates.Menu_Genres_Level2.area = AreaItemsEnCours;
                         pictureBoxPreview.BackgroundImage.Dispose();
-                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres_Level2.background), Templates.Menu_Genres_Level2.area, IconsMenuTempo, 2);
+                        pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres_Level2.background)), Templates.Menu_Genres_Level2.area, IconsMenuTempo, 2);
                         break;
                     case "ArtistInfo":
                         Templates.ArtistInfo.area_item = AreaItemsEnCours;
