@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using MyDuneMusic;
+using Xunit;
+
+// The program keeps its database and settings in static classes: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MyDuneMusic.Tests
+{
+    /// <summary>
+    /// The tests' data folder and the library they build through BaseDeDonnees' own calls.
+    /// </summary>
+    static class Bibliotheque
+    {
+        public static readonly string Dossier = Path.Combine(Path.GetTempPath(), "MyDuneMusicTests-" + Guid.NewGuid().ToString("N"));
+
+        // Init reads the application-data folder once, when it is first used.
+        static Bibliotheque()
+        {
+            Directory.CreateDirectory(Dossier);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Dossier);
+        }
+
+        /// <summary>
+        /// Adds an artist, its album, one track and its file, as the scan does.
+        /// </summary>
+        public static Info.Track AddSong(string artistName, string albumTitle, string title, string genre, bool compilation = false)
+        {
+            bool isNew = false;
+            Info.Artist artist = new Info.Artist { Name = artistName, mbid = "mbid-" + artistName };
+            artist.num = BaseDeDonnees.AddArtist(artist, ref isNew);
+            Info.Album album = new Info.Album { Title = albumTitle, mbid = "mbid-" + albumTitle, Compilation = compilation, artist = artist, Track = new Info.Track[0] };
+            album.num = BaseDeDonnees.AddAlbum(album, ref isNew);
+            Info.Track track = new Info.Track { Title = title, mbid = "mbid-" + title, Track_Position = 1, artist = new[] { artist }, album = album };
+            track.num = BaseDeDonnees.AddAlbum_OneTrack(track, album.num, ref isNew);
+            Info.File file = new Info.File
+            {
+                FullPath = Path.Combine(Dossier, title + ".mp3"), Format = "MPEG Audio", Duration = 180, Album = albumTitle, Track = title,
+                Track_Position = 1, DateModif = DateTime.Now, Num_Track = track.num, Performers = new[] { artistName }, Genres = new[] { genre }
+            };
+            BaseDeDonnees.AddFile(file, ref isNew);
+            BaseDeDonnees.Sauve_DB_Music();
+            return track;
+        }
+
+        public static T Control<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+        }
+    }
+}
