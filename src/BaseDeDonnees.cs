@@ -292,6 +292,7 @@ namespace MyDuneMusic
         //Retourne num de l'enregistrement
         public static int AddFile(Info.File File, ref bool New)
         {
+            BaseDeDonneesExploitation.ResetCache();
             // Returns the num of the file with this FullPath, adding the file and its album
             // artists, performers and genres when absent. Apostrophes are doubled because the path
             // is embedded in a quoted Select literal, so C:\Music\l'été.mp3 becomes
@@ -341,6 +342,7 @@ namespace MyDuneMusic
         //Retourne numero du fichier
         public static int UpdateFile(Info.File File)
         {
+            BaseDeDonneesExploitation.ResetCache();
             // The row is found by num, not by path, so the path itself may change, but a new path
             // must still be unique. Returns -1 when no row has that num.
             DataRow[] sdrMatch = BDD_Files.Tables["Files"].Select("num = " + File.num);
@@ -508,6 +510,7 @@ namespace MyDuneMusic
 
         public static void DeleteFile(string FullPath)
         {
+            BaseDeDonneesExploitation.ResetCache();
             //Recherche résultat
             DataRow[] sdrMatch = BDD_Files.Tables["Files"].Select("FullPath= '" + (FullPath ?? "").Replace("'", "''") + "'");
             if (sdrMatch.Length > 0)

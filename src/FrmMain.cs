@@ -129,7 +129,6 @@ namespace MyDuneMusic
 
             // AnalyseFichiers does not save
             BaseDeDonnees.Sauve_DB_Music();
-            BaseDeDonneesExploitation.ResetCache();
             InfosWindow.Hide();
             InfosWindow.Dispose();
             return ScanFait;
