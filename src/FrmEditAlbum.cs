@@ -22,6 +22,8 @@ namespace MyDuneMusic
         private string[] WallpaperToDelete = new string[0];
 
         public bool NewGenreDone = false;
+        // Set by Update: under Mono, Hide raises FormClosing as a user close
+        private bool okPressed = false;
 
         public FrmEditAlbum(Info.Album Album)
         {
@@ -212,8 +214,8 @@ namespace MyDuneMusic
             CleanTempoFolder();
 
             TheAlbum.mbid = null;
-            // Hidden, not closed, so FormClosing does not run. Setting mbid to null is the cancel
-            // marker left on TheAlbum.
+            // Hidden, not closed, so TheAlbum can still be read. Setting mbid to null is the
+            // cancel marker left on TheAlbum.
             this.Hide();
         }
 
@@ -233,9 +235,8 @@ namespace MyDuneMusic
 
         private void FrmEditAlbum_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Only a close by the user counts as a cancel. A close from code or from Windows
-            // shutting down keeps mbid.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // Every close but Update's counts as a cancel.
+            if (!okPressed)
             {
                 CleanTempoFolder();
 
@@ -362,6 +363,7 @@ namespace MyDuneMusic
             CleanTempoFolder();
             BaseDeDonnees.Sauve_DB_Music();
 
+            okPressed = true;
             Application.DoEvents(); this.Hide();
         }
 
@@ -705,7 +707,7 @@ namespace MyDuneMusic
             // Only "&" and spaces are escaped, as %26 and +; other characters go into the query as
             // they are. For example, "Rock & Roll" becomes "Rock+%26+Roll". The button is disabled
             // after one search.
-            System.Diagnostics.Process.Start("https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q=" + textBoxName.Text.Replace("&", "%26").Replace(" ", "+") + "+" + TempoNameArtist.Replace("&", "%26").Replace(" ", "+") + "+Wallpaper+HD");
+            Tools.OpenUrl("https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q=" + textBoxName.Text.Replace("&", "%26").Replace(" ", "+") + "+" + TempoNameArtist.Replace("&", "%26").Replace(" ", "+") + "+Wallpaper+HD");
             buttonFindWithGoogle.Enabled = false;
         }
 

@@ -20,6 +20,8 @@ namespace MyDuneMusic
         /// during loading does not set regenere.
         /// </summary>
         bool charge;
+        // Set by Update: under Mono, Hide raises FormClosing as a user close
+        bool okPressed;
 
         public FrmEditSong(Info.Track Track)
         {
@@ -117,18 +119,16 @@ namespace MyDuneMusic
             try { pictureBoxAlbum.BackgroundImage.Dispose(); }
             catch { }
 
-            // Hide does not raise FormClosing, so the null mbid for a cancel has to be set here.
-            // The form stays alive so TheTrack can still be read. The Update button leaves mbid as
-            // loaded.
+            // The null mbid marks a cancel. The form stays alive so TheTrack can still be read. The
+            // Update button leaves mbid as loaded.
             TheTrack.mbid = null;
             this.Hide();
         }
 
         private void FrmEditSong_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Only a close by the user clears mbid. Closes started from code or by Windows
-            // shutdown keep it.
-            if (e.CloseReason == CloseReason.UserClosing)
+            // Every close but Update's clears mbid.
+            if (!okPressed)
             {
                 TheTrack.mbid = null;
             }
@@ -186,6 +186,7 @@ namespace MyDuneMusic
 
             // The database is saved once, after the track and every file have been updated.
             BaseDeDonnees.Sauve_DB_Music();
+            okPressed = true;
             this.Hide();
         }
 
@@ -448,8 +449,9 @@ namespace MyDuneMusic
         private void buttonOpenInExplorer_Click(object sender, EventArgs e)
         {
             // /select with a quoted path opens the folder with the file highlighted. The quotes
-            // keep paths with spaces or commas whole.
-            System.Diagnostics.Process.Start("explorer.exe ", "/select," + '"' + listBoxFile.Items[listBoxFile.SelectedIndex].ToString() + '"');
+            // keep paths with spaces or commas whole; the path has the system's separator, since a
+            // child process gets no path mapping.
+            System.Diagnostics.Process.Start("explorer.exe", "/select," + '"' + Fichiers.CheminLocal(listBoxFile.Items[listBoxFile.SelectedIndex].ToString()) + '"');
             
         }
 

@@ -225,13 +225,13 @@ namespace MyDuneMusic
                     // The full-size edited picture goes to disk; only the 200x200 copy goes into
                     // the thumbnail list.
                     FrmImport.ImageTempo.Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
-                    // Affiche image
+                    // Affiche image. The thumbnails stay alive: under Mono the list keeps them, not
+                    // copies, and they are freed with it.
                     imageList.Images.Add(_ImageResize);
                     litemimageArtist = new ListViewItem();
                     litemimageArtist.ImageIndex = IndexImage;
                     listViewImageWallPaper.Items.Add(litemimageArtist);
                     this.listViewImageWallPaper.Refresh();
-                    _ImageResize.Dispose();
                     FrmImport.ImageTempo.Dispose();
 
                 }
@@ -284,7 +284,6 @@ namespace MyDuneMusic
                                         listViewImageWallPaper.Items.Add(litemimageArtist);
                                         this.listViewImageWallPaper.Refresh();
                                         Image1.Dispose();
-                                        _ImageResize.Dispose();
                                     }
                                 }
                             }
@@ -313,7 +312,6 @@ namespace MyDuneMusic
                                     // after the whole batch.
                                     System.Windows.Forms.Application.DoEvents();
                                     imagesDownload[index].Dispose();
-                                    _ImageResize.Dispose();
                                 }
                             }
                         }
@@ -347,7 +345,6 @@ namespace MyDuneMusic
                                         listViewImageWallPaper.Items.Add(litemimageArtist);
                                         this.listViewImageWallPaper.Refresh();
                                         Image1.Dispose();
-                                        _ImageResize.Dispose();
                                     }
                                 }
                             }
@@ -373,7 +370,6 @@ namespace MyDuneMusic
                                 listViewImageWallPaper.Items.Add(litemimageArtist);
                                 this.listViewImageWallPaper.Refresh();
                                 imagesDownloadAlbum[index].Dispose();
-                                _ImageResize.Dispose();
                             }
                         }
 
@@ -441,7 +437,7 @@ namespace MyDuneMusic
             {
                 case 0: // Image of Artist
                     //   https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q=Hybrid+Minds
-                    System.Diagnostics.Process.Start("https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q="
+                    Tools.OpenUrl("https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q="
                            + _NomRecherche.Trim().Replace("&", "%26").Replace(" ", "+"));
                     break;
                 case 1: // Image of Album
@@ -450,12 +446,12 @@ namespace MyDuneMusic
                     {
                         // Both names are joined with "+" into one query, in the same order as the
                         // album lookup.
-                        System.Diagnostics.Process.Start("https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q="
+                        Tools.OpenUrl("https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q="
                                + _Nom2.Replace("&", "%26").Replace(" ", "+") + "+" + _NomRecherche.Replace("&", "%26").Replace(" ", "+"));
                     }
                     else
                     {
-                        System.Diagnostics.Process.Start("https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q="
+                        Tools.OpenUrl("https://www.google.com/search?site=imghp&tbm=isch&source=hp&biw=1680&bih=965&q="
                                + _NomRecherche.Replace("&", "%26").Replace(" ", "+"));
                     }
                     break;

@@ -443,8 +443,8 @@ namespace MyDuneMusic
                     }
                     frmAlbumS.Dispose();
                 }
-
-                if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Compilation:") == 0)
+                // An album just made a compilation is not edited again
+                else if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Compilation:") == 0)
                 {
                     mbid = treeViewInfo.SelectedNode.Name.ToString().Replace("Compilation:", "");
                     Info.Album oldAlbum = BaseDeDonnees.FindAlbum("mbid = '" + mbid.Replace("'", "''") + "'");
@@ -734,8 +734,8 @@ namespace MyDuneMusic
                             // When the track is the only child, every node that shares the
                             // parent's Name is removed wherever it appears in the tree, not only
                             // this parent. This keeps empty album or artist copies from being left
-                            // behind.
-                            if (oldNodes[j].Parent.Nodes.Count == 1)
+                            // behind. The album the track stays in is kept: the track returns there.
+                            if (oldNodes[j].Parent.Nodes.Count == 1 && !oldNodes[j].Parent.Name.EndsWith(":" + OldAlbum.mbid))
                             {
                                 foreach (TreeNode dellogo in treeViewInfo.Nodes.Find(oldNodes[j].Parent.Name, true))
                                 {

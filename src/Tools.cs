@@ -29,6 +29,14 @@ namespace MyDuneMusic
             }
         }
 
+        // Opens an address in the web browser. Mono here opens none itself: the browser is then
+        // started by its name.
+        public static void OpenUrl(string Url)
+        {
+            try { System.Diagnostics.Process.Start(Url); }
+            catch (System.ComponentModel.Win32Exception) { System.Diagnostics.Process.Start("xdg-open", Url); }
+        }
+
         public static string GetAdressMac(string IP)
         {
             string MAc = null;

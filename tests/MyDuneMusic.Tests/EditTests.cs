@@ -1,0 +1,134 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MyDuneMusic.Tests
+{
+    public class EditTests
+    {
+        [Fact]
+        public void AnArtistIsRenamedThenMergedIntoTheArtistOfThatName()
+        {
+            Bibliotheque.AddSong("Ed Artist", "Ed Album", "Ed Song", "Pop");
+            Bibliotheque.AddSong("Ed Other", "Ed Other Album", "Ed Other Song", "Pop");
+            using (FrmMain frm = Ouvre())
+            {
+                TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
+                Edit(frm, tree.Nodes.Find("Artist:mbid-Ed Artist", true)[0], "textBoxName", d => Bibliotheque.Control<TextBox>(d, "textBoxName").Text = "Ed Renamed");
+                Assert.Equal("Ed Renamed", BaseDeDonnees.FindArtist("mbid = 'mbid-Ed Artist'").Name);
+                Assert.Equal("Ed Renamed", BaseDeDonnees.FindTrack_Artists("mbid = 'mbid-Ed Artist'").Single().Name);
+                Assert.Equal("Ed Renamed", tree.Nodes.Find("Artist:mbid-Ed Artist", true).Single().Text);
+
+                Edit(frm, tree.Nodes.Find("Artist:mbid-Ed Artist", true)[0], "textBoxName", d => Bibliotheque.Control<TextBox>(d, "textBoxName").Text = "Ed Other");
+                Assert.Empty(BaseDeDonnees.FindTrack_Artists("mbid = 'mbid-Ed Artist'"));
+                Assert.Equal(new[] { "Ed Other", "Ed Other" }, BaseDeDonnees.FindTrack_Artists("mbid = 'mbid-Ed Other'").Select(a => a.Name));
+                Assert.Empty(tree.Nodes.Find("Artist:mbid-Ed Artist", true));
+                Assert.Equal("Artist:mbid-Ed Other", tree.SelectedNode.Name);
+                Assert.Equal(new[] { "Ed Album", "Ed Other Album", "Ed Other Song", "Ed Song" }, tree.SelectedNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+        }
+
+        [Fact]
+        public void AnAlbumIsRenamedAndBecomesACompilation()
+        {
+            Bibliotheque.AddSong("Alb Artist", "Alb Album", "Alb Song", "Pop");
+            using (FrmMain frm = Ouvre())
+            {
+                TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
+                Edit(frm, tree.Nodes.Find("Album:mbid-Alb Album", true)[0], "textBoxName", d =>
+                {
+                    Bibliotheque.Control<TextBox>(d, "textBoxName").Text = "Alb Renamed";
+                    Bibliotheque.Control<RadioButton>(d, "radioButtonCompilation").Checked = true;
+                });
+                Info.Album album = BaseDeDonnees.FindAlbum("mbid = 'mbid-Alb Album'");
+                Assert.Equal("Alb Renamed", album.Title);
+                Assert.True(album.Compilation);
+                Assert.Empty(tree.Nodes.Find("Album:mbid-Alb Album", true));
+                TreeNode compilation = tree.Nodes.Find("Compilations", true)[0].Nodes["Compilation:mbid-Alb Album"];
+                Assert.Equal("Alb Renamed", compilation.Text);
+                Assert.Equal("Alb Song", compilation.Nodes.Cast<TreeNode>().Single().Text);
+            }
+        }
+
+        [Fact]
+        public void ATrackIsRenamedAndGivenToAnotherArtist()
+        {
+            Bibliotheque.AddSong("Trk Artist", "Trk Album", "Trk Song", "Pop");
+            Bibliotheque.AddSong("Trk Other", "Trk Other Album", "Trk Other Song", "Pop");
+            using (FrmMain frm = Ouvre())
+            {
+                TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
+                Edit(frm, tree.Nodes.Find("Track:mbid-Trk Song", true)[0], "textBoxSong", d =>
+                {
+                    Bibliotheque.Control<TextBox>(d, "textBoxSong").Text = "Trk Renamed";
+                    Bibliotheque.Control<Button>(d, "buttonAddArtist").PerformClick();
+                    ListBox add = Bibliotheque.Control<ListBox>(d, "listBoxAddArtist");
+                    add.SelectedItem = add.Items.Cast<Tools.ComboboxItem>().Single(i => i.Text == "Trk Other");
+                    d.GetType().GetMethod("listBoxAddArtist_MouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, new object[] { null, null });
+                    Bibliotheque.Control<ListBox>(d, "listBoxArtist").SelectedIndex = 0;
+                    Bibliotheque.Control<Button>(d, "buttonDeleteArtist").PerformClick();
+                });
+                Info.Track track = BaseDeDonnees.FindAlbum_OneTrack("mbid = 'mbid-Trk Song'");
+                Assert.Equal("Trk Renamed", track.Title);
+                Assert.Equal(new[] { "Trk Other" }, track.artist.Select(a => a.Name));
+                Assert.Empty(tree.Nodes.Find("Artist:mbid-Trk Artist", true));
+                Assert.Equal(new[] { "Artist:mbid-Trk Other", "Album:mbid-Trk Album" }, tree.Nodes.Find("Track:mbid-Trk Song", true).Select(n => n.Parent.Name));
+                Assert.All(tree.Nodes.Find("Track:mbid-Trk Song", true), n => Assert.Equal("Trk Renamed", n.Text));
+            }
+        }
+
+        [Fact]
+        public void CancelChangesNothing()
+        {
+            Bibliotheque.AddSong("Cancel Artist", "Cancel Album", "Cancel Song", "Pop");
+            using (FrmMain frm = Ouvre())
+            {
+                TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
+                foreach (string node in new[] { "Artist:mbid-Cancel Artist", "Album:mbid-Cancel Album", "Track:mbid-Cancel Song" })
+                {
+                    string box = node.StartsWith("Track:") ? "textBoxSong" : "textBoxName";
+                    Edit(frm, tree.Nodes.Find(node, true)[0], box, d => Bibliotheque.Control<TextBox>(d, box).Text = "Changed", "buttonCancel");
+                    Assert.Equal(node.Substring(node.IndexOf('-') + 1), tree.Nodes.Find(node, true)[0].Text);
+                }
+                Assert.Equal("Cancel Artist", BaseDeDonnees.FindArtist("mbid = 'mbid-Cancel Artist'").Name);
+                Assert.Equal("Cancel Album", BaseDeDonnees.FindAlbum("mbid = 'mbid-Cancel Album'").Title);
+                Assert.Equal("Cancel Song", BaseDeDonnees.FindAlbum_OneTrack("mbid = 'mbid-Cancel Song'").Title);
+            }
+        }
+
+        static FrmMain Ouvre()
+        {
+            FrmMain frm = new FrmMain();
+            frm.Show();
+            Application.DoEvents();
+            return frm;
+        }
+
+        /// <summary>
+        /// Selects the node and runs the Edit menu. A timer answers the modal editor once it is
+        /// loaded (name filled, no wait cursor): edit sets its fields, then the button is clicked.
+        /// </summary>
+        static void Edit(FrmMain frm, TreeNode node, string box, Action<Form> edit, string button = "buttonOk")
+        {
+            node.TreeView.SelectedNode = node;
+            Application.DoEvents();
+            int shown = 0;
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                if (dialog == null || dialog.UseWaitCursor || !dialog.Enabled || Bibliotheque.Control<TextBox>(dialog, box).Text == "") return;
+                // An editor opened again is closed
+                if (++shown > 1) { dialog.Close(); return; }
+                edit(dialog);
+                Bibliotheque.Control<Button>(dialog, button).PerformClick();
+            };
+            timer.Start();
+            typeof(FrmMain).GetMethod("editToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
+            timer.Dispose();
+            Assert.Equal(1, shown);
+        }
+    }
+}
