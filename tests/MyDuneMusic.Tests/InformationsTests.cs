@@ -1,0 +1,88 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace MyDuneMusic.Tests
+{
+    /// <summary>
+    /// Artist and album information through Find, LastFm, Discogs and htbackdrops, answered by the
+    /// web stand-in from its catalogue (stubs/WebServices/Catalogue.xml).
+    /// </summary>
+    public class InformationsTests
+    {
+        [Fact]
+        public void ArtistOfTheCatalogueComesBackWithItsInformation()
+        {
+            StandIn.Start();
+            bool isNew = false;
+            Info.Artist artist = Find.ArtistByName("The Copper Lanterns", ref isNew);
+
+            Assert.True(isNew);
+            Assert.Equal("04a1adaf-c49c-403a-a079-a69f29b869c8", artist.mbid);
+            Assert.StartsWith("The Copper Lanterns are a four-piece band", artist.bio);
+            Assert.Equal(new[] { "indie rock", "folk rock" }, artist.tag);
+            // Last.fm's sizes, largest first
+            Assert.Equal("http://images.example/300x300/copper-lanterns.jpg", artist.image[0]);
+            Assert.Equal(new[] { "htbackdrops:5101.jpg", "htbackdrops:5102.jpg" }, artist.wallpaper);
+            string picture = Download.DownloadImage((object)artist, artist.Name);
+            Assert.Equal(Init.FolderCacheArtist + "\\" + artist.mbid + ".jpg", picture);
+            Assert.True(Fichiers.Exists2(picture));
+        }
+
+        [Fact]
+        public void AlbumOfTheCatalogueComesBackWithItsTracksAndCover()
+        {
+            StandIn.Start();
+            bool isNew = false;
+            Info.Album album = Find.Album("Mira Solenne", "Blue Hours", ref isNew, false, null);
+
+            Assert.Equal("b515b1ff-4202-481a-a89a-9174b93b36c4", album.mbid);
+            Assert.Equal("12 Mar 2012, 00:00", album.releasedate);
+            Assert.Equal(new[] { "Before Dawn", "Streetlight Waltz" }, album.Track.Select(t => t.Title));
+            Assert.Equal(new[] { 1, 2 }, album.Track.Select(t => t.Track_Position));
+            Assert.Equal("Mira Solenne", album.Track[0].artist[0].Name);
+            string cover = Download.DownloadImage((object)album, album.Title);
+            Assert.Equal(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg", cover);
+            Assert.True(Fichiers.Exists2(cover));
+        }
+
+        [Fact]
+        public void UnknownArtistKeepsItsNameWithALocalId()
+        {
+            StandIn.Start();
+            bool isNew = false;
+            Info.Artist artist = Find.ArtistByName("Nobody Known", ref isNew);
+
+            Assert.Equal("Nobody Known", artist.Name);
+            Assert.StartsWith("MyDuneMusic-", artist.mbid);
+            Assert.Null(artist.bio);
+            Assert.Null(artist.image);
+            Assert.Null(artist.wallpaper);
+        }
+
+        [Fact]
+        public void WallpaperIsDownloadedOnceIntoTheCache()
+        {
+            StandIn.Start();
+            string path = htbackdrops.LoadWallPaper("htbackdrops:5201.jpg", "Mira Solenne");
+            Assert.Equal(Init.FolderCacheWallPapper + "\\" + Tools.ValideFileName("5201.jpg"), path);
+            using (System.Drawing.Image image = System.Drawing.Image.FromFile(Fichiers.CheminLocal(path)))
+            {
+                Assert.Equal(new System.Drawing.Size(1920, 1080), image.Size);
+            }
+
+            // Cached: not downloaded again
+            File.WriteAllText(path, "cached");
+            Assert.Equal(path, htbackdrops.LoadWallPaper("htbackdrops:5201.jpg", "Mira Solenne"));
+            Assert.Equal("cached", File.ReadAllText(path));
+
+            // A local path is passed through when the file exists
+            Assert.Equal(path, htbackdrops.LoadWallPaper(path, "Mira Solenne"));
+            Assert.Null(htbackdrops.LoadWallPaper(path + ".missing", "Mira Solenne"));
+
+            // A backdrop the service does not have: null, and nothing left in the cache
+            Assert.Null(htbackdrops.LoadWallPaper("htbackdrops:9999.jpg", "Mira Solenne"));
+            Assert.False(File.Exists(Init.FolderCacheWallPapper + "\\9999.jpg"));
+        }
+    }
+}
