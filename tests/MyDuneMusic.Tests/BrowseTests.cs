@@ -15,23 +15,35 @@ namespace MyDuneMusic.Tests
         [Fact]
         public void SelectingANodeShowsItsPanelOrPreview()
         {
-            Info.Track track = Ajoute("The Copper Lanterns", "Harbour Lights", "Lamplighter", "Folk");
+            StandIn.Start();
+            Info.Track track = Ajoute("Northwind Brass", "Open Roads", "Milestone", "Brass Band");
             using (FrmMain frm = Ouvre())
             {
                 TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
-                Choisit(tree, tree.Nodes.Find("Track:mbid-Lamplighter", true)[0]);
+                // Info pages: the picture found on Discogs is kept, downloaded and cached with the page
+                Choisit(tree, tree.Nodes.Find("Artist:mbid-Northwind Brass", true)[0]);
+                Assert.True(Bibliotheque.Control<GroupBox>(frm, "groupBoxPreview").Visible);
+                Assert.NotNull(BaseDeDonnees.FindArtist("mbid = 'mbid-Northwind Brass'").image);
+                Assert.True(File.Exists(Path.Combine(Init.FolderCacheArtist, "mbid-Northwind Brass.jpg")));
+                Assert.True(File.Exists(Path.Combine(Init.FolderCacheWallPapperArtists, "mbid-Northwind Brass.jpg")));
+                Choisit(tree, tree.Nodes.Find("Album:mbid-Open Roads", true)[0]);
+                Assert.NotNull(BaseDeDonnees.FindAlbum("mbid = 'mbid-Open Roads'").image);
+                Assert.True(File.Exists(Path.Combine(Init.FolderCacheAlbum, "mbid-Open Roads.jpg")));
+                Assert.True(File.Exists(Path.Combine(Init.FolderCacheWallPapperAlbums, "mbid-Open Roads.jpg")));
+
+                Choisit(tree, tree.Nodes.Find("Track:mbid-Milestone", true)[0]);
                 Assert.True(Bibliotheque.Control<GroupBox>(frm, "groupBoxInfoTrack").Visible);
-                Assert.Equal("Album : Harbour Lights", Bibliotheque.Control<Label>(frm, "labelInfoAlbum").Text);
-                Assert.Equal("Artist: The Copper Lanterns", Bibliotheque.Control<Label>(frm, "labelInfoArtists").Text);
+                Assert.Equal("Album : Open Roads", Bibliotheque.Control<Label>(frm, "labelInfoAlbum").Text);
+                Assert.Equal("Artist: Northwind Brass", Bibliotheque.Control<Label>(frm, "labelInfoArtists").Text);
                 Assert.Equal(Fichiers, Bibliotheque.Control<ListBox>(frm, "listBoxFile").Items.Cast<string>());
 
-                Choisit(tree, Genre(tree, "Folk"));
+                Choisit(tree, Genre(tree, "Brass Band"));
                 ListBox tracks = Bibliotheque.Control<ListBox>(frm, "listBoxTracks");
                 Assert.True(Bibliotheque.Control<GroupBox>(frm, "groupBoxInfoGenre").Visible);
-                Assert.Equal("Title: Lamplighter   Artists: The Copper Lanterns", tracks.Items.Cast<Tools.ComboboxItem>().Single().Text);
+                Assert.Equal("Title: Milestone   Artists: Northwind Brass", tracks.Items.Cast<Tools.ComboboxItem>().Single().Text);
                 tracks.SelectedIndex = 0;
                 Clique(frm, "buttonViewTrack_Click");
-                Assert.Equal("Track:mbid-Lamplighter", tree.SelectedNode.Name);
+                Assert.Equal("Track:mbid-Milestone", tree.SelectedNode.Name);
             }
         }
 
