@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -95,6 +96,30 @@ namespace MyDuneMusic.Tests
                 Assert.Equal("Cancel Artist", BaseDeDonnees.FindArtist("mbid = 'mbid-Cancel Artist'").Name);
                 Assert.Equal("Cancel Album", BaseDeDonnees.FindAlbum("mbid = 'mbid-Cancel Album'").Title);
                 Assert.Equal("Cancel Song", BaseDeDonnees.FindAlbum_OneTrack("mbid = 'mbid-Cancel Song'").Title);
+            }
+        }
+
+        // As FrmEditSong opens it: the ticked fields reach the file, the genres trimmed
+        [Fact]
+        public void TheTagDialogWritesTheTickedFields()
+        {
+            string file = Path.Combine(Bibliotheque.Dossier, "Tag Song.mp3");
+            byte[] frame = new byte[417];
+            frame[0] = 0xFF; frame[1] = 0xFB; frame[2] = 0x90;
+            File.WriteAllBytes(file, Enumerable.Repeat(frame, 20).SelectMany(b => b).ToArray());
+            InfoMedia.Tag tag = new InfoMedia.Tag { album = "Tag Album", title = "Tag Title", artists = new[] { new Info.Artist { Name = "Tag Artist" } }, genres = "Rock ; Pop ; " };
+            using (FrmTag frm = new FrmTag(tag, new[] { file }))
+            {
+                frm.Show();
+                Bibliotheque.Control<CheckBox>(frm, "checkBoxAlbum").Checked = false;
+                Bibliotheque.Control<Button>(frm, "buttonOk").PerformClick();
+            }
+            using (TagLib.File written = TagLib.File.Create(file))
+            {
+                Assert.Null(written.Tag.Album);
+                Assert.Equal("Tag Title", written.Tag.Title);
+                Assert.Equal(new[] { "Tag Artist" }, written.Tag.Performers);
+                Assert.Equal(new[] { "Rock", "Pop" }, written.Tag.Genres);
             }
         }
 
