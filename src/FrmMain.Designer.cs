@@ -356,7 +356,7 @@ namespace MyDuneMusic
             // 
             this.numericUpDownAreaCols.Location = new System.Drawing.Point(448, 22);
             this.numericUpDownAreaCols.Maximum = new decimal(new int[] { 4000, 0, 0, 0 });
-            this.numericUpDownAreaCols.Minimum = new decimal(new int[] { 1, 0, 0, -2147483648 });
+            this.numericUpDownAreaCols.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numericUpDownAreaCols.Name = "numericUpDownAreaCols";
             this.numericUpDownAreaCols.Size = new System.Drawing.Size(90, 20);
             this.numericUpDownAreaCols.ValueChanged += new System.EventHandler(this.numericUpDownAreaCols_ValueChanged_1);
@@ -372,7 +372,7 @@ namespace MyDuneMusic
             // 
             this.numericUpDownAreaRows.Location = new System.Drawing.Point(558, 22);
             this.numericUpDownAreaRows.Maximum = new decimal(new int[] { 4000, 0, 0, 0 });
-            this.numericUpDownAreaRows.Minimum = new decimal(new int[] { 1, 0, 0, -2147483648 });
+            this.numericUpDownAreaRows.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numericUpDownAreaRows.Name = "numericUpDownAreaRows";
             this.numericUpDownAreaRows.Size = new System.Drawing.Size(90, 20);
             this.numericUpDownAreaRows.ValueChanged += new System.EventHandler(this.numericUpDownAreaRows_ValueChanged_1);
@@ -743,7 +743,7 @@ namespace MyDuneMusic
             // 
             this.NamenumericUpDownSize.Location = new System.Drawing.Point(448, 22);
             this.NamenumericUpDownSize.Maximum = new decimal(new int[] { 4000, 0, 0, 0 });
-            this.NamenumericUpDownSize.Minimum = new decimal(new int[] { 1, 0, 0, -2147483648 });
+            this.NamenumericUpDownSize.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.NamenumericUpDownSize.Name = "NamenumericUpDownSize";
             this.NamenumericUpDownSize.Size = new System.Drawing.Size(90, 20);
             this.NamenumericUpDownSize.ValueChanged += new System.EventHandler(this.NamenumericUpDownSize_ValueChanged);
@@ -892,7 +892,7 @@ namespace MyDuneMusic
             // 
             this.InfonumericUpDownSize.Location = new System.Drawing.Point(448, 22);
             this.InfonumericUpDownSize.Maximum = new decimal(new int[] { 4000, 0, 0, 0 });
-            this.InfonumericUpDownSize.Minimum = new decimal(new int[] { 1, 0, 0, -2147483648 });
+            this.InfonumericUpDownSize.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.InfonumericUpDownSize.Name = "InfonumericUpDownSize";
             this.InfonumericUpDownSize.Size = new System.Drawing.Size(90, 20);
             this.InfonumericUpDownSize.ValueChanged += new System.EventHandler(this.InfonumericUpDownSize_ValueChanged);
