@@ -28,11 +28,14 @@ namespace MyDuneMusic
             try
             {
                 // Deplace le fichier audio  
-                System.IO.File.Copy(PathFichierAudio, Init.FolderCache+"\\input"+PathFichierAudio.Substring(PathFichierAudio.LastIndexOf(".")), true);                
+                // Real paths: the child processes get no MONO_IOMAP mapping
+                string Input = System.IO.Path.Combine(Init.FolderCache, "input" + PathFichierAudio.Substring(PathFichierAudio.LastIndexOf(".")));
+                string Output = System.IO.Path.Combine(Init.FolderCache, "output.wav");
+                System.IO.File.Copy(PathFichierAudio, Input, true);                
 
                 // Calcul des lignes de commandes
-                string ArgsFfmpeg = "-i \"" + Init.FolderCache + "\\input" + PathFichierAudio.Substring(PathFichierAudio.LastIndexOf(".")) + "\" -acodec pcm_s16le \"" + Init.FolderCache + "\\output.wav\" -y";
-                string ArgsFpcalc = "\"" + Init.FolderCache + "\\output.wav\"";
+                string ArgsFfmpeg = "-i \"" + Input + "\" -acodec pcm_s16le \"" + Output + "\" -y";
+                string ArgsFpcalc = "\"" + Output + "\"";
                 // Pending window messages are processed between the blocking steps so the
                 // interface keeps redrawing.
                 Application.DoEvents();
@@ -40,7 +43,7 @@ namespace MyDuneMusic
                 // Calcul du nouveau fichier audio
                 System.Diagnostics.Process Pressrun = new System.Diagnostics.Process();
                 Pressrun.EnableRaisingEvents = true;
-                Pressrun.StartInfo.FileName = Application.StartupPath + "\\ffmpeg";
+                Pressrun.StartInfo.FileName = "ffmpeg";
                 Pressrun.StartInfo.Arguments = ArgsFfmpeg;
                 Pressrun.StartInfo.UseShellExecute = false;
                 Pressrun.StartInfo.CreateNoWindow = true;
@@ -55,7 +58,7 @@ namespace MyDuneMusic
                 string Resultat;
                 using (System.Diagnostics.Process Fpcalc = new System.Diagnostics.Process())
                 {
-                    Fpcalc.StartInfo.FileName = Application.StartupPath + "\\fpcalc";
+                    Fpcalc.StartInfo.FileName = "fpcalc";
                     Fpcalc.StartInfo.Arguments = ArgsFpcalc;
                     Fpcalc.StartInfo.UseShellExecute = false;
                     Fpcalc.StartInfo.CreateNoWindow = true;
@@ -74,33 +77,20 @@ namespace MyDuneMusic
                 {
                   // Failures to delete are ignored. The next run overwrites both files anyway,
                   // because the copy overwrites and ffmpeg is called with -y.
-                  System.IO.File.Delete(Init.FolderCache + @"\output.wav");
-                  System.IO.File.Delete(Init.FolderCache + @"\input" + PathFichierAudio.Substring(PathFichierAudio.LastIndexOf(".")));
+                  System.IO.File.Delete(Output);
+                  System.IO.File.Delete(Input);
                 }
                 catch {}
 
-                string[] Lignes = null;
                 FingerPrint fp = new FingerPrint();
 
-                if (Resultat != "")
+                // Lines read by their keys: fpcalc may print a FILE= line first, and ends lines
+                // with LF or CRLF. Text that is not an integer makes int.Parse throw, which the
+                // outer catch turns into an empty result.
+                foreach (string Ligne in Resultat.Split('\n'))
                 {
-                    Lignes = Resultat.Split(new string[] {"\r\n"},StringSplitOptions.None);
-                }
-
-                if ( Lignes != null )
-                {
-                    // Exactly four pieces are expected, such as three CRLF-terminated lines plus
-                    // the empty remainder after the last one; piece 1 carries DURATION= and piece
-                    // 2 carries FINGERPRINT=. Any other shape leaves fp at its defaults, so no
-                    // lookup is made.
-                    if (Lignes.Length == 4)
-                    {
-                        // 9 and 12 are the lengths of "DURATION=" and "FINGERPRINT=". Text that is
-                        // not an integer makes int.Parse throw, which the outer catch turns into
-                        // an empty result.
-                        fp.Duration = int.Parse(Lignes[1].Substring(Lignes[1].IndexOf("DURATION=") +9));
-                        fp.Print = Lignes[2].Substring(Lignes[2].IndexOf("FINGERPRINT=") + + 12);
-                    }
+                    if (Ligne.StartsWith("DURATION=")) fp.Duration = int.Parse(Ligne.Substring(9).TrimEnd('\r'));
+                    if (Ligne.StartsWith("FINGERPRINT=")) fp.Print = Ligne.Substring(12).TrimEnd('\r');
                 }
 
                 // fp.Duration only decides whether to search; the lookup sends the caller's

@@ -99,6 +99,8 @@ namespace MyDuneMusic
 
             InfosWindow = new FrmInfoExport();
             InfosWindow.label1.Text = "Scanning...";
+            // Under Mono the menu keeps the mouse while its Click runs: Cancel would get no click
+            menuStrip1.Capture = false;
             InfosWindow.Show();
             RefreshInfoScan(default(Info.Artist));
 
