@@ -481,9 +481,9 @@ namespace MyDuneMusic
                     }
                 }
             }
-            else
+            else if (!InfosWindowExport.Cancelled)
             {
-                // Reached when no section was rebuilt and no copy is pending.
+                // Reached when no section was rebuilt and no copy is pending, unless cancelled.
                 MessageBox.Show("Congratulations, this export is very fast because\r\nNothing to update or export ;-)", "Congratulations", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             }

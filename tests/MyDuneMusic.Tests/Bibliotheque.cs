@@ -25,9 +25,10 @@ namespace MyDuneMusic.Tests
         }
 
         /// <summary>
-        /// Adds an artist, its album, one track and its file, as the scan does.
+        /// Adds an artist, its album, one track and its file (in folder, by default the data folder),
+        /// as the scan does, which stores paths with backslashes.
         /// </summary>
-        public static Info.Track AddSong(string artistName, string albumTitle, string title, string genre, bool compilation = false)
+        public static Info.Track AddSong(string artistName, string albumTitle, string title, string genre, bool compilation = false, string folder = null)
         {
             bool isNew = false;
             Info.Artist artist = new Info.Artist { Name = artistName, mbid = "mbid-" + artistName };
@@ -38,7 +39,7 @@ namespace MyDuneMusic.Tests
             track.num = BaseDeDonnees.AddAlbum_OneTrack(track, album.num, ref isNew);
             Info.File file = new Info.File
             {
-                FullPath = Path.Combine(Dossier, title + ".mp3"), Format = "MPEG Audio", Duration = 180, Album = albumTitle, Track = title,
+                FullPath = Path.Combine(folder ?? Dossier, title + ".mp3").Replace('/', '\\'), Format = "MPEG Audio", Duration = 180, Album = albumTitle, Track = title,
                 Track_Position = 1, DateModif = DateTime.Now, Num_Track = track.num, Performers = new[] { artistName }, Genres = new[] { genre }
             };
             BaseDeDonnees.AddFile(file, ref isNew);
