@@ -18,7 +18,7 @@ namespace MyDuneMusic.Tests
         [Fact]
         public void ExportWritesTheMenusOntoTheShareOnceAndCancelStopsIt()
         {
-            Configs.LeNode name = Configs.ReadNode("DuneName"), folder = Configs.ReadNode("ExportFolder");
+            Configs.LeNode name = Configs.ReadNode("DuneName"), folder = Configs.ReadNode("ExportFolder"), job = Configs.ReadNode("Job"), music = Configs.ReadNode("MusicFolders");
             Directory.CreateDirectory(Share + @"\Music");
             Info.Track[] tracks = { Bibliotheque.AddSong("Gamma", "Third Day", "Sunrise", "Rock", false, Share + @"\Music"), Bibliotheque.AddSong("Gamma", "Third Day", "Morning", "Rock", false, Share + @"\Music"), Bibliotheque.AddSong("Delta", "Fourth Way", "Dusk", "Jazz", false, Share + @"\Music") };
             foreach (Info.Track track in tracks) File.WriteAllText(Share + @"\Music\" + track.Title + ".mp3", "ID3");
@@ -51,13 +51,21 @@ namespace MyDuneMusic.Tests
                 Assert.Equal(lastExport, GestionDate.LastUpdate("LastExport"));
                 Assert.False(MyDuneMusic.Export.DoJob);
                 Assert.Equal(dates, Directory.GetFiles(Menus, "*", SearchOption.AllDirectories).Select(File.GetLastWriteTime).ToArray());
-                Assert.Null(Export(false));
+
+                // Scan and Export (no music folder to scan) sends it, then switches the player off
+                StandIn.Start();
+                Configs.UpDateNode(new Configs.LeNode { Name = "MusicFolders", Value = "" });
+                Configs.UpDateNode(new Configs.LeNode { Name = "Job", AttrValue = new[] { "False", "True" } });
+                Assert.Null(Export(false, "scanExportToolStripMenuScanAndExport_Click"));
                 Assert.True(GestionDate.LastUpdate("LastExport") > lastExport);
+                Assert.Contains("cmd=ir_code&ir_code=BC43BF00&timeout=5", File.ReadAllLines(StandIn.DuneLog));
             }
             finally
             {
                 Configs.UpDateNode(name);
                 Configs.UpDateNode(folder);
+                Configs.UpDateNode(job);
+                Configs.UpDateNode(music);
                 foreach (Info.Track track in tracks)
                 {
                     BaseDeDonnees.DeleteFile(Share + @"\Music\" + track.Title + ".mp3");
@@ -69,9 +77,9 @@ namespace MyDuneMusic.Tests
             }
         }
 
-        // Runs the export menu item. Meanwhile a timer clicks Cancel on the progress window (when
+        // Runs the export menu item (or another). Meanwhile a timer clicks Cancel on the progress window (when
         // cancel) and closes any message box, whose title it returns.
-        static string Export(bool cancel)
+        static string Export(bool cancel, string handler = "exportToolStripMenuItem_Click")
         {
             string message = null;
             using (FrmMain frm = new FrmMain())
@@ -87,7 +95,7 @@ namespace MyDuneMusic.Tests
                     }
                 };
                 timer.Start();
-                typeof(FrmMain).GetMethod("exportToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
+                typeof(FrmMain).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
             }
             return message;
         }
