@@ -1532,8 +1532,6 @@ namespace MyDuneMusic
 
                             if (PlayListOfAlbum._NbItem > 0)
                             {
-                                // Windows paths ignore case, so "Playlist.dir" here and
-                                // "PlayList.dir" below name the same cache folder.
                                 Tools.CreateDirectories(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Playlist.dir");
 
                                     if ((colAlphaA[iArtist].wallpaper != null) & MakeExportWallPaperForplayback)
@@ -1553,7 +1551,7 @@ namespace MyDuneMusic
                                                 try
                                                 {
                                                     // Copy wallpaper
-                                                    string NewExport = FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.dir" + @"\" + wallpaperDest.Substring(wallpaperDest.LastIndexOf("\\") + 1);
+                                                    string NewExport = FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Playlist.dir" + @"\" + wallpaperDest.Substring(wallpaperDest.LastIndexOf("\\") + 1);
 
                                                     Fichiers.DeleteFileIfOlderThan(NewExport, System.IO.File.GetLastWriteTime(wallpaperDest));
 
@@ -2034,7 +2032,7 @@ namespace MyDuneMusic
                                                 try
                                                 {
                                                     // Copy wallpaper
-                                                    string NewExport = FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "PlayList.dir" + @"\" + wallpaperDest.Substring(wallpaperDest.LastIndexOf("\\") + 1);
+                                                    string NewExport = FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "Playlist.dir" + @"\" + wallpaperDest.Substring(wallpaperDest.LastIndexOf("\\") + 1);
 
                                                     Fichiers.DeleteFileIfOlderThan(NewExport, System.IO.File.GetLastWriteTime(wallpaperDest));
 
