@@ -22,8 +22,6 @@ namespace MyDuneMusic
         private string[] WallpaperToDelete = new string[0];
 
         public bool NewGenreDone = false;
-        // Set by Update: under Mono, Hide raises FormClosing as a user close
-        private bool okPressed = false;
 
         public FrmEditAlbum(Info.Album Album)
         {
@@ -214,9 +212,10 @@ namespace MyDuneMusic
             CleanTempoFolder();
 
             TheAlbum.mbid = null;
-            // Hidden, not closed, so TheAlbum can still be read. Setting mbid to null is the
-            // cancel marker left on TheAlbum.
-            this.Hide();
+            // The dialog ends without being disposed, so TheAlbum can still be read. Setting mbid
+            // to null is the cancel marker left on TheAlbum. (Hide would leave the main window
+            // disabled under Mono.)
+            this.DialogResult = DialogResult.Cancel;
         }
 
         private void CleanTempoFolder()
@@ -235,8 +234,8 @@ namespace MyDuneMusic
 
         private void FrmEditAlbum_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Every close but Update's counts as a cancel.
-            if (!okPressed)
+            // Every close but Update's counts as a cancel: under Mono every close is a user one.
+            if (this.DialogResult != DialogResult.OK)
             {
                 CleanTempoFolder();
 
@@ -363,8 +362,7 @@ namespace MyDuneMusic
             CleanTempoFolder();
             BaseDeDonnees.Sauve_DB_Music();
 
-            okPressed = true;
-            Application.DoEvents(); this.Hide();
+            Application.DoEvents(); this.DialogResult = DialogResult.OK;
         }
 
         private void buttonAddArtistwallpaper_Click(object sender, EventArgs e)

@@ -20,8 +20,6 @@ namespace MyDuneMusic
         /// during loading does not set regenere.
         /// </summary>
         bool charge;
-        // Set by Update: under Mono, Hide raises FormClosing as a user close
-        bool okPressed;
 
         public FrmEditSong(Info.Track Track)
         {
@@ -119,16 +117,17 @@ namespace MyDuneMusic
             try { pictureBoxAlbum.BackgroundImage.Dispose(); }
             catch { }
 
-            // The null mbid marks a cancel. The form stays alive so TheTrack can still be read. The
+            // The null mbid marks a cancel. The dialog ends without being disposed, so TheTrack
+            // can still be read (Hide would leave the main window disabled under Mono). The
             // Update button leaves mbid as loaded.
             TheTrack.mbid = null;
-            this.Hide();
+            this.DialogResult = DialogResult.Cancel;
         }
 
         private void FrmEditSong_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Every close but Update's clears mbid.
-            if (!okPressed)
+            // Every close but Update's clears mbid: under Mono every close is a user one.
+            if (this.DialogResult != DialogResult.OK)
             {
                 TheTrack.mbid = null;
             }
@@ -186,8 +185,7 @@ namespace MyDuneMusic
 
             // The database is saved once, after the track and every file have been updated.
             BaseDeDonnees.Sauve_DB_Music();
-            okPressed = true;
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
 
 

@@ -403,8 +403,9 @@ namespace MyDuneMusic
                 // Creation path image
                 PathImage = PathTempo + "\\Img" + Index.ToString() + ".jpg";
                 // PathImage stays "" unless Ok is pressed with a selection, so the caller can tell
-                // a chosen picture from a cancel by an empty path.
-                this.Hide();
+                // a chosen picture from a cancel by an empty path. The dialog ends by its result:
+                // Hide would leave the editor disabled under Mono.
+                this.DialogResult = DialogResult.OK;
             }
         }
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,13 +8,15 @@ using Xunit;
 
 namespace MyDuneMusic.Tests
 {
-    public class EditTests
+    public class EditTests : IDisposable
     {
+        readonly List<string> Fichiers = new List<string>();
+
         [Fact]
         public void AnArtistIsRenamedThenMergedIntoTheArtistOfThatName()
         {
-            Bibliotheque.AddSong("Ed Artist", "Ed Album", "Ed Song", "Pop");
-            Bibliotheque.AddSong("Ed Other", "Ed Other Album", "Ed Other Song", "Pop");
+            Ajoute("Ed Artist", "Ed Album", "Ed Song", "Pop");
+            Ajoute("Ed Other", "Ed Other Album", "Ed Other Song", "Pop");
             using (FrmMain frm = Ouvre())
             {
                 TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
@@ -34,7 +37,7 @@ namespace MyDuneMusic.Tests
         [Fact]
         public void AnAlbumIsRenamedAndBecomesACompilation()
         {
-            Bibliotheque.AddSong("Alb Artist", "Alb Album", "Alb Song", "Pop");
+            Ajoute("Alb Artist", "Alb Album", "Alb Song", "Pop");
             using (FrmMain frm = Ouvre())
             {
                 TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
@@ -56,8 +59,8 @@ namespace MyDuneMusic.Tests
         [Fact]
         public void ATrackIsRenamedAndGivenToAnotherArtist()
         {
-            Bibliotheque.AddSong("Trk Artist", "Trk Album", "Trk Song", "Pop");
-            Bibliotheque.AddSong("Trk Other", "Trk Other Album", "Trk Other Song", "Pop");
+            Ajoute("Trk Artist", "Trk Album", "Trk Song", "Pop");
+            Ajoute("Trk Other", "Trk Other Album", "Trk Other Song", "Pop");
             using (FrmMain frm = Ouvre())
             {
                 TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
@@ -83,7 +86,7 @@ namespace MyDuneMusic.Tests
         [Fact]
         public void CancelChangesNothing()
         {
-            Bibliotheque.AddSong("Cancel Artist", "Cancel Album", "Cancel Song", "Pop");
+            Ajoute("Cancel Artist", "Cancel Album", "Cancel Song", "Pop");
             using (FrmMain frm = Ouvre())
             {
                 TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
@@ -104,6 +107,7 @@ namespace MyDuneMusic.Tests
         public void TheTagDialogWritesTheTickedFields()
         {
             string file = Path.Combine(Bibliotheque.Dossier, "Tag Song.mp3");
+            Fichiers.Add(file);
             byte[] frame = new byte[417];
             frame[0] = 0xFF; frame[1] = 0xFB; frame[2] = 0x90;
             File.WriteAllBytes(file, Enumerable.Repeat(frame, 20).SelectMany(b => b).ToArray());
@@ -121,6 +125,23 @@ namespace MyDuneMusic.Tests
                 Assert.Equal(new[] { "Tag Artist" }, written.Tag.Performers);
                 Assert.Equal(new[] { "Rock", "Pop" }, written.Tag.Genres);
             }
+        }
+
+        void Ajoute(string artist, string album, string title, string genre)
+        {
+            Info.Track track = Bibliotheque.AddSong(artist, album, title, genre);
+            Fichiers.Add(BaseDeDonnees.FindFile("Num_Track = " + track.num).FullPath);
+        }
+
+        // The other tests see the library as it was: the songs without a file are not shown
+        public void Dispose()
+        {
+            foreach (string f in Fichiers)
+            {
+                BaseDeDonnees.DeleteFile(f);
+                File.Delete(f);
+            }
+            BaseDeDonnees.Sauve_DB_Music();
         }
 
         static FrmMain Ouvre()
@@ -154,6 +175,8 @@ namespace MyDuneMusic.Tests
             typeof(FrmMain).GetMethod("editToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
             timer.Dispose();
             Assert.Equal(1, shown);
+            // The main window is usable again
+            Assert.True(frm.Enabled);
         }
     }
 }
