@@ -564,6 +564,8 @@ namespace MyDuneMusic
 
             // This builds the player's network share as a UNC root, in the form \\name\.
             String pcPath = @"\\" + Init.DuneName + @"\";
+            // Under Mono the menu keeps the mouse while its Click runs: Cancel would get no click
+            menuStrip1.Capture = false;
             Export.Go(pcPath, false);
 
             this.exportToolStripMenuItem.Enabled = true;

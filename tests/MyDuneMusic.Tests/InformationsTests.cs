@@ -83,6 +83,7 @@ namespace MyDuneMusic.Tests
             // A backdrop the service does not have: null, and nothing left in the cache
             Assert.Null(htbackdrops.LoadWallPaper("htbackdrops:9999.jpg", "Mira Solenne"));
             Assert.False(File.Exists(Init.FolderCacheWallPapper + "\\9999.jpg"));
+            File.Delete(path);
         }
     }
 }
