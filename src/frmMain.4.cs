@@ -703,10 +703,7 @@ namespace MyDuneMusic
 
         private void donationToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string Url = "https://www.paypal.com/cgi-bin/webscr?cmd=_donations&business=donations%40mail%2eexample&lc=FR&item_name=MyDuneHD&currency_code=EUR&bn=PP%2dDonationsBF%3abtn_donateCC_LG%2egif%3aNonHosted";
-            // Mono here opens no address itself: the browser is then started by its name
-            try { System.Diagnostics.Process.Start(Url); }
-            catch (System.ComponentModel.Win32Exception) { System.Diagnostics.Process.Start("xdg-open", Url); }
+            Tools.OpenUrl("https://www.paypal.com/cgi-bin/webscr?cmd=_donations&business=donations%40mail%2eexample&lc=FR&item_name=MyDuneHD&currency_code=EUR&bn=PP%2dDonationsBF%3abtn_donateCC_LG%2egif%3aNonHosted");
         }
         /// <summary>
         /// The previous bitmap is disposed before a new copy of the resource is assigned to the

@@ -4,15 +4,26 @@ using System.Reflection;
 using System.Windows.Forms;
 using MyDuneMusic;
 using Xunit;
+using Xunit.Sdk;
 
 // The program keeps its database and settings in static classes: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: MyDuneMusic.Tests.BibliothequeVide]
 
 namespace MyDuneMusic.Tests
 {
     /// <summary>
     /// The tests' data folder and the library they build through BaseDeDonnees' own calls.
     /// </summary>
+    // Each test starts on an empty library (the test classes run in any order)
+    class BibliothequeVideAttribute : BeforeAfterTestAttribute
+    {
+        public override void Before(MethodInfo methodUnderTest)
+        {
+            Bibliotheque.Vide();
+        }
+    }
+
     static class Bibliotheque
     {
         public static readonly string Dossier = Path.Combine(Path.GetTempPath(), "MyDuneMusicTests-" + Guid.NewGuid().ToString("N"));
@@ -45,6 +56,17 @@ namespace MyDuneMusic.Tests
             BaseDeDonnees.AddFile(file, ref isNew);
             BaseDeDonnees.Sauve_DB_Music();
             return track;
+        }
+
+        /// <summary>
+        /// Empties the library, so that each test starts from its own songs whatever ran before.
+        /// </summary>
+        public static void Vide()
+        {
+            foreach (Info.File file in BaseDeDonnees.FindFiles("num > 0") ?? new Info.File[0]) BaseDeDonnees.DeleteFile(file.FullPath);
+            foreach (Info.Album album in BaseDeDonnees.FindAllAlbums("num > 0") ?? new Info.Album[0]) BaseDeDonnees.DeleteAlbum(album);
+            foreach (Info.Artist artist in BaseDeDonnees.FindAllArtists("num > 0") ?? new Info.Artist[0]) BaseDeDonnees.DeleteArtist(artist);
+            BaseDeDonnees.Sauve_DB_Music();
         }
 
         public static T Control<T>(Form form, string name)
