@@ -11,7 +11,6 @@ namespace MyDuneMusic.Tests
     public class EditTests : IDisposable
     {
         readonly List<string> Fichiers = new List<string>();
-        readonly List<Info.Track> Tracks = new List<Info.Track>();
 
         [Fact]
         public void AnArtistIsRenamedThenMergedIntoTheArtistOfThatName()
@@ -131,7 +130,6 @@ namespace MyDuneMusic.Tests
         void Ajoute(string artist, string album, string title, string genre)
         {
             Info.Track track = Bibliotheque.AddSong(artist, album, title, genre);
-            Tracks.Add(track);
             Fichiers.Add(BaseDeDonnees.FindFile("Num_Track = " + track.num).FullPath);
         }
 
@@ -142,12 +140,6 @@ namespace MyDuneMusic.Tests
             {
                 BaseDeDonnees.DeleteFile(f);
                 File.Delete(f);
-            }
-            // Their albums and artists too: an edited one left behind would be rebuilt by an export
-            foreach (Info.Track track in Tracks)
-            {
-                BaseDeDonnees.DeleteAlbum(track.album);
-                BaseDeDonnees.DeleteArtist(track.artist[0]);
             }
             BaseDeDonnees.Sauve_DB_Music();
         }
