@@ -146,18 +146,8 @@ namespace MyDuneMusic
             {
                 try
                 {
-                    // Cached as <mbid>.jpg, downloaded on a miss
-                    System.Drawing.Image image = null;
-                    string Cache = Init.FolderCacheArtist + "\\" + artist.mbid + ".jpg";
-                    if (Fichiers.Exists2(Cache))
-                    {
-                        image = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Cache));
-                    }
-                    else
-                    {
-                        image = Download.DownloadImage(artist.image, artist.Name);
-                        image.Save(Fichiers.CheminLocal(Cache), System.Drawing.Imaging.ImageFormat.Jpeg);
-                    }
+                    // Cached as <mbid>.jpg, downloaded on a miss (null on failure)
+                    System.Drawing.Image image = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Download.DownloadImage(artist, artist.Name)));
                     System.Drawing.Image Ancienne = InfosWindow.pictureBoxInfo.BackgroundImage;
                     InfosWindow.pictureBoxInfo.BackgroundImage = image;
                     InfosWindow.pictureBoxInfo.Visible = true;
