@@ -637,10 +637,11 @@ namespace MyDuneMusic
                         newRow["Genre"] = Genre.Genre;
                         newRow["Num_Files"] = PosTable;
                         BDD_Files.Tables["Files_Genres"].Rows.Add(newRow);
+                        GestionDate.ResetToNow("LastModifGenres");
                         bool New = false;
                         // The genre is registered only after the link row is in place; if AddGenre
-                        // throws, the catch keeps the link. TrueNew is true, so LastModifGenres is
-                        // reset only when the genre is new.
+                        // throws, the catch keeps the link. LastModifGenres is reset for every new
+                        // link, so the export rebuilds the menu of a genre the file joins.
                         AddGenre(Genre.Genre, ref New, true);
                     }
                     catch
@@ -681,6 +682,7 @@ namespace MyDuneMusic
             foreach (DataRow row in sdrMatch)
             {
                 row.Delete();
+                GestionDate.ResetToNow("LastModifGenres");
             }
         }
 

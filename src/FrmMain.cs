@@ -73,9 +73,6 @@ namespace MyDuneMusic
                 if (Node.Length > 0) treeViewInfo.SelectedNode = Node[0];
             }
 
-            this.scanExportToolStripMenuScanAndExport.Enabled = true;
-            this.exportToolStripMenuItem.Enabled = true;
-            this.scanToolStripMenuItem.Enabled = true;
             Enabled = true;
             Focus();
             Export.DoJob = false;
@@ -133,6 +130,9 @@ namespace MyDuneMusic
             BaseDeDonnees.Sauve_DB_Music();
             InfosWindow.Hide();
             InfosWindow.Dispose();
+            this.scanExportToolStripMenuScanAndExport.Enabled = true;
+            this.exportToolStripMenuItem.Enabled = true;
+            this.scanToolStripMenuItem.Enabled = true;
             return ScanFait;
         }
 

@@ -329,10 +329,9 @@ namespace MyDuneMusic
             // With a null Info, only the name is drawn.
             if (Info != null)
             {
-                // The text is filtered first. Splitting on hyphens as well as spaces means each
-                // hyphen comes back as a space after wrapping.
+                // The text is filtered first.
                 Info = MyDuneMusic.LastFm.FiltreCommentaire(Info);
-                string[] tabInfo3 = Info.Split(new string[] { " ", "-" }, StringSplitOptions.None);
+                string[] tabInfo3 = Info.Split(new string[] { " " }, StringSplitOptions.None);
                 string[] tabInfo4 = new string[0];
 
                 NbLigne = 1;

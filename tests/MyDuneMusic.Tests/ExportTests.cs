@@ -52,12 +52,15 @@ namespace MyDuneMusic.Tests
                 Assert.False(MyDuneMusic.Export.DoJob);
                 Assert.Equal(dates, Directory.GetFiles(Menus, "*", SearchOption.AllDirectories).Select(File.GetLastWriteTime).ToArray());
 
-                // Scan and Export (no music folder to scan) sends it, then switches the player off
+                // Scan and Export (a new file of an existing genre) sends it and the genre's menus,
+                // switches the player off and gives the menu items back
                 StandIn.Start();
-                Configs.UpDateNode(new Configs.LeNode { Name = "MusicFolders", Value = "" });
+                ScanTests.Son(Share.Substring(1).Replace('\\', '/') + "/New", "Noon.mp3", "440", "Gamma", "Third Day", "Noon", "Rock");
+                Configs.UpDateNode(new Configs.LeNode { Name = "MusicFolders", Value = Share + @"\New" });
                 Configs.UpDateNode(new Configs.LeNode { Name = "Job", AttrValue = new[] { "False", "True" } });
-                Assert.Null(Export(false, "scanExportToolStripMenuScanAndExport_Click"));
+                Assert.Null(Export(false, "scanExportToolStripMenuScanAndExport_Click", frm => Assert.All(new[] { "scanToolStripMenuItem", "exportToolStripMenuItem", "scanExportToolStripMenuScanAndExport" }, item => Assert.True(Bibliotheque.Control<ToolStripMenuItem>(frm, item).Enabled, item))));
                 Assert.True(GestionDate.LastUpdate("LastExport") > lastExport);
+                Assert.Contains("=storage_name://share/New/Noon.mp3", File.ReadAllText(Menus + "/Genres.dir/Rock.dir/Playlist.dir/All.pls"));
                 Assert.Contains("cmd=ir_code&ir_code=BC43BF00&timeout=5", File.ReadAllLines(StandIn.DuneLog));
             }
             finally
@@ -77,9 +80,10 @@ namespace MyDuneMusic.Tests
             }
         }
 
-        // Runs the export menu item (or another). Meanwhile a timer clicks Cancel on the progress window (when
-        // cancel) and closes any message box, whose title it returns.
-        static string Export(bool cancel, string handler = "exportToolStripMenuItem_Click")
+        // Runs the export menu item (or another), then checks the window. Meanwhile a timer clicks Cancel on the
+        // progress window (when cancel) and closes any message box, whose title it returns, but not the
+        // tree's loading window.
+        static string Export(bool cancel, string handler = "exportToolStripMenuItem_Click", Action<FrmMain> check = null)
         {
             string message = null;
             using (FrmMain frm = new FrmMain())
@@ -88,7 +92,7 @@ namespace MyDuneMusic.Tests
                 frm.Show();
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != frm).ToArray())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != frm && !(f is FrmInfo)).ToArray())
                     {
                         if (!(form is FrmInfoExport)) { message = form.Text; form.Close(); }
                         else if (cancel) Bibliotheque.Control<Button>(form, "buttonCancel").PerformClick();
@@ -96,6 +100,7 @@ namespace MyDuneMusic.Tests
                 };
                 timer.Start();
                 typeof(FrmMain).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
+                check?.Invoke(frm);
             }
             return message;
         }

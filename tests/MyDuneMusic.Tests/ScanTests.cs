@@ -137,7 +137,7 @@ namespace MyDuneMusic.Tests
         }
 
         // A tone of the stand-in's kind (notes in Hz, half a second each), tagged when an artist is given
-        static void Son(string dossier, string nom, string notes, string artist = null, string album = null, string title = null, string genre = null)
+        internal static void Son(string dossier, string nom, string notes, string artist = null, string album = null, string title = null, string genre = null)
         {
             Directory.CreateDirectory(dossier);
             string chemin = Path.Combine(dossier, nom);
@@ -158,6 +158,9 @@ namespace MyDuneMusic.Tests
 
         static void Retitre(string chemin, string title)
         {
+            // The scan's ID3v2 reading leaves the file open until its stream is collected
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             using (TagLib.File tags = TagLib.File.Create(chemin))
             {
                 tags.Tag.Title = title;
