@@ -52,6 +52,7 @@ namespace MyDuneMusic
                 // fpcalc reads output.wav, so it must not start until ffmpeg has finished writing
                 // it.
                 Pressrun.WaitForExit();
+                Pressrun.Dispose();
                 Application.DoEvents();
 
                 // récupère le resultat

@@ -1460,10 +1460,11 @@ namespace MyDuneMusic
         public static int AddAlbum_OneTrack(Info.Track Track, int PosTable, ref bool New)
         {
             int NewTrackNum = 0;
-            Info.Track OldTrack = FindAlbum_OneTrack("Title ='" + Track.Title.Replace("'", "''") + "' AND Num_Albums = " + PosTable.ToString()); //Cherche si la piste existe déjà dans l'album
-            // FindAlbum_OneTrack leaves mbid null both when nothing matches and when reading the
-            // row fails; either case leads to adding a new row.
-            if (OldTrack.mbid == null) //Ajoute nouvelle entrée
+            // The title is looked up as it is stored, with straight apostrophes
+            Info.Track OldTrack = FindAlbum_OneTrack("Title ='" + Track.Title.Replace("’", "'").Replace("'", "''") + "' AND Num_Albums = " + PosTable.ToString()); //Cherche si la piste existe déjà dans l'album
+            // FindAlbum_OneTrack leaves num 0 when nothing matches, which leads to adding a new
+            // row; a stored row without mbid is found too.
+            if (OldTrack.num == 0) //Ajoute nouvelle entrée
             {
                 //Remplir l'enregistrement
                 DataRow newRow = BDD_Albums_Tracks.Tables["Tracks"].NewRow();
@@ -1520,8 +1521,7 @@ namespace MyDuneMusic
         /// <summary>
         /// Rows come ordered by Num_Albums. Without WithFile, the first row is returned. With
         /// WithFile, the loop continues until a track has a file; if none does, the last row's data
-        /// is returned. mbid is cast without a test, so a row with a null mbid throws; the catch
-        /// swallows it and the struct returns as far as it was filled.
+        /// is returned. A row with a null mbid leaves mbid null.
         /// </summary>
         public static Info.Track FindAlbum_OneTrack(string Select, bool WithFile = false)
         {
@@ -1535,7 +1535,7 @@ namespace MyDuneMusic
                     for (int i = 0; i < sdrMatch.Length; i++)
                     {
                         oinfo.Title = (string)sdrMatch[i]["Title"];
-                        oinfo.mbid = (string)sdrMatch[i]["mbid"];
+                        if (sdrMatch[i]["mbid"].ToString() != "") oinfo.mbid = (string)sdrMatch[i]["mbid"];
                         if (sdrMatch[i]["id"].ToString() != "") oinfo.id = (string)sdrMatch[i]["id"];
                         oinfo.Track_Position = (int)sdrMatch[i]["Track_Position"];
                         oinfo.status = (int)sdrMatch[i]["status"];
@@ -1573,7 +1573,7 @@ namespace MyDuneMusic
                     for (int i = 0; i < sdrMatch.Length; i++)
                     {
                         oinfos[i].Title = (string)sdrMatch[i]["Title"];
-                        oinfos[i].mbid = (string)sdrMatch[i]["mbid"];
+                        if (sdrMatch[i]["mbid"].ToString() != "") oinfos[i].mbid = (string)sdrMatch[i]["mbid"];
                         if (sdrMatch[i]["id"].ToString() != "") oinfos[i].id = (string)sdrMatch[i]["id"];
                         oinfos[i].Track_Position = (int)sdrMatch[i]["Track_Position"];
                         oinfos[i].status = (int)sdrMatch[i]["status"];
@@ -1886,11 +1886,12 @@ namespace MyDuneMusic
         {
             Info.Track oinfo = new Info.Track();
             //Recherche résultat
-            DataRow[] sdrMatch = BDD_Albums_Tracks.Tables["Tracks"].Select("Num_Track =" + NumFile);
+            // The file's row names its track
+            DataRow[] sdrMatch = BDD_Albums_Tracks.Tables["Tracks"].Select("num = " + FindFile("num = " + NumFile).Num_Track);
             if (sdrMatch.Length > 0)
             {
                 oinfo.Title = (string)sdrMatch[0]["Title"];
-                oinfo.mbid = (string)sdrMatch[0]["mbid"];
+                if (sdrMatch[0]["mbid"].ToString() != "") oinfo.mbid = (string)sdrMatch[0]["mbid"];
                 if (sdrMatch[0]["id"].ToString() != "") oinfo.id = (string)sdrMatch[0]["id"];
                 oinfo.Track_Position = (int)sdrMatch[0]["Track_Position"];
                 oinfo.status = (int)sdrMatch[0]["status"];

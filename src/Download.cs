@@ -76,7 +76,9 @@ namespace MyDuneMusic
                             catch
                             {
                             }
-                            // Stops a transfer still running after a timeout.
+                            // Stops a transfer still running after a timeout; its completion
+                            // must not end the next transfer's wait.
+                            client.DownloadFileCompleted -= client_DownloadFileCompleted;
                             client.CancelAsync();
                             client.Dispose();
                             // The copy is taken so the file lock held by the first Bitmap is
@@ -183,6 +185,7 @@ namespace MyDuneMusic
                             {
                                 IsOk = false;
                             }
+                            client.DownloadFileCompleted -= client_DownloadFileCompleted;
                             client.CancelAsync();
                             client.Dispose();
                             Image imgDownload3 = new Bitmap(Fichiers.CheminLocal(Init.FolderCache + "\\dummy.jpg"));
@@ -313,6 +316,10 @@ namespace MyDuneMusic
                             // null.
                             File.Delete(cachePath + "\\" + Nom + ".jpg");
                             return null;
+                        }
+                        finally
+                        {
+                            imgDownload.Dispose();
                         }
                     }
                     else

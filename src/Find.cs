@@ -22,7 +22,7 @@ namespace MyDuneMusic
             }
             // Doubling single quotes keeps the name inside the SQL string literal, e.g. "Guns N'
             // Roses" becomes 'Guns N'' Roses'.
-            Artist ArtistInfo = BaseDeDonnees.FindArtist("Name = '" + Name.Replace("'", "''") + "'");
+            Artist ArtistInfo = BaseDeDonnees.FindArtist("Name = '" + (Name ?? "").Replace("'", "''") + "'");
 
 
             // A database miss comes back as an Artist with a null mbid, not as null.
@@ -276,13 +276,13 @@ namespace MyDuneMusic
                         {
                             if (ImageInFile != null)
                             {
-                                AlbumInfo.image = new string[1];
-                                AlbumInfo.image[0] = Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg";
-                                ImageInFile.Save(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + AlbumInfo.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                                AlbumInfoSaveDB[i].image = new string[1];
+                                AlbumInfoSaveDB[i].image[0] = Init.FolderCacheAlbum + "\\" + AlbumInfoSaveDB[i].mbid + ".jpg";
+                                ImageInFile.Save(Fichiers.CheminLocal(Init.FolderCacheAlbum + "\\" + AlbumInfoSaveDB[i].mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                             }
                             else
                             {
-                                string[] ImageAlbumPath = Discogs.GetImageAlbum(NameArtist, AlbumInfo.Title);
+                                string[] ImageAlbumPath = Discogs.GetImageAlbum(NameArtist, AlbumInfoSaveDB[i].Title);
                                 if (ImageAlbumPath != null)
                                 {
                                     AlbumInfoSaveDB[i].image = ImageAlbumPath;

@@ -53,6 +53,7 @@ namespace MyDuneMusic
             MI.Open(FullPath);
             string sum = MI.Get(StreamKind.General, 0, "Comment");
             string ssr = MI.Get(StreamKind.General, 0, "ContentType");
+            MI.Close();
 
             aFile.summary = sum.ToString();
 
@@ -62,9 +63,10 @@ namespace MyDuneMusic
         public static Info.File GetInfoFichierTagLib(string FullPath)
         {
             Info.File aFile = new Info.File();
+            TagLib.File tags = null;
             try
             {
-                TagLib.File tags = TagLib.File.Create(FullPath);
+                tags = TagLib.File.Create(FullPath);
                 // MediaTypes is a flags enum, so a file with both audio and video gives "Audio,
                 // Video" and is reported as "!NoAudio!".
                 if (tags.Properties.MediaTypes.ToString() == "Audio") {
@@ -184,10 +186,14 @@ namespace MyDuneMusic
                     // Only the first embedded picture is used.
                     if (tags.Tag.Pictures.Length > 0)
                     {
-                        MemoryStream aStream = new MemoryStream(tags.Tag.Pictures[0].Data.Data);
-                        var image = Image.FromStream(aStream); //create an image from the buffer
-                        aFile.ImageInside = image;
-
+                        try
+                        {
+                            MemoryStream aStream = new MemoryStream(tags.Tag.Pictures[0].Data.Data);
+                            var image = Image.FromStream(aStream); //create an image from the buffer
+                            aFile.ImageInside = image;
+                        }
+                        // A picture that can't be decoded is left out; the tags stay.
+                        catch { }
                     }
                 }
                 else
@@ -199,6 +205,11 @@ namespace MyDuneMusic
             {
                 // Any failure to open or read the file gives the same marker as a non-audio file.
                 aFile.Format = "!NoAudio!";
+            }
+            finally
+            {
+                // Closes the file, which the ID3v2 read above leaves open.
+                if (tags != null) tags.Dispose();
             }
 
             return aFile;
@@ -230,6 +241,12 @@ namespace MyDuneMusic
                 TagLib.File aMusicFile = TagLib.File.Create(FullPath);
                 if (IsCompilation)
                     aMusicFile.Tag.AlbumArtists = new string[1] { "Various Artists" };
+                else
+                {
+                    // Both marks that GetInfoFichierTagLib reads are cleared.
+                    aMusicFile.Tag.AlbumArtists = Array.FindAll(aMusicFile.Tag.AlbumArtists, a => a.ToUpper() != "VARIOUS ARTISTS");
+                    if (aMusicFile.GetTag(TagTypes.Id3v2) is TagLib.Id3v2.Tag Id3v2tag) Id3v2tag.IsCompilation = false;
+                }
                 aMusicFile.Save();
 
                 aMusicFile.Dispose();

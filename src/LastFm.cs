@@ -82,13 +82,13 @@ namespace MyDuneMusic
                         {
                             return artist;
                         }
-                    LastFmUrl = "http://ws.audioscrobbler.com/2.0/?method=artist.getinfo&artist=" + NameArtist + "&api_key=YOUR_LASTFM_API_KEY";
+                    LastFmUrl = "http://ws.audioscrobbler.com/2.0/?method=artist.getinfo&artist=" + WebUtility.UrlEncode(NameArtist) + "&api_key=YOUR_LASTFM_API_KEY";
                     }
 
                 }
                 else
                 {
-                    LastFmUrl = "http://ws.audioscrobbler.com/2.0/?method=artist.getinfo&artist=" + NameArtist + "&api_key=YOUR_LASTFM_API_KEY";
+                    LastFmUrl = "http://ws.audioscrobbler.com/2.0/?method=artist.getinfo&artist=" + WebUtility.UrlEncode(NameArtist) + "&api_key=YOUR_LASTFM_API_KEY";
                 }
 
                 string xml;
@@ -195,7 +195,7 @@ namespace MyDuneMusic
         /// </summary>
         public static Info.Track getInfoTrack(String track, String artist)
         {
-            String LastFmUrl = "http://ws.audioscrobbler.com/2.0/?method=track.getInfo&api_key=YOUR_LASTFM_API_KEY&artist=" + artist + "&track=" + track;
+            String LastFmUrl = "http://ws.audioscrobbler.com/2.0/?method=track.getInfo&api_key=YOUR_LASTFM_API_KEY&artist=" + WebUtility.UrlEncode(artist) + "&track=" + WebUtility.UrlEncode(track);
             return getInfoTrackUrl(LastFmUrl);
         }
 
@@ -356,7 +356,7 @@ namespace MyDuneMusic
         /// </summary>
         public static Info.Album getInfoAlbum(String artist, String album)
         {
-            String LastFmUrl = "http://ws.audioscrobbler.com/2.0/?method=album.getinfo&api_key=YOUR_LASTFM_API_KEY&artist=" + artist + "&album=" + album;
+            String LastFmUrl = "http://ws.audioscrobbler.com/2.0/?method=album.getinfo&api_key=YOUR_LASTFM_API_KEY&artist=" + WebUtility.UrlEncode(artist) + "&album=" + WebUtility.UrlEncode(album);
             return getInfoAlbumUrl(LastFmUrl);
         }
 

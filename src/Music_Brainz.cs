@@ -220,7 +220,7 @@ namespace MyDuneMusic
                             Array.Resize(ref ret, ret.Length + 1);
                             ret[ret.Length - 1].Title = item2.GetTitle();
                             ret[ret.Length - 1].mbid = item2.Id;
-                            ret[ret.Length - 1].artist.Name = item2.GetArtist();
+                            ret[ret.Length - 1].artist.Name = item2.GetArtist().GetName();
 
                             if (ret[ret.Length - 1].artist.Name == "Various Artists")
                             {

@@ -195,6 +195,7 @@ namespace MyDuneMusic
                 byte[] buffer = System.Text.Encoding.ASCII.GetBytes(data);
                 int timeout = 5000;
                 PingReply reply = pingSender.Send(Adress, timeout, buffer, options);
+                pingSender.Dispose();
                 // Send blocks for up to 5000 ms, and DoEvents then lets the form handle the
                 // messages that queued up meanwhile.
                 Application.DoEvents();
@@ -587,8 +588,8 @@ namespace MyDuneMusic
             }
 
 
-            // The converted path is added to the query as it is, without encoding.
-            string url = "http://" + IP + "/cgi-bin/do?cmd=launch_media_url&media_url=" + File + "&timeout=5";
+            // The converted path is encoded into the query.
+            string url = "http://" + IP + "/cgi-bin/do?cmd=launch_media_url&media_url=" + Uri.EscapeDataString(File) + "&timeout=5";
             WebRequest request = WebRequest.Create(url);
             request.Timeout = 2000;
             try
@@ -633,7 +634,7 @@ namespace MyDuneMusic
             }
 
 
-            string url = "http://" + IP + "/cgi-bin/do?cmd=start_file_playback&media_url=" + File + "&timeout=5";
+            string url = "http://" + IP + "/cgi-bin/do?cmd=start_file_playback&media_url=" + Uri.EscapeDataString(File) + "&timeout=5";
             WebRequest request = WebRequest.Create(url);
             request.Timeout = 2000;
             try

@@ -27,6 +27,10 @@ namespace MediaInfoLib
         private static extern IntPtr MediaInfoA_Get(IntPtr Handle, IntPtr StreamKind, IntPtr StreamNumber, string Parameter, IntPtr KindOfInfo, IntPtr KindOfSearch);
         [DllImport("libmediainfo.so.0")]
         private static extern IntPtr MediaInfoA_Option(IntPtr Handle, string Option, string Value);
+        [DllImport("libmediainfo.so.0")]
+        private static extern void MediaInfoA_Close(IntPtr Handle);
+        [DllImport("libmediainfo.so.0")]
+        private static extern void MediaInfoA_Delete(IntPtr Handle);
 
         private IntPtr Handle;
 
@@ -38,6 +42,12 @@ namespace MediaInfoLib
         public MediaInfo()
         {
             Handle = MediaInfoA_New();
+        }
+
+        // The native handle goes with the object.
+        ~MediaInfo()
+        {
+            MediaInfoA_Delete(Handle);
         }
 
         /// <summary>
@@ -55,6 +65,14 @@ namespace MediaInfoLib
         {
             // KindOfInfo 1 = Info_Text, KindOfSearch 0 = Info_Name.
             return Marshal.PtrToStringAnsi(MediaInfoA_Get(Handle, (IntPtr)StreamKind, (IntPtr)StreamNumber, Parameter, (IntPtr)1, (IntPtr)0));
+        }
+
+        /// <summary>
+        /// Closes the opened file.
+        /// </summary>
+        public void Close()
+        {
+            MediaInfoA_Close(Handle);
         }
     }
 }

@@ -87,11 +87,6 @@ namespace MusicBrainz
         {
             return GetText("name");
         }
-
-        public static implicit operator string(Artist a)
-        {
-            return a == null ? null : a.GetName();
-        }
     }
 
     public class Release : MusicBrainzObject

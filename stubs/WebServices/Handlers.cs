@@ -31,7 +31,7 @@ namespace WebServices
             }
             if (Get(q, "method") == "album.getinfo")
             {
-                XElement al = Albums().FirstOrDefault(x => mbid != null ? Mbid(x) == mbid : Same(Title(x), Get(q, "album")) && Same(Name(x.Parent), Get(q, "artist")));
+                XElement al = Albums().Where(x => (string)x.Attribute("lastfm") != "no").FirstOrDefault(x => mbid != null ? Mbid(x) == mbid : Same(Title(x), Get(q, "album")) && Same(Name(x.Parent), Get(q, "artist")));
                 if (al == null) return LastFmFailed("Album not found");
                 return LastFmOk(new XElement("album", new XElement("name", Title(al)), new XElement("artist", Name(al.Parent)), new XElement("mbid", Mbid(al)),
                     new XElement("releasedate", "    " + (string)al.Attribute("releasedate")),

@@ -111,6 +111,13 @@ namespace MyDuneMusic.Tests
             byte[] frame = new byte[417];
             frame[0] = 0xFF; frame[1] = 0xFB; frame[2] = 0x90;
             File.WriteAllBytes(file, Enumerable.Repeat(frame, 20).SelectMany(b => b).ToArray());
+            // Marked as a compilation both ways the scan reads
+            using (TagLib.File marked = TagLib.File.Create(file))
+            {
+                marked.Tag.AlbumArtists = new[] { "Various Artists" };
+                ((TagLib.Id3v2.Tag)marked.GetTag(TagLib.TagTypes.Id3v2, true)).IsCompilation = true;
+                marked.Save();
+            }
             InfoMedia.Tag tag = new InfoMedia.Tag { album = "Tag Album", title = "Tag Title", artists = new[] { new Info.Artist { Name = "Tag Artist" } }, genres = "Rock ; Pop ; " };
             using (FrmTag frm = new FrmTag(tag, new[] { file }))
             {
@@ -125,6 +132,26 @@ namespace MyDuneMusic.Tests
                 Assert.Equal(new[] { "Tag Artist" }, written.Tag.Performers);
                 Assert.Equal(new[] { "Rock", "Pop" }, written.Tag.Genres);
             }
+            Assert.False(InfoMedia.GetInfoFichierTagLib(file).Compilation);
+        }
+
+        // Play sends the file to the player whole, whatever its name holds
+        [Fact]
+        public void PlaySendsTheWholeFileName()
+        {
+            StandIn.Start();
+            Bibliotheque.AddSong("Play Artist", "Play Album", "Rock & Roll #1", "Pop", false, @"\\NAS\music");
+            using (FrmMain frm = Ouvre())
+            {
+                TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
+                Edit(frm, tree.Nodes.Find("Track:mbid-Rock & Roll #1", true)[0], "textBoxSong", d =>
+                {
+                    Bibliotheque.Control<ListBox>(d, "listBoxFile").SelectedIndex = 0;
+                    Bibliotheque.Control<Button>(d, "button1PlayOnDune").PerformClick();
+                }, "buttonCancel");
+            }
+            string play = File.ReadAllLines(StandIn.DuneLog).Last(l => l.StartsWith("cmd=start_file_playback&"));
+            Assert.Equal("smb://NAS/music/Rock & Roll #1.mp3", Uri.UnescapeDataString(play.Substring(play.IndexOf("media_url=") + 10).Replace("&timeout=5", "")));
         }
 
         void Ajoute(string artist, string album, string title, string genre)

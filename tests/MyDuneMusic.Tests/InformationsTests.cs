@@ -58,6 +58,37 @@ namespace MyDuneMusic.Tests
             Assert.Null(artist.bio);
             Assert.Null(artist.image);
             Assert.Null(artist.wallpaper);
+            // No name at all: nothing is found or stored
+            Assert.Null(Find.ArtistByName(null, ref isNew).mbid);
+        }
+
+        // Names holding &, + reach Last.fm whole
+        [Fact]
+        public void NamesAreSentWhole()
+        {
+            StandIn.Start();
+            Assert.Equal("7b2e9c41-5d3a-4f68-b0e2-91c4a8d6f305", LastFm.getInfoArtist("Hart & Vine").mbid);
+            Assert.Equal("e81d4b27-9c6f-4a03-8e5b-3f7a2c9d1b64", LastFm.getInfoAlbum("Hart & Vine", "Rope + Anchor").mbid);
+        }
+
+        // An album only MusicBrainz knows gets its own cover: Discogs's for its title, or the file's picture
+        [Fact]
+        public void AlbumLastFmDoesNotKnowGetsItsOwnCover()
+        {
+            StandIn.Start();
+            bool isNew = false;
+            Info.Album album = Find.Album("Mira Solenne", "Lost Tapes", ref isNew, false, null);
+            Assert.Equal("5f0c3a9e-8d1b-4c2e-9a47-2b6e1d0f7c35", album.mbid);
+            Assert.Equal(new[] { "http://images.example/600x600/lost-tapes.jpg" }, album.image);
+
+            Bibliotheque.Vide();
+            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(8, 8))
+            {
+                album = Find.Album("Mira Solenne", "Lost Tapes", ref isNew, false, picture);
+            }
+            Assert.Equal(new[] { Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg" }, album.image);
+            Assert.True(Fichiers.Exists2(album.image[0]));
+            File.Delete(Fichiers.CheminLocal(album.image[0]));
         }
 
         [Fact]

@@ -55,6 +55,7 @@ namespace MyDuneMusic.Tests
                 Assert.Equal(Unc(dossier) + "\\Mira\\01.mp3", dawn.FullPath);
                 Assert.Equal("smb://" + Unc(dossier).Substring(2).Replace('\\', '/') + "/Mira/01.mp3", dawn.FullPathDune);
                 Assert.Equal(new[] { "Jazz" }, dawn.Genres);
+                Assert.Equal(dawn.Num_Track, BaseDeDonnees.FindTrackByFile(dawn.num).num);
                 Info.Track[] blueHours = BaseDeDonnees.FindAllAlbums("Title <> ''").Single(a => a.Title == "Blue Hours").Track;
                 Assert.Contains(blueHours, t => t.num == dawn.Num_Track && t.Title == "Before Dawn");
                 Assert.Contains(blueHours, t => t.num == files.Single(f => f.Track == "Demo 2").Num_Track && t.Title == "Streetlight Waltz");
@@ -72,6 +73,17 @@ namespace MyDuneMusic.Tests
                 Assert.Contains(apres, f => f.Track == "Lamplighter (live)");
                 Assert.Equal(files.Where(f => f.Track != "Lamplighter").Select(f => f.num), apres.Where(f => f.Track != "Lamplighter (live)").Select(f => f.num));
             }
+        }
+
+        // A track met again is found in its album: a title with a typographic apostrophe, a track without mbid
+        [Fact]
+        public void ATrackIsAddedOnceToItsAlbum()
+        {
+            bool isNew = false;
+            Info.Track track = Bibliotheque.AddSong("Once", "Once Album", "Rock’n Roll", "Rock");
+            Assert.Equal(track.num, BaseDeDonnees.AddAlbum_OneTrack(track, track.album.num, ref isNew));
+            Info.Track bare = new Info.Track { Title = "No Id", Track_Position = 2 };
+            Assert.Equal(BaseDeDonnees.AddAlbum_OneTrack(bare, track.album.num, ref isNew), BaseDeDonnees.AddAlbum_OneTrack(bare, track.album.num, ref isNew));
         }
 
         [Fact]
@@ -158,9 +170,6 @@ namespace MyDuneMusic.Tests
 
         static void Retitre(string chemin, string title)
         {
-            // The scan's ID3v2 reading leaves the file open until its stream is collected
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
             using (TagLib.File tags = TagLib.File.Create(chemin))
             {
                 tags.Tag.Title = title;
