@@ -743,6 +743,7 @@ namespace MyDuneMusic
                                     Image imgRotate = Dessin.rotateImage(bimp, angle);
                                     
                                     imgRotate.Save(Fichiers.CheminLocal(FinalFileName), ImageFormat.Png);
+                                    ImageWithFramework.Dispose();
                                     ImageResized.Dispose();
                                     bimp.Dispose();
                                     imgRotate.Dispose();
@@ -923,7 +924,9 @@ namespace MyDuneMusic
                                         {
                                             if (!Fichiers.Exists2(FinalFileName))
                                             {
+                                                System.Drawing.Image imgLoaded = img;
                                                 img = Dessin.RetailleImage(img, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.ArtistInfo.area_item));
+                                                imgLoaded.Dispose();
                                                 img.Save(Fichiers.CheminLocal(FinalFileName), ImageFormat.Png);
                                             }
 
@@ -971,9 +974,11 @@ namespace MyDuneMusic
                                             Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png", DateTimeLastWallPaperForMenu_Artist_Level2);
                                             if (!Fichiers.Exists2(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png"))
                                             {
-                                                System.Drawing.Image ImageSong = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Song.png")),
+                                                System.Drawing.Image SongIcon = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Song.png"));
+                                                System.Drawing.Image ImageSong = Dessin.RetailleImage(SongIcon,
                                                                                                                         Dessin.CalculateSizeMaxIconForOneTemplate(Templates.ArtistInfo.area_item));
                                                 ImageSong.Save(Fichiers.CheminLocal(FolderCacheExport_AllArtists + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png"), ImageFormat.Png);
+                                                SongIcon.Dispose();
                                                 ImageSong.Dispose();
                                             }
                                             Item = new DuneFolder.Item("Song.png");
@@ -1349,6 +1354,7 @@ namespace MyDuneMusic
 
                                     imgRotate.Save(Fichiers.CheminLocal(FinalFileName), ImageFormat.Png);
 
+                                    ImageWithFramework.Dispose();
                                     ImageResized.Dispose();
                                     bimp.Dispose();
                                     imgRotate.Dispose();
@@ -1445,6 +1451,7 @@ namespace MyDuneMusic
                                         }
                                         catch
                                         {
+                                            img.Dispose();
                                             img = null;
                                             File.Delete(image);
                                         }
@@ -1844,6 +1851,7 @@ namespace MyDuneMusic
                                     Bitmap bimp = new Bitmap(ImageResized);
                                     Image imgRotate = Dessin.rotateImage(bimp, angle);
                                     imgRotate.Save(Fichiers.CheminLocal(FinalFileName), ImageFormat.Png);
+                                    ImageWithFramework.Dispose();
                                     ImageResized.Dispose();
                                     bimp.Dispose();
                                     imgRotate.Dispose();
@@ -2459,8 +2467,8 @@ namespace MyDuneMusic
 
                             // The caption shows the genre's file count, e.g. "Jazz (42)".
                             Item.caption = colGenres[i].Genre + " (" + ArrayAlbumsSongs.Length.ToString() + ")";
+                            DuneGenreMenu.AddItem(Item);
                         }    
-                    DuneGenreMenu.AddItem(Item);
 
 
                     if (InfosWindowExport.Cancelled)

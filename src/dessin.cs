@@ -391,15 +391,16 @@ namespace MyDuneMusic
                     }
 
                     // On overflow, the surplus line is dropped and " ..." marks the last kept
-                    // line. With only two lines, nothing is dropped and the mark goes on the first
-                    // line.
+                    // line. With only one or two lines, nothing is dropped and the mark goes on the
+                    // first line.
                     if (stringSize2.Height > LeTemplate.info.height)
                     {
                         if ((NbLigne - 1) > 1)
                         {
                             Array.Resize(ref tabInfo4, (NbLigne - 1));
                         }
-                        tabInfo4[(NbLigne - 2)] = tabInfo4[(NbLigne - 2)] + " ...";
+                        int LastLine = Math.Max(NbLigne - 2, 0);
+                        tabInfo4[LastLine] = tabInfo4[LastLine] + " ...";
                         break;
                     }
                 }
@@ -531,7 +532,10 @@ namespace MyDuneMusic
 
                 if (LeTemplate.paint_content_box_background == "yes")
                 {
-                    oGraphicImage.DrawImage(Dessin.Genere_box_background(LeTemplate), LeTemplate.x - 3, LeTemplate.y - 3, LeTemplate.width + 20, LeTemplate.height + 23);
+                    using (Image ImageBox = Dessin.Genere_box_background(LeTemplate))
+                    {
+                        oGraphicImage.DrawImage(ImageBox, LeTemplate.x - 3, LeTemplate.y - 3, LeTemplate.width + 20, LeTemplate.height + 23);
+                    }
                 }
 
                 System.Drawing.Image imDefaultIcon = RetailleImage((System.Drawing.Image)new Bitmap(MyDuneMusic.Properties.Resources.MyDuneHDMusic), Dessin.CalculateSizeMaxIconForOneTemplate(LeTemplate));
@@ -813,12 +817,12 @@ namespace MyDuneMusic
                         Bitmap rotatedImage = rotateImage(Source, memangle);
                         int xx = memx - (rotatedImage.Width / 2);
                         int yy = memy - (rotatedImage.Height / 2);
-                        // xx is clamped so the rotated cover stays inside the 500 px width.
+                        // xx and yy are clamped so the rotated cover stays inside the canvas.
                         if (xx < 0) { xx = 0; }
                         if (yy < 0) { yy = 0; }
                         if ((xx + rotatedImage.Width) > imEmpty.Width) { xx = imEmpty.Width - rotatedImage.Width; }
                         if ((yy + rotatedImage.Height) > imEmpty.Height) { yy = imEmpty.Height - rotatedImage.Height; }
-                        oGraphicImage.DrawImage(rotatedImage, xx, memy - (rotatedImage.Height / 2));
+                        oGraphicImage.DrawImage(rotatedImage, xx, yy);
 
 
                         imLocalImage.Dispose();
@@ -943,7 +947,10 @@ namespace MyDuneMusic
 
             //Suppression des objets en cour et réinit du background
             oGraphicImage.Clear(Color.Transparent);
-            oGraphicImage.DrawRectangle(new Pen(Color.Red, 2), X, Y, Width, Height);
+            using (Pen PenSelection = new Pen(Color.Red, 2))
+            {
+                oGraphicImage.DrawRectangle(PenSelection, X, Y, Width, Height);
+            }
             oGraphicImage.Dispose();
             return imEmpty;
         }

@@ -20,7 +20,8 @@ namespace MyDuneMusic.Tests
         {
             Configs.LeNode name = Configs.ReadNode("DuneName"), folder = Configs.ReadNode("ExportFolder"), job = Configs.ReadNode("Job"), music = Configs.ReadNode("MusicFolders");
             Directory.CreateDirectory(Share + @"\Music");
-            Info.Track[] tracks = { Bibliotheque.AddSong("Gamma", "Third Day", "Sunrise", "Rock", false, Share + @"\Music"), Bibliotheque.AddSong("Gamma", "Third Day", "Morning", "Rock", false, Share + @"\Music"), Bibliotheque.AddSong("Delta", "Fourth Way", "Dusk", "Jazz", false, Share + @"\Music") };
+            // An R&B song: its genre is listed as RnB, which finds no file
+            Info.Track[] tracks = { Bibliotheque.AddSong("Gamma", "Third Day", "Sunrise", "Rock", false, Share + @"\Music"), Bibliotheque.AddSong("Gamma", "Third Day", "Morning", "Rock", false, Share + @"\Music"), Bibliotheque.AddSong("Delta", "Fourth Way", "Dusk", "Jazz", false, Share + @"\Music"), Bibliotheque.AddSong("Epsilon", "Fifth Tone", "Slow", "R&B", false, Share + @"\Music") };
             foreach (Info.Track track in tracks) File.WriteAllText(Share + @"\Music\" + track.Title + ".mp3", "ID3");
             Configs.UpDateNode(new Configs.LeNode { Name = "DuneName", Value = Dune });
             Configs.UpDateNode(new Configs.LeNode { Name = "ExportFolder", Value = Share + @"\MyDuneMusic" });
@@ -35,6 +36,7 @@ namespace MyDuneMusic.Tests
                 // Artist Gamma, album Third Day, genres Rock and Jazz
                 Assert.Equal(4, Directory.GetFiles(Menus, "All.pls", SearchOption.AllDirectories).Length);
                 Assert.Contains("=storage_name://share/Music/Sunrise.mp3", File.ReadAllText(Menus + "/AllArtists.dir/mbid-Gamma/PlayList.dir/All.pls"));
+                Assert.Equal(new[] { "Jazz (1)", "Rock (2)" }, File.ReadAllLines(Menus + "/Genres.dir/dune_folder.txt").Where(l => l.Contains(".caption=")).Select(l => l.Substring(l.IndexOf('=') + 1)));
 
                 // Nothing changed: nothing is copied, and the export says so
                 DateTime[] dates = Directory.GetFiles(Menus, "*", SearchOption.AllDirectories).Select(File.GetLastWriteTime).ToArray();

@@ -42,6 +42,12 @@ namespace MyDuneMusic.Tests
                 Assert.Equal("81", Attribut("//template/infos/artist/info/textname", "y"));
                 Assert.NotSame(avant, Preview(frm).BackgroundImage);
                 Assert.Equal(Color.Red.ToArgb(), ((Bitmap)Preview(frm).Image).GetPixel(660, 101).ToArgb());
+                // A bio whose first line is taller than the info box is still drawn
+                Info.Artist alpha = BaseDeDonnees.FindArtist("mbid = 'mbid-Alpha'");
+                alpha.bio = "Alpha plays loud songs.";
+                BaseDeDonnees.UpdateArtist(alpha);
+                Bibliotheque.Control<NumericUpDown>(frm, "InfonumericUpDownHeight").Value = 1;
+                Assert.Equal("1", Attribut("//template/infos/artist/info/textinfo", "height"));
                 // No grid without rows: the box stops at 1
                 NumericUpDown rows = Bibliotheque.Control<NumericUpDown>(frm, "numericUpDownAreaRows");
                 rows.DownButton();
