@@ -44,7 +44,7 @@ namespace MyDuneMusic
             textBoxName.Text = TheAlbum.Title;
             textBoxSummary.Text = TheAlbum.summary;
             
-            TracksWithFileOfAlbum = BaseDeDonneesExploitation.GetTracksOfAlbumWithFile(TheAlbum);
+            TracksWithFileOfAlbum = BaseDeDonneesExploitation.GetTracksOfAlbumWithFile(TheAlbum) ?? new Info.Track[0];
             if (TracksWithFileOfAlbum != null)
             {
                 for (int i = 0; i < TracksWithFileOfAlbum.Length; i++)
@@ -718,12 +718,12 @@ namespace MyDuneMusic
 
             Info.Album TempoAlbum = new Info.Album();
             // An mbid containing "MyDuneMusic" is not looked up by id. The code then falls back to
-            // a lookup by the first track's first artist and the typed title.
+            // a lookup by the first track's first artist and the typed title, when a track is listed.
             if (TheAlbum.mbid.IndexOf("MyDuneMusic") < 0)
             {
                 TempoAlbum = LastFm.getInfoAlbum(TheAlbum.mbid);
             }
-            if (TempoAlbum.summary == null)
+            if (TempoAlbum.summary == null && TracksWithFileOfAlbum.Length > 0)
             {
                 TempoAlbum = LastFm.getInfoAlbum(TracksWithFileOfAlbum[0].artist[0].Name, textBoxName.Text);
             }

@@ -68,7 +68,7 @@ namespace MyDuneMusic
                 labelAlbum.Text = "Album : " + TheAlbum.Title;
             }
 
-            LesFiles = BaseDeDonnees.FindFiles("Num_Track = " + TheTrack.num.ToString());
+            LesFiles = BaseDeDonnees.FindFiles("Num_Track = " + TheTrack.num.ToString()) ?? new Info.File[0];
             if (LesFiles != null)
             {
                 for (int i = 0; i < LesFiles.Length; i++)
@@ -404,10 +404,7 @@ namespace MyDuneMusic
                 }
 
                 // Open in Explorer is enabled only for a path that exists on disk.
-                if (File.Exists(listBoxFile.Items[listBoxFile.SelectedIndex].ToString()))
-                {
-                    buttonOpenInExplorer.Enabled = true;
-                }
+                buttonOpenInExplorer.Enabled = File.Exists(listBoxFile.Items[listBoxFile.SelectedIndex].ToString());
             }
             
         }

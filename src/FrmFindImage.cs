@@ -381,6 +381,8 @@ namespace MyDuneMusic
             }
             catch
             {
+                // A picture that failed gives its number back, so numbers follow the thumbnails.
+                IndexImage = listViewImageWallPaper.Items.Count - 1;
             }
             // Runs whether the search succeeded or threw, so each dialog searches the services
             // only once and a second run cannot add the same pictures again. Any exception is

@@ -451,6 +451,10 @@ namespace MyDuneMusic
                     FrmEditAlbum frmAlbumS = new FrmEditAlbum(oldAlbum);
                     frmAlbumS.ShowDialog();
                     Info.Album theAlbumchanged = frmAlbumS.TheAlbum;
+                    if (frmAlbumS.NewGenreDone)
+                    {
+                        RechargeTreeGenres();
+                    }
 
                     // Changement done
                     if (theAlbumchanged.mbid != null)
@@ -465,7 +469,7 @@ namespace MyDuneMusic
                         {
                             // Changement du nom
                             current[i].Text = theAlbumchanged.Title;
-                            current[i].Tag = "1:" + theAlbumchanged.Title;
+                            current[i].Tag = "2:" + theAlbumchanged.Title;
                             if (theAlbumchanged.image != null)
                             {
                                 current[i].ImageIndex = 3; // carpeta compilation

@@ -233,9 +233,9 @@ namespace MyDuneMusic
                                 // pictureBoxPreview must already hold an image here. The old one
                                 // is disposed before the new one is assigned.
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                // Copying into a new Bitmap gives the preview its own pixels, so
-                                // BackgroundTempo can be disposed on the next line.
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Main.area, IconsMenuTempo,2));
+                                // The preview is a new image of its own, so BackgroundTempo can be
+                                // disposed on the next line.
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Main.area, IconsMenuTempo,2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -247,7 +247,7 @@ namespace MyDuneMusic
                                 AreaItemsEnCours = Templates.Menu_Artist.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Artist.area, IconsMenuTempo, 2));
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Artist.area, IconsMenuTempo, 2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -259,7 +259,7 @@ namespace MyDuneMusic
                                 AreaItemsEnCours = Templates.Menu_Artist_Level2.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Artist_Level2.area, IconsMenuTempo,2));
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Artist_Level2.area, IconsMenuTempo,2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -271,7 +271,7 @@ namespace MyDuneMusic
                                 AreaItemsEnCours = Templates.Menu_Album.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Album.area, IconsMenuTempo,2));
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Album.area, IconsMenuTempo,2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -283,7 +283,7 @@ namespace MyDuneMusic
                                 AreaItemsEnCours = Templates.Menu_Album_Level2.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Album_Level2.area, IconsMenuTempo,2));
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Album_Level2.area, IconsMenuTempo,2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -295,7 +295,7 @@ namespace MyDuneMusic
                                 AreaItemsEnCours = Templates.Menu_Compilation.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Compilation.area, IconsMenuTempo,2));
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Compilation.area, IconsMenuTempo,2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -307,7 +307,7 @@ namespace MyDuneMusic
                                 AreaItemsEnCours = Templates.Menu_Compilation_Level2.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Compilation_Level2.area, IconsMenuTempo,2));
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Compilation_Level2.area, IconsMenuTempo,2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -319,7 +319,7 @@ namespace MyDuneMusic
                                 AreaItemsEnCours = Templates.Menu_Genres.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Genres.area, IconsMenuTempo, 2));
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Genres.area, IconsMenuTempo, 2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -331,7 +331,7 @@ namespace MyDuneMusic
                                 AreaItemsEnCours = Templates.Menu_Genres_Level2.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                                 pictureBoxPreview.BackgroundImage.Dispose();
-                                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Genres_Level2.area, IconsMenuTempo, 2));
+                                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.Menu_Genres_Level2.area, IconsMenuTempo, 2);
                                 BackgroundTempo.Dispose();
                                 break;
                             }
@@ -476,7 +476,7 @@ namespace MyDuneMusic
                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                 UpdateEditTemplateNameInfo(Templates.ArtistInfo);
                 pictureBoxPreview.BackgroundImage.Dispose();
-                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.ArtistInfo.area_item, IconsMenuTempo,2));
+                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.ArtistInfo.area_item, IconsMenuTempo,2);
                 BackgroundTempo.Dispose();
             }
             #endregion
@@ -571,7 +571,7 @@ namespace MyDuneMusic
                     if (!Fichiers.Exists2(strWallartist))
                         strWallartist = Dessin.DefaultWallpaper();
                     Image img2 = Image.FromFile(Fichiers.CheminLocal(strWallartist));
-                    BackgroundTempo = new Bitmap(Dessin.GenereBackground_Infos(Templates.AlbumInfo, img2, btmImage, album.Title, album.summary));
+                    BackgroundTempo = Dessin.GenereBackground_Infos(Templates.AlbumInfo, img2, btmImage, album.Title, album.summary);
                     img2.Dispose();
                     img2 = null;
                     BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -590,7 +590,7 @@ namespace MyDuneMusic
                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                 UpdateEditTemplateNameInfo(Templates.AlbumInfo);
                 pictureBoxPreview.BackgroundImage.Dispose();
-                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.AlbumInfo.area_item, IconsMenuTempo, 2));
+                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.AlbumInfo.area_item, IconsMenuTempo, 2);
                 BackgroundTempo.Dispose();
             }
             #endregion
@@ -663,7 +663,7 @@ namespace MyDuneMusic
                     if (!Fichiers.Exists2(strWallartist))
                         strWallartist = Dessin.DefaultWallpaper();
                     Image img2 = Image.FromFile(Fichiers.CheminLocal(strWallartist));
-                    BackgroundTempo = new Bitmap( Dessin.GenereBackground_Infos(Templates.CompilationInfo, img2, btmImage, album.Title,album.summary));
+                    BackgroundTempo = Dessin.GenereBackground_Infos(Templates.CompilationInfo, img2, btmImage, album.Title,album.summary);
                     img2.Dispose();
                     img2 = null;
                     BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -682,7 +682,7 @@ namespace MyDuneMusic
                 UpdateEditTemplateAreaItems(AreaItemsEnCours);
                 UpdateEditTemplateNameInfo(Templates.CompilationInfo);
                 pictureBoxPreview.BackgroundImage.Dispose();
-                pictureBoxPreview.BackgroundImage = new Bitmap(Dessin.GenerePreview(BackgroundTempo, Templates.CompilationInfo.area_item, IconsMenuTempo,2));
+                pictureBoxPreview.BackgroundImage = Dessin.GenerePreview(BackgroundTempo, Templates.CompilationInfo.area_item, IconsMenuTempo,2);
                 BackgroundTempo.Dispose();
             }
             #endregion

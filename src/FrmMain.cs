@@ -301,13 +301,8 @@ namespace MyDuneMusic
 
                                     InfoArtist = Find.ArtistBymbid(InfoFile.MusicBrainzArtistId, ref newArtist);
                                 }
-                                // Both branches look the artist up by name, so the name result
-                                // replaces any record found by mbid.
+                                // The name is looked up only when the mbid found no artist.
                                 if (InfoArtist.mbid == null)
-                                {
-                                    InfoArtist = Find.ArtistByName(InfoFile.Performers[0], ref newArtist);
-                                }
-                                else
                                 {
                                     InfoArtist = Find.ArtistByName(InfoFile.Performers[0], ref newArtist);
                                 }

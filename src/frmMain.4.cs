@@ -552,6 +552,7 @@ namespace MyDuneMusic
             if (ReturnIntenet == -1 | ReturnComputer == -1)
             {
                 MessageBox.Show("Check your Internet or Dune connetion\r\nAnd try again...", "Stop", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Init.InfoDuringEdit = true;
                 return;
             }
 
@@ -647,6 +648,7 @@ namespace MyDuneMusic
             if (ReturnIntenet == -1 | ReturnComputer == -1)
             {
                 MessageBox.Show("Check your Internet or Dune connetion\r\nAnd try again...", "Stop", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Init.InfoDuringEdit = true;
                 return;
             }
 

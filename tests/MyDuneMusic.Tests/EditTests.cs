@@ -83,6 +83,71 @@ namespace MyDuneMusic.Tests
             }
         }
 
+        // A compilation edited from one of its nodes: all its nodes stay compilations, and its new genre shows
+        [Fact]
+        public void ACompilationIsRenamedAndGivenAGenre()
+        {
+            Info.Track track = Bibliotheque.AddSong("Comp Artist", "Comp Album", "Comp Song", "Pop", true);
+            Fichiers.Add(BaseDeDonnees.FindFile("Num_Track = " + track.num).FullPath);
+            using (FrmMain frm = Ouvre())
+            {
+                TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
+                Edit(frm, tree.Nodes.Find("Compilation:mbid-Comp Album", true)[0], "textBoxName", d =>
+                {
+                    Bibliotheque.Control<TextBox>(d, "textBoxNewGenre").Text = "Lounge";
+                    Bibliotheque.Control<Button>(d, "buttonAddToThisGenre").PerformClick();
+                    Bibliotheque.Control<TextBox>(d, "textBoxName").Text = "Comp Renamed";
+                });
+                TreeNode[] nodes = tree.Nodes.Find("Compilation:mbid-Comp Album", true);
+                Assert.Equal(2, nodes.Length);
+                Assert.All(nodes, n => Assert.Equal("2:Comp Renamed", n.Tag));
+                Assert.Contains("Lounge", tree.Nodes.Find("Genres", true)[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+        }
+
+        // A song whose file has gone since the tree was drawn: its album is still updated, given a
+        // genre and looked up, and its tag dialog still opens
+        [Fact]
+        public void TheEditorsOfASongWithoutFileStillWork()
+        {
+            StandIn.Start();
+            Info.Track track = Bibliotheque.AddSong("Bare Artist", "Bare Album", "Bare Song", "Pop");
+            BaseDeDonnees.DeleteFile(BaseDeDonnees.FindFile("Num_Track = " + track.num).FullPath);
+            string message = null;
+            using (FrmMain frm = Ouvre())
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Text == "No results" || f is FrmTag).ToArray())
+                    {
+                        message = form.Text;
+                        form.Close();
+                    }
+                };
+                timer.Start();
+                using (FrmEditAlbum album = new FrmEditAlbum(BaseDeDonnees.FindAlbum("mbid = 'mbid-Bare Album'")))
+                {
+                    album.Show();
+                    Application.DoEvents();
+                    Bibliotheque.Control<TextBox>(album, "textBoxNewGenre").Text = "Ambient";
+                    Bibliotheque.Control<Button>(album, "buttonAddToThisGenre").PerformClick();
+                    Bibliotheque.Control<Button>(album, "buttonFindDescription").PerformClick();
+                    Assert.Equal("No results", message);
+                    Bibliotheque.Control<TextBox>(album, "textBoxName").Text = "Bare Renamed";
+                    Bibliotheque.Control<Button>(album, "buttonOk").PerformClick();
+                    Assert.Equal("Bare Renamed", album.TheAlbum.Title);
+                }
+                using (FrmEditSong song = new FrmEditSong(BaseDeDonnees.FindAlbum_OneTrack("num = " + track.num)))
+                {
+                    song.Show();
+                    Application.DoEvents();
+                    Bibliotheque.Control<Button>(song, "buttonTagFiles").PerformClick();
+                    Assert.NotEqual("No results", message);
+                }
+            }
+        }
+
         [Fact]
         public void CancelChangesNothing()
         {

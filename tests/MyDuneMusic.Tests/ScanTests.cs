@@ -75,6 +75,23 @@ namespace MyDuneMusic.Tests
             }
         }
 
+        // A file tagged with an artist's MusicBrainz id gets that artist, whatever name its tag gives
+        [Fact]
+        public void AFileTaggedWithAnArtistIdGetsThatArtist()
+        {
+            StandIn.Start();
+            string dossier = Path.Combine(Bibliotheque.Dossier, "id");
+            Son(dossier, "Lamp.mp3", "220", "Copper Lanterns", "Harbour Lights", "Lamplighter", "Folk");
+            using (TagLib.File tags = TagLib.File.Create(Path.Combine(dossier, "Lamp.mp3")))
+            {
+                tags.Tag.MusicBrainzArtistId = "04a1adaf-c49c-403a-a079-a69f29b869c8";
+                tags.Save();
+            }
+            Scan(dossier, null).Dispose();
+            Info.File file = Fichiers(dossier).Single();
+            Assert.Contains(BaseDeDonnees.FindAlbum_OneTrack("num = " + file.Num_Track).artist, a => a.mbid == "04a1adaf-c49c-403a-a079-a69f29b869c8");
+        }
+
         // A track met again is found in its album: a title with a typographic apostrophe, a track without mbid
         [Fact]
         public void ATrackIsAddedOnceToItsAlbum()
