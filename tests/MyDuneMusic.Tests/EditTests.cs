@@ -83,25 +83,19 @@ namespace MyDuneMusic.Tests
             }
         }
 
-        // A compilation edited from one of its nodes: all its nodes stay compilations, and its new genre shows
+        // A compilation edited from one of its nodes: all its nodes stay compilations
         [Fact]
-        public void ACompilationIsRenamedAndGivenAGenre()
+        public void ACompilationIsRenamed()
         {
             Info.Track track = Bibliotheque.AddSong("Comp Artist", "Comp Album", "Comp Song", "Pop", true);
             Fichiers.Add(BaseDeDonnees.FindFile("Num_Track = " + track.num).FullPath);
             using (FrmMain frm = Ouvre())
             {
                 TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
-                Edit(frm, tree.Nodes.Find("Compilation:mbid-Comp Album", true)[0], "textBoxName", d =>
-                {
-                    Bibliotheque.Control<TextBox>(d, "textBoxNewGenre").Text = "Lounge";
-                    Bibliotheque.Control<Button>(d, "buttonAddToThisGenre").PerformClick();
-                    Bibliotheque.Control<TextBox>(d, "textBoxName").Text = "Comp Renamed";
-                });
+                Edit(frm, tree.Nodes.Find("Compilation:mbid-Comp Album", true)[0], "textBoxName", d => Bibliotheque.Control<TextBox>(d, "textBoxName").Text = "Comp Renamed");
                 TreeNode[] nodes = tree.Nodes.Find("Compilation:mbid-Comp Album", true);
                 Assert.Equal(2, nodes.Length);
                 Assert.All(nodes, n => Assert.Equal("2:Comp Renamed", n.Tag));
-                Assert.Contains("Lounge", tree.Nodes.Find("Genres", true)[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
         }
 

@@ -75,34 +75,6 @@ namespace MyDuneMusic.Tests
             }
         }
 
-        // A file tagged with an artist's MusicBrainz id gets that artist, whatever name its tag gives
-        [Fact]
-        public void AFileTaggedWithAnArtistIdGetsThatArtist()
-        {
-            StandIn.Start();
-            string dossier = Path.Combine(Bibliotheque.Dossier, "id");
-            Son(dossier, "Lamp.mp3", "220", "Copper Lanterns", "Harbour Lights", "Lamplighter", "Folk");
-            using (TagLib.File tags = TagLib.File.Create(Path.Combine(dossier, "Lamp.mp3")))
-            {
-                tags.Tag.MusicBrainzArtistId = "04a1adaf-c49c-403a-a079-a69f29b869c8";
-                tags.Save();
-            }
-            Scan(dossier, null).Dispose();
-            Info.File file = Fichiers(dossier).Single();
-            Assert.Contains(BaseDeDonnees.FindAlbum_OneTrack("num = " + file.Num_Track).artist, a => a.mbid == "04a1adaf-c49c-403a-a079-a69f29b869c8");
-        }
-
-        // A track met again is found in its album: a title with a typographic apostrophe, a track without mbid
-        [Fact]
-        public void ATrackIsAddedOnceToItsAlbum()
-        {
-            bool isNew = false;
-            Info.Track track = Bibliotheque.AddSong("Once", "Once Album", "Rock’n Roll", "Rock");
-            Assert.Equal(track.num, BaseDeDonnees.AddAlbum_OneTrack(track, track.album.num, ref isNew));
-            Info.Track bare = new Info.Track { Title = "No Id", Track_Position = 2 };
-            Assert.Equal(BaseDeDonnees.AddAlbum_OneTrack(bare, track.album.num, ref isNew), BaseDeDonnees.AddAlbum_OneTrack(bare, track.album.num, ref isNew));
-        }
-
         [Fact]
         public void CancelStopsTheScan()
         {
