@@ -92,7 +92,9 @@ namespace WebServices
                 }
                 string head = body == null ? "HTTP/1.1 404 Not Found\r\n" : "HTTP/1.1 200 OK\r\nContent-Type: " + type + "\r\n";
                 body = body ?? Encoding.ASCII.GetBytes("Not found");
-                byte[] header = Encoding.ASCII.GetBytes(head + "Content-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+                // Mono's client reads Proxy-Connection for requests it sent through a proxy: without
+                // it, it sends the next request on this closed connection and fails to read it.
+                byte[] header = Encoding.ASCII.GetBytes(head + "Content-Length: " + body.Length + "\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n");
                 stream.Write(header, 0, header.Length);
                 stream.Write(body, 0, body.Length);
             }

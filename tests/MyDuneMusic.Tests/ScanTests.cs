@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -12,25 +11,8 @@ namespace MyDuneMusic.Tests
     /// <summary>
     /// The Scan menu on folders of tones the tests make, named as shares, with the web stand-in.
     /// </summary>
-    public class ScanTests : IDisposable
+    public class ScanTests
     {
-        // The database the other tests see is put back after each test
-        static readonly FieldInfo[] Bases = typeof(BaseDeDonnees).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(DataSet)).ToArray();
-        readonly DataSet[] copies;
-
-        public ScanTests()
-        {
-            BaseDeDonnees.FindAllGenres();
-            copies = Bases.Select(f => ((DataSet)f.GetValue(null)).Copy()).ToArray();
-        }
-
-        public void Dispose()
-        {
-            for (int i = 0; i < Bases.Length; i++) Bases[i].SetValue(null, copies[i]);
-            BaseDeDonneesExploitation.ResetCache();
-            BaseDeDonnees.Sauve_DB_Music();
-        }
-
         [Fact]
         public void ScanFillsTheLibraryThenReadsOnlyChangedFiles()
         {
