@@ -94,20 +94,24 @@ namespace MyDuneMusic
 
                     // An entry starting with "htbackdrops:" is a reference, not a path.
                     // LoadWallPaper turns it into a local file name, and a null result leaves that
-                    // entry out of the list.
+                    // entry out of the list, as does a path whose file is gone.
                     if (fileNameWallPaperToLoad.Substring(0, "htbackdrops:".Length) == "htbackdrops:")
                     {
                         fileNameWallPaperToLoad = htbackdrops.LoadWallPaper(fileNameWallPaperToLoad, TheAlbum.Title);
+                    }
+                    else if (!Fichiers.Exists2(fileNameWallPaperToLoad))
+                    {
+                        fileNameWallPaperToLoad = null;
                     }
 
                     this.Focus();
                     if (fileNameWallPaperToLoad != null)
                     {
                         Image imageTempo = Image.FromFile(Fichiers.CheminLocal(fileNameWallPaperToLoad));
-                        // The resized thumbnail is copied into a new Bitmap before the source is
-                        // disposed. Image.FromFile keeps the file open until disposal, so this
-                        // releases the wallpaper file.
-                        Image ImageWallPaper = new Bitmap(Dessin.RetailleImage(imageTempo, this.imageListWallpaper.ImageSize.Width));
+                        // The resized thumbnail is a new Bitmap, so the source can be disposed.
+                        // Image.FromFile keeps the file open until disposal, so this releases the
+                        // wallpaper file.
+                        Image ImageWallPaper = Dessin.RetailleImage(imageTempo, this.imageListWallpaper.ImageSize.Width);
                         imageTempo.Dispose(); imageTempo = null;
                         Application.DoEvents(); this.Focus();
 
@@ -115,8 +119,10 @@ namespace MyDuneMusic
                         ListViewItem itemImage = new ListViewItem();
                         itemImage.ImageIndex = IndexListImage;
                         // Tag holds the resolved local path. Deletion and duplicate checks compare
-                        // against this value, not against the raw entry.
+                        // against this value, not against the raw entry. Name holds the entry's
+                        // index in TheAlbum.wallpaper, which Up and Down move.
                         itemImage.Tag = fileNameWallPaperToLoad;
+                        itemImage.Name = i.ToString();
                         if (fileNameWallPaperToLoad.IndexOf(Init.FolderCacheWallPapper) == 0)
                         {
                             itemImage.Text = "WallPaper by MyDuneMusic";
@@ -459,13 +465,14 @@ namespace MyDuneMusic
             if (listViewImageWallPaper.SelectedItems.Count > 0)
             {
                 int i = listViewImageWallPaper.SelectedIndices[0];
-                // The list position is used directly as the index into TheAlbum.wallpaper. This
-                // holds only while every entry produced exactly one list item. Up is enabled only
-                // when the selected index is above 0.
-                string SelectedWallpaper = TheAlbum.wallpaper[i];
-                String ToDownWallpaper = TheAlbum.wallpaper[i - 1];
+                // The items' Names give their entries in TheAlbum.wallpaper, which also holds the
+                // entries that failed to load. Up is enabled only when the selected index is
+                // above 0.
+                int IndexSelected = int.Parse(listViewImageWallPaper.Items[i].Name), IndexToDown = int.Parse(listViewImageWallPaper.Items[i - 1].Name);
+                string SelectedWallpaper = TheAlbum.wallpaper[IndexSelected];
+                String ToDownWallpaper = TheAlbum.wallpaper[IndexToDown];
 
-                TheAlbum.wallpaper[i] = ToDownWallpaper; TheAlbum.wallpaper[i - 1] = SelectedWallpaper;
+                TheAlbum.wallpaper[IndexSelected] = ToDownWallpaper; TheAlbum.wallpaper[IndexToDown] = SelectedWallpaper;
                 TheAlbum.regenre = 1;
                 updateAffichageWallpaperArtist();
                 // The rebuild clears the list, so the moved item is selected again at its new
@@ -482,10 +489,11 @@ namespace MyDuneMusic
             if (listViewImageWallPaper.SelectedItems.Count > 0)
             {
                 int i = listViewImageWallPaper.SelectedIndices[0];
-                string SelectedWallpaper = TheAlbum.wallpaper[i];
-                String ToDownWallpaper = TheAlbum.wallpaper[i + 1];
+                int IndexSelected = int.Parse(listViewImageWallPaper.Items[i].Name), IndexToDown = int.Parse(listViewImageWallPaper.Items[i + 1].Name);
+                string SelectedWallpaper = TheAlbum.wallpaper[IndexSelected];
+                String ToDownWallpaper = TheAlbum.wallpaper[IndexToDown];
 
-                TheAlbum.wallpaper[i] = ToDownWallpaper; TheAlbum.wallpaper[i + 1] = SelectedWallpaper;
+                TheAlbum.wallpaper[IndexSelected] = ToDownWallpaper; TheAlbum.wallpaper[IndexToDown] = SelectedWallpaper;
                 TheAlbum.regenre = 1;
                 updateAffichageWallpaperArtist();
                 this.listViewImageWallPaper.Items[i + 1].Selected = true;
@@ -852,6 +860,7 @@ namespace MyDuneMusic
                                 // reference, so Update treats it as a plain path that is not in
                                 // the temporary folder.
                                 TheAlbum.wallpaper[TheAlbum.wallpaper.Length - 1] = fileNameWallPaperToLoad;
+                                itemImage.Name = (TheAlbum.wallpaper.Length - 1).ToString();
 
                                 IndexListImage = IndexListImage + 1;
                             }

@@ -76,23 +76,26 @@ namespace MyDuneMusic
         }
 
         /// <summary>
-        /// Rebuilds the list from TheArtist.wallpaper; each item's Tag holds the local path.
+        /// Rebuilds the list from TheArtist.wallpaper; each item's Tag holds the local path and
+        /// its Name the entry's index in TheArtist.wallpaper.
         /// </summary>
         private void updateAffichageWallpaper()
         {
             listViewImageWallPaper.Items.Clear(); imageListWallpaper.Images.Clear();
-            foreach (string wallpaper in TheArtist.wallpaper ?? new string[0])
+            string[] wallpapers = TheArtist.wallpaper ?? new string[0];
+            for (int i = 0; i < wallpapers.Length; i++)
             {
-                string fileName = htbackdrops.LoadWallPaper(wallpaper, TheArtist.Name);
+                string fileName = htbackdrops.LoadWallPaper(wallpapers[i], TheArtist.Name);
                 if (fileName != null)
                 {
                     using (Image imageTempo = Image.FromFile(Fichiers.CheminLocal(fileName)))
                     {
-                        imageListWallpaper.Images.Add(new Bitmap(Dessin.RetailleImage(imageTempo, imageListWallpaper.ImageSize.Width)));
+                        imageListWallpaper.Images.Add(Dessin.RetailleImage(imageTempo, imageListWallpaper.ImageSize.Width));
                     }
                     ListViewItem itemImage = new ListViewItem(fileName.IndexOf(Init.FolderCacheWallPapper) == 0 ? "WallPaper by MyDuneMusic" : "Your WallPaper");
                     itemImage.ImageIndex = imageListWallpaper.Images.Count - 1;
                     itemImage.Tag = fileName;
+                    itemImage.Name = i.ToString();
                     listViewImageWallPaper.Items.Add(itemImage);
                 }
                 Application.DoEvents();
@@ -163,14 +166,15 @@ namespace MyDuneMusic
         }
 
         /// <summary>
-        /// Up (-1) and Down (+1). The list position is the index in TheArtist.wallpaper, as in
+        /// Up (-1) and Down (+1). The items' Names give their entries in TheArtist.wallpaper, as in
         /// FrmEditAlbum.
         /// </summary>
         private void MoveWallpaper(int Step)
         {
             int i = listViewImageWallPaper.SelectedIndices[0];
-            string SelectedWallpaper = TheArtist.wallpaper[i];
-            TheArtist.wallpaper[i] = TheArtist.wallpaper[i + Step]; TheArtist.wallpaper[i + Step] = SelectedWallpaper;
+            int IndexSelected = int.Parse(listViewImageWallPaper.Items[i].Name), IndexOther = int.Parse(listViewImageWallPaper.Items[i + Step].Name);
+            string SelectedWallpaper = TheArtist.wallpaper[IndexSelected];
+            TheArtist.wallpaper[IndexSelected] = TheArtist.wallpaper[IndexOther]; TheArtist.wallpaper[IndexOther] = SelectedWallpaper;
             TheArtist.regenre = 1;
             updateAffichageWallpaper();
             listViewImageWallPaper.Items[i + Step].Selected = true;

@@ -245,8 +245,10 @@ namespace MyDuneMusic
         /// </summary>
         private void buttonFindOnWEB_Click(object sender, System.EventArgs e)
         {
-            // Wait cursor and DoEvents let the form repaint before the blocking network calls
-            // start.
+            // Disabled first, so each dialog searches the services only once: a second click
+            // during the DoEvents calls below cannot add the same pictures again. Wait cursor
+            // and DoEvents let the form repaint before the blocking network calls start.
+            buttonFindOnWEB.Enabled = false;
             this.UseWaitCursor = true;
             this.Cursor = Cursors.WaitCursor;
             this.Refresh();
@@ -384,10 +386,8 @@ namespace MyDuneMusic
                 // A picture that failed gives its number back, so numbers follow the thumbnails.
                 IndexImage = listViewImageWallPaper.Items.Count - 1;
             }
-            // Runs whether the search succeeded or threw, so each dialog searches the services
-            // only once and a second run cannot add the same pictures again. Any exception is
-            // swallowed, and thumbnails added before it stay in the list.
-            buttonFindOnWEB.Enabled = false;
+            // Runs whether the search succeeded or threw. Any exception is swallowed, and
+            // thumbnails added before it stay in the list.
             this.UseWaitCursor = false;
             this.Cursor = Cursors.Default;
             this.Refresh();

@@ -207,26 +207,35 @@ namespace MyDuneMusic
                             {
                                 ln = Configs.ReadNode("ExportAllArtistInMainMenu");
                                 BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Main.background));
+                                // The template's icon files, released once resized.
+                                Image IconArtist = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon));
+                                Image IconAlbum = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon));
+                                Image IconCompilation = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.Icon));
+                                Image IconGenres = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.Icon));
                                 // The setting must be exactly "True" (case matters). It adds a
                                 // fifth icon, and the artist icon then fills both of the first two
                                 // slots.
                                 if (ln.Value == "True")
                                 {
                                     IconsMenuTempo = new Image[5];
-                                    IconsMenuTempo[0] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[1] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[2] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[3] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[4] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[0] = Dessin.RetailleImage(IconArtist, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[1] = Dessin.RetailleImage(IconArtist, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[2] = Dessin.RetailleImage(IconAlbum, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[3] = Dessin.RetailleImage(IconCompilation, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[4] = Dessin.RetailleImage(IconGenres, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
                                 }
                                 else
                                 {
                                     IconsMenuTempo = new Image[4];
-                                    IconsMenuTempo[0] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Artist.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[1] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Album.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[2] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Compilation.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
-                                    IconsMenuTempo[3] = Dessin.RetailleImage(Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.Menu_Genres.Icon)), Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[0] = Dessin.RetailleImage(IconArtist, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[1] = Dessin.RetailleImage(IconAlbum, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[2] = Dessin.RetailleImage(IconCompilation, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
+                                    IconsMenuTempo[3] = Dessin.RetailleImage(IconGenres, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Main.area));
                                 }
+                                IconArtist.Dispose();
+                                IconAlbum.Dispose();
+                                IconCompilation.Dispose();
+                                IconGenres.Dispose();
                                 Templates.QuelTemplateEdit = "Menu";
                                 AreaItemsEnCours = Templates.Main.area;
                                 UpdateEditTemplateAreaItems(AreaItemsEnCours);

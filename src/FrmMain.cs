@@ -789,7 +789,9 @@ namespace MyDuneMusic
                                 image8.Save(Fichiers.CheminLocal(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                             }
 
+                            System.Drawing.Image Ancienne = InfosWindow.pictureBoxInfo.BackgroundImage;
                             InfosWindow.pictureBoxInfo.BackgroundImage = image8;
+                            if (Ancienne != null) Ancienne.Dispose();
                             System.Windows.Forms.Application.DoEvents();
                             InfosWindow.pictureBoxInfo.Visible = true;
 
@@ -1238,8 +1240,10 @@ namespace MyDuneMusic
 
                     treeViewInfo.Nodes.Add(myNodeMainTmp);
                 }
-                catch
+                catch (System.Exception ex)
                 {
+                    // The tree stays empty: the user is told why.
+                    System.Windows.Forms.MessageBox.Show("Error while loading the database:\r\n" + ex.Message, "Load Database", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 }
 
                 this.UseWaitCursor = false;
