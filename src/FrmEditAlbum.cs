@@ -93,16 +93,9 @@ namespace MyDuneMusic
                     string fileNameWallPaperToLoad = TheAlbum.wallpaper[i];
 
                     // An entry starting with "htbackdrops:" is a reference, not a path.
-                    // LoadWallPaper turns it into a local file name, and a null result leaves that
-                    // entry out of the list, as does a path whose file is gone.
-                    if (fileNameWallPaperToLoad.Substring(0, "htbackdrops:".Length) == "htbackdrops:")
-                    {
-                        fileNameWallPaperToLoad = htbackdrops.LoadWallPaper(fileNameWallPaperToLoad, TheAlbum.Title);
-                    }
-                    else if (!Fichiers.Exists2(fileNameWallPaperToLoad))
-                    {
-                        fileNameWallPaperToLoad = null;
-                    }
+                    // LoadWallPaper turns it into a local file name and keeps a path whose file
+                    // exists; a null result leaves that entry out of the list.
+                    fileNameWallPaperToLoad = htbackdrops.LoadWallPaper(fileNameWallPaperToLoad, TheAlbum.Title);
 
                     this.Focus();
                     if (fileNameWallPaperToLoad != null)
