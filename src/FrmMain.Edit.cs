@@ -17,9 +17,9 @@ namespace MyDuneMusic
                 string mbid = "";
                 // IndexOf == 0 means the prefix starts the name. Replace then strips every
                 // occurrence, e.g. "Artist:abc" gives "abc".
-                if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Artist:") == 0)
+                if (treeViewInfo.SelectedNode.Name.IndexOf("Artist:") == 0)
                 {
-                    mbid = treeViewInfo.SelectedNode.Name.ToString().Replace("Artist:", "");
+                    mbid = treeViewInfo.SelectedNode.Name.Replace("Artist:", "");
                     // Single quotes are doubled because the mbid is embedded in a filter string,
                     // e.g. O'B becomes O''B.
                     Info.Artist oldArtist = BaseDeDonnees.FindArtist("mbid ='" + mbid.Replace("'", "''") + "'");
@@ -87,7 +87,7 @@ namespace MyDuneMusic
                                     // Changement du nom
                                     current[i].Text = theArtistchanged.Name;
                                     // Index 1 is used when the artist has an image and 6 when it
-                                    // has none. The same pairing appears at 112 and 698.
+                                    // has none, as in ChargeTreeviewInfo.
                                     if (theArtistchanged.image != null)
                                     {
                                         current[i].ImageIndex = 1;
@@ -152,9 +152,9 @@ namespace MyDuneMusic
 
                 // After the artist branch the selection still starts with "Artist:", so this
                 // branch is skipped.
-                if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Album:") == 0)
+                if (treeViewInfo.SelectedNode.Name.IndexOf("Album:") == 0)
                 {
-                    mbid = treeViewInfo.SelectedNode.Name.ToString().Replace("Album:", "");
+                    mbid = treeViewInfo.SelectedNode.Name.Replace("Album:", "");
                     Info.Album oldAlbum = BaseDeDonnees.FindAlbum("mbid = '" + mbid.Replace("'", "''") + "'");
                     FrmEditAlbum frmAlbumS = new FrmEditAlbum(oldAlbum);
                     frmAlbumS.ShowDialog();
@@ -312,8 +312,7 @@ namespace MyDuneMusic
                                             // Ou il y a un NODE nouvelle info
                                             for (int k = 0; k < NodeTracks.Nodes.Count; k++)
                                             {
-                                                TreeNode newNode = new TreeNode(NodeTracks.Nodes[k].Text);
-                                                newNode = NodeTracks.Nodes[k];
+                                                TreeNode newNode = NodeTracks.Nodes[k];
                                                 currentNewNode[j].Nodes.Add(newNode);
 
                                                 // The tooltip is rebuilt after every add, so it ends
@@ -444,9 +443,9 @@ namespace MyDuneMusic
                     frmAlbumS.Dispose();
                 }
                 // An album just made a compilation is not edited again
-                else if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Compilation:") == 0)
+                else if (treeViewInfo.SelectedNode.Name.IndexOf("Compilation:") == 0)
                 {
-                    mbid = treeViewInfo.SelectedNode.Name.ToString().Replace("Compilation:", "");
+                    mbid = treeViewInfo.SelectedNode.Name.Replace("Compilation:", "");
                     Info.Album oldAlbum = BaseDeDonnees.FindAlbum("mbid = '" + mbid.Replace("'", "''") + "'");
                     FrmEditAlbum frmAlbumS = new FrmEditAlbum(oldAlbum);
                     frmAlbumS.ShowDialog();
@@ -599,8 +598,7 @@ namespace MyDuneMusic
                                             // Ou il y a un NODE nouvelle info
                                             for (int k = 0; k < NodeTracks.Nodes.Count; k++)
                                             {
-                                                TreeNode newNode = new TreeNode(NodeTracks.Nodes[k].Text);
-                                                newNode = NodeTracks.Nodes[k];
+                                                TreeNode newNode = NodeTracks.Nodes[k];
                                                 currentNewNode[j].Nodes.Add(newNode);
 
                                                 currentNewNode[j].ToolTipText = currentNewNode[j].Nodes.Count.ToString() + " Songs";
@@ -712,14 +710,14 @@ namespace MyDuneMusic
                     frmAlbumS.Dispose();
                 }
 
-                if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Track:") == 0)
+                if (treeViewInfo.SelectedNode.Name.IndexOf("Track:") == 0)
                 {
                     // Keeps FullPath up to the first backslash at or after index 6. For
                     // "Music\Albums\X\Song", the search skips the backslash at 5 and stops at 12,
                     // giving "Music\Albums". This throws if there is no backslash from index 6 on,
                     // or if FullPath is shorter than 6 characters.
                     string root = treeViewInfo.SelectedNode.FullPath.Substring(0, treeViewInfo.SelectedNode.FullPath.IndexOf("\\", 6));
-                    mbid = treeViewInfo.SelectedNode.Name.ToString().Replace("Track:", "");
+                    mbid = treeViewInfo.SelectedNode.Name.Replace("Track:", "");
                     Info.Track track = BaseDeDonnees.FindAlbum_OneTrack("mbid = '" + mbid.Replace("'", "''") + "'", true);
                     FrmEditSong frmTrackS = new FrmEditSong(track);
                     frmTrackS.ShowDialog();
@@ -741,9 +739,9 @@ namespace MyDuneMusic
                             // behind. The album the track stays in is kept: the track returns there.
                             if (oldNodes[j].Parent.Nodes.Count == 1 && !oldNodes[j].Parent.Name.EndsWith(":" + OldAlbum.mbid))
                             {
-                                foreach (TreeNode dellogo in treeViewInfo.Nodes.Find(oldNodes[j].Parent.Name, true))
+                                foreach (TreeNode delNode in treeViewInfo.Nodes.Find(oldNodes[j].Parent.Name, true))
                                 {
-                                    dellogo.Remove();
+                                    delNode.Remove();
                                 }
                             }
                             else
@@ -760,17 +758,17 @@ namespace MyDuneMusic
                         {
                             // Each artist of the track gets a new track node under every existing
                             // node for that artist.
-                            TreeNode[] NodeAlbum = treeViewInfo.Nodes.Find("Artist:" + trackDone.artist[i].mbid, true);
-                            if (NodeAlbum.Length > 0)
+                            TreeNode[] NodeArtist = treeViewInfo.Nodes.Find("Artist:" + trackDone.artist[i].mbid, true);
+                            if (NodeArtist.Length > 0)
                             {
-                                for (int j = 0; j < NodeAlbum.Length; j++)
+                                for (int j = 0; j < NodeArtist.Length; j++)
                                 {
                                     newNodeTrack = new TreeNode(trackDone.Title);
                                     newNodeTrack.Tag = "3:" + trackDone.Title;
                                     newNodeTrack.Name = "Track:" + trackDone.mbid;
                                     newNodeTrack.ImageIndex = 5;
                                     newNodeTrack.SelectedImageIndex = 5;
-                                    NodeAlbum[j].Nodes.Add(newNodeTrack);
+                                    NodeArtist[j].Nodes.Add(newNodeTrack);
                                 }
                             }
                             else
@@ -879,8 +877,8 @@ namespace MyDuneMusic
                         // Selection des arstistes des morceaux
                         for (int k = 0; k < track.artist.Length; k++)
                         {
-                            TreeNode[] NodeAlbum = treeViewInfo.Nodes.Find("Artist:" + track.artist[k].mbid, true);
-                            if (NodeAlbum.Length > 0)
+                            TreeNode[] NodeArtist = treeViewInfo.Nodes.Find("Artist:" + track.artist[k].mbid, true);
+                            if (NodeArtist.Length > 0)
                             {
                                 // Recherche des Tracks de l'artiste
                                 Info.Track[] tracks = BaseDeDonnees.GetTracksUnArtist(track.artist[k].Name, track.artist[k].mbid, null);
@@ -890,9 +888,9 @@ namespace MyDuneMusic
                                     if (tracks == null)
                                     {
                                         // Suppression de tous les Nodes de l'Artiste
-                                        for (int j = 0; j < NodeAlbum.Length; j++)
+                                        for (int j = 0; j < NodeArtist.Length; j++)
                                         {
-                                            NodeAlbum[j].Remove();
+                                            NodeArtist[j].Remove();
                                         }
                                     }
                                 }
@@ -936,7 +934,7 @@ namespace MyDuneMusic
         }
 
         /// <summary>
-        /// Also runs when code assigns SelectedNode, as at 56, 786 and 830.
+        /// Also runs when code assigns SelectedNode.
         /// </summary>
         private void treeViewInfo_AfterSelect(object sender, TreeViewEventArgs e)
         {

@@ -62,7 +62,7 @@ namespace MyDuneMusic
         #region dispose de la form
         protected override void Dispose(bool disposing)
         {
-            if ((disposing && (components != null)))
+            if (disposing && (components != null))
             {
                 components.Dispose();
             }

@@ -33,29 +33,29 @@ namespace MyDuneMusic
                 {
                     // Name prefixes exclude each other, so this separate Artist test and the
                     // Album/Compilation/Track chain below never both match.
-                    if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Artist:") == 0)
+                    if (treeViewInfo.SelectedNode.Name.IndexOf("Artist:") == 0)
                     {
                         editToolStripMenuItem.Text = "Artist"; editToolStripMenuItem.Visible = true; bEditMenuVisible = true;
                     }
-                    if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Album:") == 0 )
+                    if (treeViewInfo.SelectedNode.Name.IndexOf("Album:") == 0 )
                     {
                         editToolStripMenuItem.Text = "Album"; editToolStripMenuItem.Visible = true; bEditMenuVisible = true;
                     }
-                    else if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Compilation:") == 0 )
+                    else if (treeViewInfo.SelectedNode.Name.IndexOf("Compilation:") == 0 )
                     {
                         editToolStripMenuItem.Text = "Compilation"; editToolStripMenuItem.Visible = true; bEditMenuVisible = true;
                     }
-                    else if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Track:") == 0 )
+                    else if (treeViewInfo.SelectedNode.Name.IndexOf("Track:") == 0 )
                     {
                         editToolStripMenuItem.Text = "Track"; editToolStripMenuItem.Visible = true; bEditMenuVisible = true;
                     }
                     editToolStripMenuItem.Visible = bEditMenuVisible;
                 }
-                if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Track:") == 0 | treeViewInfo.SelectedNode.Name.ToString().IndexOf("Genre:") == 0)
+                if (treeViewInfo.SelectedNode.Name.IndexOf("Track:") == 0 | treeViewInfo.SelectedNode.Name.IndexOf("Genre:") == 0)
                 {
                     groupBoxEditTemplate.Visible = false; groupBoxPreview.Visible = false;
                     #region Informations Genre
-                    if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Genre:") == 0 )
+                    if (treeViewInfo.SelectedNode.Name.IndexOf("Genre:") == 0 )
                     {
                         groupBoxInfoGenre.Visible = true;
                         buttonViewTrack.Enabled = false;
@@ -87,11 +87,11 @@ namespace MyDuneMusic
                         groupBoxInfoGenre.Visible = false;
                     #endregion
                     #region Informations sur la plage
-                    if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Track:") == 0 )
+                    if (treeViewInfo.SelectedNode.Name.IndexOf("Track:") == 0 )
                     {
                         // Substring(6) drops the six-character "Track:" prefix, so the name
                         // "Track:abc" gives the mbid "abc".
-                        Info.Track track = BaseDeDonnees.FindAlbum_OneTrack("mbid = '" + treeViewInfo.SelectedNode.Name.ToString().Substring(6) + "'", true);
+                        Info.Track track = BaseDeDonnees.FindAlbum_OneTrack("mbid = '" + treeViewInfo.SelectedNode.Name.Substring(6) + "'", true);
                         Info.Album album = BaseDeDonnees.FindAlbum("num = " + track.Num_Albums.ToString());
                         Info.File[] fi = BaseDeDonnees.FindFiles("Num_Track = " + track.num.ToString());
                         // This ends up equal to fi.Length, or 0 when no files are found.
@@ -367,35 +367,35 @@ namespace MyDuneMusic
         /// </summary>
         private void TreeViewSelectSuite()
         {
-            string strPath;
+            string strMbid;
             DateTime dtLastUpdate ;
             #region Preview des pages Informations d'artistes 
-            if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Artist:")==0)
+            if (treeViewInfo.SelectedNode.Name.IndexOf("Artist:")==0)
             {
                 Templates.QuelTemplateEdit = "ArtistInfo";
                 dtLastUpdate = GestionDate.LastUpdate("DateTimeLastWallPaperFor"+Templates.QuelTemplateEdit);
                 // Replace removes every "Artist:" in the name, not only the leading one. The
                 // remaining text is the artist mbid, used both as the database key and as the
                 // cache file name.
-                strPath = treeViewInfo.SelectedNode.Name.ToString().Replace("Artist:", "");
+                strMbid = treeViewInfo.SelectedNode.Name.Replace("Artist:", "");
                 // Deleting a page older than the last recorded update comes before the existence
                 // test, so a stale page counts as missing and is rebuilt. The date key is
                 // "DateTimeLastWallPaperFor" plus the template name, e.g.
                 // "DateTimeLastWallPaperForArtistInfo".
-                Fichiers.DeleteFileIfOlderThan(Init.FolderCacheWallPapperArtists + "\\" + strPath + ".jpg", dtLastUpdate);
-                if (!Fichiers.Exists2(Init.FolderCacheWallPapperArtists + "\\" + strPath + ".jpg"))
+                Fichiers.DeleteFileIfOlderThan(Init.FolderCacheWallPapperArtists + "\\" + strMbid + ".jpg", dtLastUpdate);
+                if (!Fichiers.Exists2(Init.FolderCacheWallPapperArtists + "\\" + strMbid + ".jpg"))
                 {
-                    string strWallartist="";
+                    string strWallpaper="";
                     #region Recherche d'un wallpaper local
-                    Info.Artist artist=BaseDeDonnees.FindArtist("mbid = '"+strPath+"'");
+                    Info.Artist artist=BaseDeDonnees.FindArtist("mbid = '"+strMbid+"'");
                     // A null wallpaper list means the default wallpaper is used.
                     if (artist.wallpaper == null)
                     {
-                        strWallartist = Dessin.DefaultWallpaper();                        
+                        strWallpaper = Dessin.DefaultWallpaper();                        
                     }
                     else
                     {
-                        strWallartist=htbackdrops.LoadWallPaper(Tools.WallpaperSuivant(artist.wallpaper,artist.Name),artist.Name);
+                        strWallpaper=htbackdrops.LoadWallPaper(Tools.WallpaperSuivant(artist.wallpaper,artist.Name),artist.Name);
                     }
                     #endregion
                     #region Recherche d'une image d'artiste
@@ -403,7 +403,7 @@ namespace MyDuneMusic
                     // Discogs hit is written to the database in this branch.
                     if (artist.image == null)
                     {
-                        Info.Artist artisttemp = LastFm.getInfoArtist(artist.Name, strPath);
+                        Info.Artist artisttemp = LastFm.getInfoArtist(artist.Name, strMbid);
                         artist.image = artisttemp.image;
                         if (artist.image == null)
                         {
@@ -419,7 +419,7 @@ namespace MyDuneMusic
                     // saved.
                     if (artist.image!=null && artist.image.Length == 0)
                     {
-                        Info.Artist artisttemp = LastFm.getInfoArtist(artist.Name, strPath);
+                        Info.Artist artisttemp = LastFm.getInfoArtist(artist.Name, strMbid);
                         artist.image = artisttemp.image;
                         if (artist.image != null)
                         {
@@ -429,7 +429,7 @@ namespace MyDuneMusic
                     }
                     #endregion
                     #region Selection de l'image
-                    string strImage = Init.FolderCacheArtist+"\\"+strPath+".jpg";
+                    string strImage = Init.FolderCacheArtist+"\\"+strMbid+".jpg";
                     Image btmImage=null;
                     if (Fichiers.Exists2(strImage))
                     {
@@ -450,18 +450,18 @@ namespace MyDuneMusic
                     #region Generation image
                     // When the chosen wallpaper path does not exist on disk, the default wallpaper
                     // is used instead.
-                    if (!Fichiers.Exists2(strWallartist))
-                        strWallartist = Dessin.DefaultWallpaper();
-                    // img2 is disposed right after the page is composed, which releases the lock
+                    if (!Fichiers.Exists2(strWallpaper))
+                        strWallpaper = Dessin.DefaultWallpaper();
+                    // imgWallpaper is disposed right after the page is composed, which releases the lock
                     // Image.FromFile holds on the wallpaper file.
-                    Image img2 = Image.FromFile(Fichiers.CheminLocal(strWallartist));
-                    BackgroundTempo = Dessin.GenereBackground_Infos(Templates.ArtistInfo, img2, btmImage, artist.Name, artist.bio);
-                    img2.Dispose();
-                    img2 = null;
+                    Image imgWallpaper = Image.FromFile(Fichiers.CheminLocal(strWallpaper));
+                    BackgroundTempo = Dessin.GenereBackground_Infos(Templates.ArtistInfo, imgWallpaper, btmImage, artist.Name, artist.bio);
+                    imgWallpaper.Dispose();
+                    imgWallpaper = null;
                     // The composed page is saved first and then read back from disk, so the
                     // preview always shows the cached file, whether it was just built or already
                     // existed.
-                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + "\\" + strPath + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + "\\" + strMbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     BackgroundTempo.Dispose();
                     btmImage.Dispose();
                     #endregion
@@ -469,7 +469,7 @@ namespace MyDuneMusic
                 // Image.FromFile keeps the cached page file locked until BackgroundTempo is
                 // disposed at the end of this block. That dispose must stay, or the next selection
                 // of this artist cannot delete the file when it is stale.
-                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + "\\" + strPath + ".jpg"));
+                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + "\\" + strMbid + ".jpg"));
                 // One placeholder icon is made for every grid cell, e.g. 4 columns by 3 rows gives
                 // 12 copies of the album menu icon.
                 IconsMenuTempo = new Image[Templates.ArtistInfo.area_item.num_cols * Templates.ArtistInfo.area_item.num_rows];
@@ -490,21 +490,21 @@ namespace MyDuneMusic
             }
             #endregion
             #region Preview des pages Informations d'album
-            if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Album:") == 0)
+            if (treeViewInfo.SelectedNode.Name.IndexOf("Album:") == 0)
             {
                 Application.DoEvents();
                 Templates.QuelTemplateEdit = "AlbumInfo";
                 dtLastUpdate = GestionDate.LastUpdate("DateTimeLastWallPaperFor"+Templates.QuelTemplateEdit);
-                strPath = treeViewInfo.SelectedNode.Name.ToString().Replace("Album:", "");
-                Fichiers.DeleteFileIfOlderThan(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg", dtLastUpdate);
-                if (!Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"))
+                strMbid = treeViewInfo.SelectedNode.Name.Replace("Album:", "");
+                Fichiers.DeleteFileIfOlderThan(Init.FolderCacheWallPapperAlbums + "\\" + strMbid + ".jpg", dtLastUpdate);
+                if (!Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + "\\" + strMbid + ".jpg"))
                 {                    
-                    string strWallartist="";
+                    string strWallpaper="";
                     #region Recherche d'un wallpaper local
-                    Info.Album album=BaseDeDonnees.FindAlbum("mbid ='"+strPath+"'");
+                    Info.Album album=BaseDeDonnees.FindAlbum("mbid ='"+strMbid+"'");
                     if (album.wallpaper == null)
                     {
-                        strWallartist = Dessin.DefaultWallpaper();   
+                        strWallpaper = Dessin.DefaultWallpaper();   
                     }
                     else if (album.wallpaper.Length > 0)
                     {
@@ -512,14 +512,14 @@ namespace MyDuneMusic
                         // first attempt that returns a non-null path.
                         for (int i = 0; i < album.wallpaper.Length; i++)
                         {
-                            strWallartist = htbackdrops.LoadWallPaper(Tools.WallpaperSuivant(album.wallpaper,album.Title), album.Title);
-                            if (strWallartist != null)
+                            strWallpaper = htbackdrops.LoadWallPaper(Tools.WallpaperSuivant(album.wallpaper,album.Title), album.Title);
+                            if (strWallpaper != null)
                                 break;
                         }
                     }
                     else
                     {
-                        strWallartist = Dessin.DefaultWallpaper();     
+                        strWallpaper = Dessin.DefaultWallpaper();     
                     }
                     #endregion
                     #region Recherche d'une image d'album
@@ -543,7 +543,7 @@ namespace MyDuneMusic
                     // lookup runs only while album.image is still null.
                     if (album.image == null)
                     {
-                        Info.Album albumtemp = LastFm.getInfoAlbum(strPath);
+                        Info.Album albumtemp = LastFm.getInfoAlbum(strMbid);
                         if (albumtemp.image != null)
                         {
                             album.image = albumtemp.image;
@@ -553,7 +553,7 @@ namespace MyDuneMusic
                     }
                     #endregion
                     #region Selection de l'image
-                    string strImage = Init.FolderCacheAlbum+"\\"+strPath+".jpg";
+                    string strImage = Init.FolderCacheAlbum+"\\"+strMbid+".jpg";
                     Image btmImage=null;
                     if (Fichiers.Exists2(strImage))
                     {
@@ -577,18 +577,18 @@ namespace MyDuneMusic
                         btmImage = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.AlbumInfo.image.Default));
                     #endregion
                     #region Generation image
-                    if (!Fichiers.Exists2(strWallartist))
-                        strWallartist = Dessin.DefaultWallpaper();
-                    Image img2 = Image.FromFile(Fichiers.CheminLocal(strWallartist));
-                    BackgroundTempo = Dessin.GenereBackground_Infos(Templates.AlbumInfo, img2, btmImage, album.Title, album.summary);
-                    img2.Dispose();
-                    img2 = null;
-                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                    if (!Fichiers.Exists2(strWallpaper))
+                        strWallpaper = Dessin.DefaultWallpaper();
+                    Image imgWallpaper = Image.FromFile(Fichiers.CheminLocal(strWallpaper));
+                    BackgroundTempo = Dessin.GenereBackground_Infos(Templates.AlbumInfo, imgWallpaper, btmImage, album.Title, album.summary);
+                    imgWallpaper.Dispose();
+                    imgWallpaper = null;
+                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strMbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     BackgroundTempo.Dispose();
                     btmImage.Dispose();
                     #endregion
                 }
-                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"));
+                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strMbid + ".jpg"));
                 IconsMenuTempo = new Image[Templates.AlbumInfo.area_item.num_cols * Templates.AlbumInfo.area_item.num_rows];
                 for (int i = 0; i < IconsMenuTempo.Length; i++)
                 {
@@ -604,30 +604,30 @@ namespace MyDuneMusic
             }
             #endregion
             #region Preview des pages Informations de compilation
-            if (treeViewInfo.SelectedNode.Name.ToString().IndexOf("Compilation:") == 0)
+            if (treeViewInfo.SelectedNode.Name.IndexOf("Compilation:") == 0)
             {
                 Templates.QuelTemplateEdit = "CompilationInfo";
                 dtLastUpdate = GestionDate.LastUpdate("DateTimeLastWallPaperFor"+Templates.QuelTemplateEdit);
-                strPath = treeViewInfo.SelectedNode.Name.ToString().Replace("Compilation:", "");
+                strMbid = treeViewInfo.SelectedNode.Name.Replace("Compilation:", "");
                 // Compilation pages share the album wallpaper cache folder and are keyed by mbid.
                 // Their freshness date is read under "CompilationInfo", not "AlbumInfo".
-                Fichiers.DeleteFileIfOlderThan(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg", dtLastUpdate);
-                if (!Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"))
+                Fichiers.DeleteFileIfOlderThan(Init.FolderCacheWallPapperAlbums + "\\" + strMbid + ".jpg", dtLastUpdate);
+                if (!Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + "\\" + strMbid + ".jpg"))
                 {
-                    string strWallartist = "";
+                    string strWallpaper = "";
                     #region Recherche d'un wallpaper local
-                    Info.Album album = BaseDeDonnees.FindAlbum("mbid ='" + strPath + "'");
+                    Info.Album album = BaseDeDonnees.FindAlbum("mbid ='" + strMbid + "'");
                     if (album.wallpaper == null)
                     {
-                        strWallartist = Dessin.DefaultWallpaper();
+                        strWallpaper = Dessin.DefaultWallpaper();
                     }
                     else if (album.wallpaper.Length > 0)
                     {
-                        strWallartist = htbackdrops.LoadWallPaper(Tools.WallpaperSuivant(album.wallpaper,album.Title), album.Title);
+                        strWallpaper = htbackdrops.LoadWallPaper(Tools.WallpaperSuivant(album.wallpaper,album.Title), album.Title);
                     }
                     else
                     {
-                        strWallartist = Dessin.DefaultWallpaper();
+                        strWallpaper = Dessin.DefaultWallpaper();
                     }
                     #endregion
                     #region Recherche d'une image d'album
@@ -635,7 +635,7 @@ namespace MyDuneMusic
                     // again for an empty one.
                     if (album.image == null)
                     {
-                        Info.Album albumtemp = LastFm.getInfoAlbum(strPath);
+                        Info.Album albumtemp = LastFm.getInfoAlbum(strMbid);
                         album.image = albumtemp.image;
                         if (albumtemp.image != null)
                         {
@@ -644,7 +644,7 @@ namespace MyDuneMusic
                     }
                     if (album.image!=null && album.image.Length == 0)
                     {
-                        Info.Album albumtemp = LastFm.getInfoAlbum(strPath);
+                        Info.Album albumtemp = LastFm.getInfoAlbum(strMbid);
                         album.image = albumtemp.image;
                         if (albumtemp.image != null)
                         {
@@ -653,7 +653,7 @@ namespace MyDuneMusic
                     }
                     #endregion
                     #region Selection de l'image
-                    string strImage = Init.FolderCacheAlbum+"\\"+strPath+".jpg";
+                    string strImage = Init.FolderCacheAlbum+"\\"+strMbid+".jpg";
                     Image btmImage=null;
                     if (Fichiers.Exists2(strImage))
                     {
@@ -669,18 +669,18 @@ namespace MyDuneMusic
                         btmImage = Bitmap.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + Templates.CompilationInfo.image.Default));
                     #endregion
                     #region Generation image
-                    if (!Fichiers.Exists2(strWallartist))
-                        strWallartist = Dessin.DefaultWallpaper();
-                    Image img2 = Image.FromFile(Fichiers.CheminLocal(strWallartist));
-                    BackgroundTempo = Dessin.GenereBackground_Infos(Templates.CompilationInfo, img2, btmImage, album.Title,album.summary);
-                    img2.Dispose();
-                    img2 = null;
-                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                    if (!Fichiers.Exists2(strWallpaper))
+                        strWallpaper = Dessin.DefaultWallpaper();
+                    Image imgWallpaper = Image.FromFile(Fichiers.CheminLocal(strWallpaper));
+                    BackgroundTempo = Dessin.GenereBackground_Infos(Templates.CompilationInfo, imgWallpaper, btmImage, album.Title,album.summary);
+                    imgWallpaper.Dispose();
+                    imgWallpaper = null;
+                    BackgroundTempo.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strMbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                     BackgroundTempo.Dispose();
                     btmImage.Dispose();
                     #endregion
                 }
-                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strPath + ".jpg"));
+                BackgroundTempo = Bitmap.FromFile(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + "\\" + strMbid + ".jpg"));
                 IconsMenuTempo = new Image[Templates.CompilationInfo.area_item.num_cols * Templates.CompilationInfo.area_item.num_rows];
                 for (int i = 0; i < IconsMenuTempo.Length; i++)
                 {

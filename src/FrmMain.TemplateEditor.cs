@@ -493,7 +493,7 @@ namespace MyDuneMusic
                 {
                     case "ArtistInfo":
                         Templates.ArtistInfo = LesInfosEnCours;
-                        Nom = treeViewInfo.SelectedNode.Name.ToString().Replace(eTypeNode.Artist.ToString() + ":", "");
+                        Nom = treeViewInfo.SelectedNode.Name.Replace(eTypeNode.Artist.ToString() + ":", "");
                         if (Fichiers.Exists2(Init.FolderCacheWallPapperArtists + "\\" + Nom + ".jpg"))
                         {
                             // BackgroundTempo is disposed and messages are pumped before the
@@ -507,7 +507,7 @@ namespace MyDuneMusic
                         break;
                     case "AlbumInfo":
                         Templates.AlbumInfo = LesInfosEnCours;
-                        Nom = treeViewInfo.SelectedNode.Name.ToString().Replace(eTypeNode.Album.ToString() + ":", "");
+                        Nom = treeViewInfo.SelectedNode.Name.Replace(eTypeNode.Album.ToString() + ":", "");
                         if (Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + "\\" + Nom + ".jpg"))
                         {
                             BackgroundTempo.Dispose();
@@ -519,7 +519,7 @@ namespace MyDuneMusic
                         break;
                     case "CompilationInfo":
                         Templates.CompilationInfo = LesInfosEnCours;
-                        Nom = treeViewInfo.SelectedNode.Name.ToString().Replace(eTypeNode.Compilation.ToString() + ":", "");
+                        Nom = treeViewInfo.SelectedNode.Name.Replace(eTypeNode.Compilation.ToString() + ":", "");
                         // Compilation wallpapers share the albums cache folder, so the compilation
                         // and album names map to the same files.
                         if (Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + "\\" + Nom + ".jpg"))
@@ -533,7 +533,7 @@ namespace MyDuneMusic
                         break;
                 }
 
-                if ((Templates.AutoSave == true)) { Templates.UpdateTemplate(); }
+                if (Templates.AutoSave == true) { Templates.UpdateTemplate(); }
             }
             DrawSizeSetting();
         }

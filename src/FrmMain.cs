@@ -205,15 +205,14 @@ namespace MyDuneMusic
                 if (InfoFile.Format != "!NoAudio!")
                 {
 
-                    // Analyse du fichier avec entry2medias pour avoir les informations manquantes
+                    // Analyse du fichier avec AcoustID pour avoir les informations manquantes
                     if (InfoFile.Album == null | InfoFile.Track == null | InfoFile.Performers.Length == 0)
                     {
                         // Only reached when album, title or performers are missing from the tags.
                         // Refresh and DoEvents repaint the window before the blocking listening
                         // call.
                         InfosWindow.pictureBoxInfo.Visible = true;
-                        System.Drawing.Image Image7 = new System.Drawing.Bitmap(MyDuneMusic.Properties.Resources.EcouteMusic);
-                        InfosWindow.pictureBoxInfo.BackgroundImage = Image7;
+                        InfosWindow.pictureBoxInfo.BackgroundImage = new System.Drawing.Bitmap(MyDuneMusic.Properties.Resources.EcouteMusic);
                         InfosWindow.label1.Text = "Listening: '" + NomFichier + "' for analysis...";
                         mbidArtistImageInfo = "";
                         InfosWindow.Refresh();
@@ -506,14 +505,11 @@ namespace MyDuneMusic
                                     // The option "UseAnalyseForUnknownTrackName" must be exactly
                                     // "True" to run a second listening pass. Otherwise InfoAudio2
                                     // stays empty and the track is stored as an unknown song.
-                                    Configs.LeNode lenode = Configs.ReadNode("UseAnalyseForUnknownTrackName");
-
                                     Info.File InfoAudio2;
-                                    if (lenode.Value == "True")
+                                    if (Configs.ReadNode("UseAnalyseForUnknownTrackName").Value == "True")
                                     {
                                         InfosWindow.pictureBoxInfo.Visible = true;
-                                        System.Drawing.Image Image7 = new System.Drawing.Bitmap(MyDuneMusic.Properties.Resources.EcouteMusic);
-                                        InfosWindow.pictureBoxInfo.BackgroundImage = Image7;
+                                        InfosWindow.pictureBoxInfo.BackgroundImage = new System.Drawing.Bitmap(MyDuneMusic.Properties.Resources.EcouteMusic);
                                         InfosWindow.label1.Text = "Listening: '" + NomFichier + "' for analysis...";
                                         mbidArtistImageInfo = "";
                                         InfosWindow.Refresh();
@@ -608,7 +604,7 @@ namespace MyDuneMusic
                                         {
                                             for (int zz = 0; zz < Artists.Length; zz++)
                                             {
-                                                Boolean NotInPerformers = false;
+                                                Boolean InPerformers = false;
                                                 for (int zzz = 0; zzz < InfoFile.Performers.Length; zzz++)
                                                 {
                                                     // Names are compared after CleanStringToCompare, so
@@ -616,13 +612,13 @@ namespace MyDuneMusic
                                                     // duplicates.
                                                     if (Tools.CleanStringToCompare(Artists[zz]) == Tools.CleanStringToCompare(InfoFile.Performers[zzz]))
                                                     {
-                                                        // NotInPerformers becomes true when a match is
+                                                        // InPerformers becomes true when a match is
                                                         // found, so only names with no match are appended
                                                         // below.
-                                                        NotInPerformers = true;
+                                                        InPerformers = true;
                                                     }
                                                 }
-                                                if (!NotInPerformers)
+                                                if (!InPerformers)
                                                 {
                                                     Array.Resize(ref InfoFile.Performers, InfoFile.Performers.Length + 1);
                                                     InfoFile.Performers[InfoFile.Performers.Length - 1] = Artists[zz];
@@ -641,16 +637,16 @@ namespace MyDuneMusic
                                     for (int i = 0; i < InfoFile.Performers.Length; i++)
                                     {
                                         Boolean newArtist = false;
-                                        Info.Artist dezArtist = Find.ArtistByName(InfoFile.Performers[i], ref newArtist);
-                                        if (dezArtist.mbid != null)
+                                        Info.Artist performerArtist = Find.ArtistByName(InfoFile.Performers[i], ref newArtist);
+                                        if (performerArtist.mbid != null)
                                         {
                                             Array.Resize(ref ifileArtists, ifileArtists.Length + 1);
 
-                                            ifileArtists[ifileArtists.Length - 1] = dezArtist;
+                                            ifileArtists[ifileArtists.Length - 1] = performerArtist;
                                             if (newArtist)
                                             {
                                                 nbNewArtist += 1;
-                                                RefreshInfoScan(dezArtist);
+                                                RefreshInfoScan(performerArtist);
                                             }
                                         }
                                     }
@@ -686,8 +682,8 @@ namespace MyDuneMusic
                                     {
                                         String LoginU, Passswd;
 
-                                        LoginU = ConfigNode.AttrValue[0].ToString();
-                                        Passswd = ConfigNode.AttrValue[1].ToString();
+                                        LoginU = ConfigNode.AttrValue[0];
+                                        Passswd = ConfigNode.AttrValue[1];
                                         if (LoginU != "")
                                         {
                                             Login = LoginU;
@@ -773,24 +769,24 @@ namespace MyDuneMusic
                     {
                         if (infoArtist.image != null)
                         {
-                            System.Drawing.Image image8 = null;
+                            System.Drawing.Image imageArtist = null;
 
                             // Artist pictures are cached as <mbid>.jpg; on a miss the image is
                             // downloaded and saved there. Any failure only leaves the picture as
                             // it was.
                             if (Fichiers.Exists2(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"))
                             {
-                                image8 = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"));
+                                imageArtist = System.Drawing.Image.FromFile(Fichiers.CheminLocal(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"));
                             }
                             else
                             {
-                                image8 = Download.DownloadImage(infoArtist.image, infoArtist.Name);
+                                imageArtist = Download.DownloadImage(infoArtist.image, infoArtist.Name);
 
-                                image8.Save(Fichiers.CheminLocal(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                                imageArtist.Save(Fichiers.CheminLocal(Init.FolderCacheArtist + "\\" + infoArtist.mbid + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
                             }
 
                             System.Drawing.Image Ancienne = InfosWindow.pictureBoxInfo.BackgroundImage;
-                            InfosWindow.pictureBoxInfo.BackgroundImage = image8;
+                            InfosWindow.pictureBoxInfo.BackgroundImage = imageArtist;
                             if (Ancienne != null) Ancienne.Dispose();
                             System.Windows.Forms.Application.DoEvents();
                             InfosWindow.pictureBoxInfo.Visible = true;
@@ -809,9 +805,7 @@ namespace MyDuneMusic
 
                     // With no performers stored, the scan display is refreshed with an empty
                     // artist.
-                    Info.Artist UnArtist = default(Info.Artist);
-
-                    this.RefreshInfoScan(UnArtist);
+                    this.RefreshInfoScan(default(Info.Artist));
 
                     System.Windows.Forms.Application.DoEvents();
 
@@ -907,7 +901,7 @@ namespace MyDuneMusic
                         for (int i = 0; i < theListArtists.Length; i++)
                         {
                             // Percentage of artists done: item 25 of 200 gives 12.
-                            FrmInfo.progressBar1.Value = (int)((((double)i / (double)theListArtists.Length)) * 100);
+                            FrmInfo.progressBar1.Value = (int)(((double)i / (double)theListArtists.Length) * 100);
 
                             System.Windows.Forms.TreeNode myNodeArtistTmpTreenode = null;
 
@@ -1029,12 +1023,12 @@ namespace MyDuneMusic
                         myNodeArtists.ToolTipText = theListArtists.Length.ToString() + " Artists";
 
                     }
-                    System.Windows.Forms.TreeNode[] myNodeArtistsTmp1;
-                    myNodeArtistsTmp1 = new System.Windows.Forms.TreeNode[1];
+                    System.Windows.Forms.TreeNode[] myNodeMenuTmp;
+                    myNodeMenuTmp = new System.Windows.Forms.TreeNode[1];
                     // The TreeNode constructor adds the array's nodes as children, so this
                     // one-slot array is reused to build each of the four menus.
-                    myNodeArtistsTmp1[0] = myNodeArtists;
-                    System.Windows.Forms.TreeNode myNodeArtistsMenu = new System.Windows.Forms.TreeNode("Artists Menu",myNodeArtistsTmp1);
+                    myNodeMenuTmp[0] = myNodeArtists;
+                    System.Windows.Forms.TreeNode myNodeArtistsMenu = new System.Windows.Forms.TreeNode("Artists Menu",myNodeMenuTmp);
                     myNodeArtistsMenu.Name = "Artists Menu";
 
 
@@ -1054,7 +1048,7 @@ namespace MyDuneMusic
                         {
                             // FrmInfo.Refresh and DoEvents keep the progress form painted during
                             // the loop, which runs on the window's thread.
-                            FrmInfo.progressBar1.Value = (int)((((double)j / (double)theListAlbum1.Length)) * 100);
+                            FrmInfo.progressBar1.Value = (int)(((double)j / (double)theListAlbum1.Length) * 100);
                             FrmInfo.Refresh();
                             System.Windows.Forms.Application.DoEvents();
 
@@ -1075,16 +1069,16 @@ namespace MyDuneMusic
                                 myNodeTrackTmp.SelectedImageIndex = 5;
                                 myTrackTreeNodeTmp[k] = myNodeTrackTmp;
                             }
-                            System.Windows.Forms.TreeNode myNodeArtistTmp = new System.Windows.Forms.TreeNode(theListAlbum1[j].Title, myTrackTreeNodeTmp);
+                            System.Windows.Forms.TreeNode myNodeAlbumTmp = new System.Windows.Forms.TreeNode(theListAlbum1[j].Title, myTrackTreeNodeTmp);
 
-                            myNodeArtistTmp.Name = "Album:" + theListAlbum1[j].mbid;
-                            myNodeArtistTmp.Tag = "1:" + theListAlbum1[j].Title;
-                            myNodeArtistTmp.ToolTipText = theListAlbum1[j].Track.Length.ToString() + " Songs";
+                            myNodeAlbumTmp.Name = "Album:" + theListAlbum1[j].mbid;
+                            myNodeAlbumTmp.Tag = "1:" + theListAlbum1[j].Title;
+                            myNodeAlbumTmp.ToolTipText = theListAlbum1[j].Track.Length.ToString() + " Songs";
                             // Indexing fails for an album with no tracks or a first track with no
                             // artist; the tooltip then just shows the song count.
                             try
                             {
-                                myNodeArtistTmp.ToolTipText = myNodeArtistTmp.ToolTipText + " Of " + theListAlbum1[j].Track[0].artist[0].Name;
+                                myNodeAlbumTmp.ToolTipText = myNodeAlbumTmp.ToolTipText + " Of " + theListAlbum1[j].Track[0].artist[0].Name;
                             }
                             catch
                             {
@@ -1092,16 +1086,16 @@ namespace MyDuneMusic
                             }
                             if (theListAlbum1[j].image != null)
                             {
-                                myNodeArtistTmp.ImageIndex = 2;
-                                myNodeArtistTmp.SelectedImageIndex = 2;
+                                myNodeAlbumTmp.ImageIndex = 2;
+                                myNodeAlbumTmp.SelectedImageIndex = 2;
                             }
                             else
                             {
-                                myNodeArtistTmp.ImageIndex = 7;
-                                myNodeArtistTmp.SelectedImageIndex = 7;
+                                myNodeAlbumTmp.ImageIndex = 7;
+                                myNodeAlbumTmp.SelectedImageIndex = 7;
                             }
 
-                            myAlbumTreeNodeTmp[j] = myNodeArtistTmp;
+                            myAlbumTreeNodeTmp[j] = myNodeAlbumTmp;
 
                         }
                         myNodeAlbums = new System.Windows.Forms.TreeNode("Albums", myAlbumTreeNodeTmp);
@@ -1110,8 +1104,8 @@ namespace MyDuneMusic
                         myNodeAlbums.Name = "Albums";
                         myNodeAlbums.ToolTipText = theListAlbum1.Length.ToString() + " Albums";
                     }
-                    myNodeArtistsTmp1[0] = myNodeAlbums;
-                    System.Windows.Forms.TreeNode myNodeAlbumsMenu = new System.Windows.Forms.TreeNode("Albums Menu", myNodeArtistsTmp1);
+                    myNodeMenuTmp[0] = myNodeAlbums;
+                    System.Windows.Forms.TreeNode myNodeAlbumsMenu = new System.Windows.Forms.TreeNode("Albums Menu", myNodeMenuTmp);
                     myNodeAlbumsMenu.Name = "Albums Menu";
 
                     ///////////////////////////////////////////////////////////
@@ -1128,7 +1122,7 @@ namespace MyDuneMusic
                         System.Windows.Forms.TreeNode[] myAlbumTreeNodeTmp3 = new System.Windows.Forms.TreeNode[theListAlbum2.Length];
                         for (int j = 0; j < theListAlbum2.Length; j++)
                         {
-                            FrmInfo.progressBar1.Value = (int)((((double)j / (double)theListAlbum2.Length)) * 100);
+                            FrmInfo.progressBar1.Value = (int)(((double)j / (double)theListAlbum2.Length) * 100);
                             FrmInfo.Refresh();
                             System.Windows.Forms.Application.DoEvents();
 
@@ -1142,22 +1136,22 @@ namespace MyDuneMusic
                                 myNodeTrackTmp.SelectedImageIndex = 5;
                                 myTrackTreeNodeTmp[k] = myNodeTrackTmp;
                             }
-                            System.Windows.Forms.TreeNode myNodeArtistTmp = new System.Windows.Forms.TreeNode(theListAlbum2[j].Title, myTrackTreeNodeTmp);
+                            System.Windows.Forms.TreeNode myNodeAlbumTmp = new System.Windows.Forms.TreeNode(theListAlbum2[j].Title, myTrackTreeNodeTmp);
 
-                            myNodeArtistTmp.Name = "Compilation:" + theListAlbum2[j].mbid;
-                            myNodeArtistTmp.ToolTipText = theListAlbum2[j].Track.Length.ToString() + " Songs";
+                            myNodeAlbumTmp.Name = "Compilation:" + theListAlbum2[j].mbid;
+                            myNodeAlbumTmp.ToolTipText = theListAlbum2[j].Track.Length.ToString() + " Songs";
                             if (theListAlbum2[j].image != null)
                             {
-                                myNodeArtistTmp.ImageIndex = 3;
-                                myNodeArtistTmp.SelectedImageIndex = 3;
+                                myNodeAlbumTmp.ImageIndex = 3;
+                                myNodeAlbumTmp.SelectedImageIndex = 3;
                             }
                             else
                             {
-                                myNodeArtistTmp.ImageIndex = 8;
-                                myNodeArtistTmp.SelectedImageIndex = 8;
+                                myNodeAlbumTmp.ImageIndex = 8;
+                                myNodeAlbumTmp.SelectedImageIndex = 8;
                             }
 
-                            myAlbumTreeNodeTmp3[j] = myNodeArtistTmp;
+                            myAlbumTreeNodeTmp3[j] = myNodeAlbumTmp;
                         }
                         myNodecompilations = new System.Windows.Forms.TreeNode("Compilations", myAlbumTreeNodeTmp3);
                         myNodecompilations.ImageIndex = 3;
@@ -1167,8 +1161,8 @@ namespace MyDuneMusic
                     }
                     // If the query returned null, the empty "Compilations" node made at the start
                     // is used.
-                    myNodeArtistsTmp1[0] = myNodecompilations;
-                    System.Windows.Forms.TreeNode myNodecompilationMenu = new System.Windows.Forms.TreeNode("Compilations Menu", myNodeArtistsTmp1);
+                    myNodeMenuTmp[0] = myNodecompilations;
+                    System.Windows.Forms.TreeNode myNodecompilationMenu = new System.Windows.Forms.TreeNode("Compilations Menu", myNodeMenuTmp);
                     myNodecompilationMenu.Name = "Compilations Menu";
 
                     ///////////////////////////////////////////////////////////
@@ -1186,7 +1180,7 @@ namespace MyDuneMusic
 
                         for (int j = 0; j < theListGenres.Length; j++)
                         {
-                            FrmInfo.progressBar1.Value = (int)((((double)j / (double)theListGenres.Length)) * 100);
+                            FrmInfo.progressBar1.Value = (int)(((double)j / (double)theListGenres.Length) * 100);
                             System.Windows.Forms.Application.DoEvents();
 
                             System.Windows.Forms.TreeNode myNodeTmp = new System.Windows.Forms.TreeNode(theListGenres[j].Genre);
@@ -1204,8 +1198,8 @@ namespace MyDuneMusic
                         myNodeGenres.ToolTipText = theListGenres.Length.ToString() + " Genres";
                     }
 
-                    myNodeArtistsTmp1[0] = myNodeGenres;
-                    System.Windows.Forms.TreeNode myNodeGenresMenu = new System.Windows.Forms.TreeNode("Genres Menu", myNodeArtistsTmp1);
+                    myNodeMenuTmp[0] = myNodeGenres;
+                    System.Windows.Forms.TreeNode myNodeGenresMenu = new System.Windows.Forms.TreeNode("Genres Menu", myNodeMenuTmp);
                     myNodeGenresMenu.Name = "Genres Menu";
 
 
@@ -1236,7 +1230,7 @@ namespace MyDuneMusic
 
                     System.Windows.Forms.TreeNode myNodeMainTmp = new System.Windows.Forms.TreeNode("Menu", maintreenode);
                     myNodeMainTmp.Name = "Menu";
-                    myNodeMainTmp.Expand(); ;
+                    myNodeMainTmp.Expand();
 
                     treeViewInfo.Nodes.Add(myNodeMainTmp);
                 }
