@@ -126,7 +126,7 @@ namespace MyDuneMusic
             if (FilesArePresent)
             {
                 GestionDate.LastUpdate("DateTimeLastWallPaperForMenu");
-                Configs.LeNode Mompxav = Configs.ReadNode("ExportAllArtistInMainMenu");
+                Configs.LeNode ExportAllArtistInMainMenu = Configs.ReadNode("ExportAllArtistInMainMenu");
 
                 InfosWindowExport.label1.Text = "Update Cache to " + Init.FolderCacheExport + " ....";
 
@@ -323,11 +323,9 @@ namespace MyDuneMusic
                 }
 
                 // Add All Artists to Menu
-                if (Mompxav.Value == "True")
+                if (ExportAllArtistInMainMenu.Value == "True")
                 {
-                    StringBuilder sbi;
-                    sbi = new StringBuilder(Templates.Menu_Artist.Icon);
-                    Item = new DuneFolder.Item(sbi.ToString());
+                    Item = new DuneFolder.Item(Templates.Menu_Artist.Icon);
                     Item.icon_scale_factor = Templates.Main.area.icon_scale_factor;
                     Item.icon_sel_scale_factor = Templates.Main.area.icon_sel_scale_factor;
                     Item.media_url = Tools.RelativePathForDune(FolderExport_Artists + @"\All.dir", dir);
@@ -390,7 +388,7 @@ namespace MyDuneMusic
                     DuneMainMenu.AddItem(Item);
                 }
                 // Put info's of Dune in configfile
-                DuneMainMenu.Save(@Init.FolderCacheExport);
+                DuneMainMenu.Save(Init.FolderCacheExport);
 
                 // Artists runs before Genres because genre icons are made from the artist
                 // wallpapers cached there, and genre entries link into AllArtists.dir. Each call
@@ -516,7 +514,7 @@ namespace MyDuneMusic
                 DateTime DateTimeLastWallPaperForMenu_Artist = GestionDate.LastUpdate("DateTimeLastWallPaperForMenu_Artist");
                 DateTime DateTimeLastWallPaperForMenu_Artist_Level2 = GestionDate.LastUpdate("DateTimeLastWallPaperForMenu_Artist_Level2");
 
-                Configs.LeNode Mompxav = Configs.ReadNode("ExportAllArtistInMainMenu");
+                Configs.LeNode ExportAllArtistInMainMenu = Configs.ReadNode("ExportAllArtistInMainMenu");
                 Tools.CreateDirectories(RepCache);
 
                 string FolderCacheExport_AllArtists = RepCache + @"\AllArtists.dir";
@@ -583,7 +581,7 @@ namespace MyDuneMusic
                 // saved only when ExportAllArtistInMainMenu is "True", matching the main menu
                 // entry Go adds under the same setting.
                 DuneFolder DuneAllArtists = new DuneFolder();
-                if (Mompxav.Value == "True")
+                if (ExportAllArtistInMainMenu.Value == "True")
                 {
 
                     // WallPaper of this MENU
@@ -621,7 +619,7 @@ namespace MyDuneMusic
                         wallpaper.Save(Fichiers.CheminLocal(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".dir" + @"\" + Templates.Menu_Artist_Level2.background), jgpEncoder, myEncoderParameters);
                         wallpaper.Dispose();
                     }
-                    if (Mompxav.Value == "True")
+                    if (ExportAllArtistInMainMenu.Value == "True")
                     {
                         // WallPaper of this MENU
                         // Verify the date of the wallpaper 
@@ -728,7 +726,7 @@ namespace MyDuneMusic
                             }
                             if (img != null)
                             {
-                                if ((!Fichiers.Exists2(FinalFileName)))
+                                if (!Fichiers.Exists2(FinalFileName))
                                 {
                                     System.Drawing.Image ImageWithFramework = Dessin.AddFrameworkToImage(img, Templates.Menu_Artist_Level2.framework);
                                     System.Drawing.Image ImageResized = Dessin.RetailleImage(ImageWithFramework, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Artist_Level2.area));
@@ -958,11 +956,11 @@ namespace MyDuneMusic
                             Playlist PlayListOfArtist = new Playlist();
                             if (ArrayArtistsSongs != null)
                             {
-                                for (int iAlbum = 0; iAlbum < ArrayArtistsSongs.Length; iAlbum++)
+                                for (int iTrack = 0; iTrack < ArrayArtistsSongs.Length; iTrack++)
                                 {
                                     // One track can match several files, and each becomes its own
                                     // play entry and playlist line.
-                                    Info.File[] ArrayArtistsSongFile = BaseDeDonnees.FindFiles("Num_Track = " + ArrayArtistsSongs[iAlbum].num.ToString());
+                                    Info.File[] ArrayArtistsSongFile = BaseDeDonnees.FindFiles("Num_Track = " + ArrayArtistsSongs[iTrack].num.ToString());
                                     if (ArrayArtistsSongFile != null)
                                     {
                                         for (int Song = 0; Song < ArrayArtistsSongFile.Length; Song++)
@@ -986,12 +984,12 @@ namespace MyDuneMusic
                                             Item.icon_scale_factor = Templates.ArtistInfo.area_item.icon_scale_factor;
                                             Item.icon_sel_scale_factor = Templates.ArtistInfo.area_item.icon_sel_scale_factor;
                                             Item.media_url = CalculateFullPath(ArrayArtistsSongFile[Song].FullPath);
-                                            Item.caption = ArrayArtistsSongs[iAlbum].Title.Trim(new char[] { '-', ' ' });
+                                            Item.caption = ArrayArtistsSongs[iTrack].Title.Trim(new char[] { '-', ' ' });
                                             DuneAlbumsOfAnArtist.AddItem(Item);
                                             // The last argument joins the album and the
                                             // three-digit track position: album "Abbey" at
                                             // position 7 gives "Abbey-007".
-                                            PlayListOfArtist.AddItem(new Playlist.Item(CalculateFullPath(ArrayArtistsSongFile[Song].FullPath), ArrayArtistsSongs[iAlbum].Title, ArrayArtistsSongFile[Song].Duration, ArrayArtistsSongFile[Song].Album + "-" + ArrayArtistsSongFile[Song].Track_Position.ToString("000")));
+                                            PlayListOfArtist.AddItem(new Playlist.Item(CalculateFullPath(ArrayArtistsSongFile[Song].FullPath), ArrayArtistsSongs[iTrack].Title, ArrayArtistsSongFile[Song].Duration, ArrayArtistsSongFile[Song].Album + "-" + ArrayArtistsSongFile[Song].Track_Position.ToString("000")));
                                         }
                                     }
                                 }
@@ -1080,7 +1078,7 @@ namespace MyDuneMusic
                             if (ExportArtists)
                             {
                                 DuneAlphaMenu.AddItem(Item);
-                                if (Mompxav.Value == "True")
+                                if (ExportAllArtistInMainMenu.Value == "True")
                                 {
                                     // The All.dir entry reaches the PNG stored in the letter
                                     // folder through a relative path instead of keeping a second
@@ -1113,7 +1111,7 @@ namespace MyDuneMusic
                     // Save's result tells whether the letter menu changed. A letter thumbnail
                     // older than the Level2 wallpaper date is rebuilt as well. Otherwise the
                     // existing letter PNG is reused untouched.
-                    if (Fichiers.Exists2(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".png") && File.GetLastWriteTime((FolderCacheExport_Artists + @"\" + ModeAlphaA + ".png")) < DateTimeLastWallPaperForMenu_Artist_Level2)
+                    if (Fichiers.Exists2(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".png") && File.GetLastWriteTime(FolderCacheExport_Artists + @"\" + ModeAlphaA + ".png") < DateTimeLastWallPaperForMenu_Artist_Level2)
                     {
                         MustSaveAlpha = true;
                     }
@@ -1154,7 +1152,7 @@ namespace MyDuneMusic
                 }
                 DuneArtistsWithAlpha.Save(FolderCacheExport_Artists);
 
-                if (Mompxav.Value == "True")
+                if (ExportAllArtistInMainMenu.Value == "True")
                 {
                     DuneAllArtists.Save(FolderCacheExport_Artists + @"\" + "All.dir");
                 }
@@ -1277,7 +1275,7 @@ namespace MyDuneMusic
                         string FinalFileName;
 
                         // ForEach Albums of this letter...
-                        for (int iArtist = 0; iArtist < colAlphaA.Length; iArtist++)
+                        for (int iAlbum = 0; iAlbum < colAlphaA.Length; iAlbum++)
                         {
                             // Update Progress bar...
                             if (InfosWindowExport.progressBar2.Maximum < (InfosWindowExport.progressBar2.Value + 1))
@@ -1285,7 +1283,7 @@ namespace MyDuneMusic
                                 InfosWindowExport.progressBar2.Maximum = (InfosWindowExport.progressBar2.Value + 1);
                             }
                             InfosWindowExport.progressBar2.Value += 1;
-                            InfosWindowExport.labelProgressBar2.Text = "Export : " + colAlphaA[iArtist].Title;
+                            InfosWindowExport.labelProgressBar2.Text = "Export : " + colAlphaA[iAlbum].Title;
                             InfosWindowExport.pictureBoxInfo.Visible = true;
                             UpDateWindowInfos();
 
@@ -1296,9 +1294,9 @@ namespace MyDuneMusic
                             System.Drawing.Image img = null;
 
                                // Image Album
-                            string image = Init.FolderCacheAlbum + @"\" + colAlphaA[iArtist].mbid + ".jpg";
+                            string image = Init.FolderCacheAlbum + @"\" + colAlphaA[iAlbum].mbid + ".jpg";
                             // One decked cover per album inside its letter folder, named by mbid.
-                            FinalFileName = FolderCacheExport_Albums + @"\" + ModeAlphaA + ".dir" + @"\" + colAlphaA[iArtist].mbid + ".png";
+                            FinalFileName = FolderCacheExport_Albums + @"\" + ModeAlphaA + ".dir" + @"\" + colAlphaA[iAlbum].mbid + ".png";
 
                             // Update image if newer, source or Template
                             Fichiers.DeleteFileIfOlderThan(FinalFileName, image);
@@ -1319,7 +1317,7 @@ namespace MyDuneMusic
                             else
                             {
                                 // Download image ?
-                                img = Download.DownloadImage(colAlphaA[iArtist].image, colAlphaA[iArtist].Title);
+                                img = Download.DownloadImage(colAlphaA[iAlbum].image, colAlphaA[iAlbum].Title);
                                 if (img != null)
                                 {
                                     try
@@ -1380,37 +1378,37 @@ namespace MyDuneMusic
 
                             // WallPaper of this album...
                             // Create the Directory, the LastWrite time of one the wallpaper is newer or older than a file in Templates directory?
-                            Tools.CreateDirectories(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid);
+                            Tools.CreateDirectories(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid);
 
-                            Fichiers.DeleteFileIfOlderThan(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg" , DateTimeLastWallPaperForAlbumInfo);
+                            Fichiers.DeleteFileIfOlderThan(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iAlbum].mbid + ".jpg" , DateTimeLastWallPaperForAlbumInfo);
 
                             // This is the same one-shot rebuild as for artists. Here the cleared
                             // flag is written only when Go calls Sauve_DB_Music.
-                            if ((colAlphaA[iArtist].regenre != 0) & Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg"))
+                            if ((colAlphaA[iAlbum].regenre != 0) & Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iAlbum].mbid + ".jpg"))
                             {
-                                File.Delete(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg");
-                                colAlphaA[iArtist].regenre = 0; // Regenre once
-                                BaseDeDonnees.UpdateAlbum(colAlphaA[iArtist]);
+                                File.Delete(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iAlbum].mbid + ".jpg");
+                                colAlphaA[iAlbum].regenre = 0; // Regenre once
+                                BaseDeDonnees.UpdateAlbum(colAlphaA[iAlbum]);
                             }
 
-                            if (Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg"))
+                            if (Fichiers.Exists2(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iAlbum].mbid + ".jpg"))
                             {
-                                Fichiers.CopyIfNew(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg", FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\background.jpg");
+                                Fichiers.CopyIfNew(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iAlbum].mbid + ".jpg", FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\background.jpg");
                             }
                             else
                             {
 
                                 string wallpaperath = "";
 
-                                if (colAlphaA[iArtist].wallpaper == null)
+                                if (colAlphaA[iAlbum].wallpaper == null)
                                 {
                                     wallpaperath = Dessin.DefaultWallpaper();
                                 }
                                 else 
                                 { 
-                                    for (int wallload = 0; wallload < colAlphaA[iArtist].wallpaper.Length; wallload++)
+                                    for (int wallload = 0; wallload < colAlphaA[iAlbum].wallpaper.Length; wallload++)
                                     {
-                                        wallpaperath = htbackdrops.LoadWallPaper(Tools.WallpaperSuivant(colAlphaA[iArtist].wallpaper, colAlphaA[iArtist].Title), colAlphaA[iArtist].Title);
+                                        wallpaperath = htbackdrops.LoadWallPaper(Tools.WallpaperSuivant(colAlphaA[iAlbum].wallpaper, colAlphaA[iAlbum].Title), colAlphaA[iAlbum].Title);
                                         if (wallpaperath != null)
                                         {
                                             break;
@@ -1442,7 +1440,7 @@ namespace MyDuneMusic
                                 else
                                 {
                                     // Download image ?
-                                    img = Download.DownloadImage(colAlphaA[iArtist].image, colAlphaA[iArtist].Title);
+                                    img = Download.DownloadImage(colAlphaA[iAlbum].image, colAlphaA[iAlbum].Title);
                                     if (img != null)
                                     {
                                         try
@@ -1468,18 +1466,18 @@ namespace MyDuneMusic
                                     wallpaperath = Dessin.DefaultWallpaper();
                                 }
                                                     
-                                System.Drawing.Image ImageFond1 = System.Drawing.Image.FromFile(Fichiers.CheminLocal(wallpaperath));
+                                System.Drawing.Image ImageFond = System.Drawing.Image.FromFile(Fichiers.CheminLocal(wallpaperath));
                                 // Draws the title and summary over the backdrop together with the
                                 // cover. The result is cached under FolderCacheWallPapperAlbums by
                                 // mbid and copied as background.jpg.
-                                System.Drawing.Image WallpaperGenere1 = Dessin.GenereBackground_Infos(Templates.AlbumInfo, ImageFond1, img, colAlphaA[iArtist].Title, colAlphaA[iArtist].summary);
-                                ImageFond1.Dispose();
-                                ImageFond1 = null;
-                                WallpaperGenere1.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg"), jgpEncoder, myEncoderParameters);
+                                System.Drawing.Image WallpaperGenere = Dessin.GenereBackground_Infos(Templates.AlbumInfo, ImageFond, img, colAlphaA[iAlbum].Title, colAlphaA[iAlbum].summary);
+                                ImageFond.Dispose();
+                                ImageFond = null;
+                                WallpaperGenere.Save(Fichiers.CheminLocal(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iAlbum].mbid + ".jpg"), jgpEncoder, myEncoderParameters);
 
-                                Fichiers.CopyIfNew(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iArtist].mbid + ".jpg", FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\background.jpg");
+                                Fichiers.CopyIfNew(Init.FolderCacheWallPapperAlbums + @"\" + colAlphaA[iAlbum].mbid + ".jpg", FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\background.jpg");
 
-                                WallpaperGenere1.Dispose();
+                                WallpaperGenere.Dispose();
                                 if (img != null)
                                 {
                                     img.Dispose();
@@ -1488,32 +1486,32 @@ namespace MyDuneMusic
                             }
 
                             // Menu level 2..
-                            DuneFolder DuneAlbumsOfAnArtist = new DuneFolder();
-                            DuneAlbumsOfAnArtist.UpDateWithTemplates(Templates.AlbumInfo.area_item);
-                            DuneAlbumsOfAnArtist._background_path = "background.jpg";
+                            DuneFolder DuneSongsOfAnAlbum = new DuneFolder();
+                            DuneSongsOfAnAlbum.UpDateWithTemplates(Templates.AlbumInfo.area_item);
+                            DuneSongsOfAnAlbum._background_path = "background.jpg";
 
                             bool ExportAlbums = false;
 
                             // Songs
                             // ####
-                            Info.Track[] ArrayArtistsSongs = colAlphaA[iArtist].Track;
+                            Info.Track[] ArrayAlbumSongs = colAlphaA[iAlbum].Track;
                             Playlist PlayListOfAlbum = new Playlist();
-                            if (ArrayArtistsSongs != null)
+                            if (ArrayAlbumSongs != null)
                             {
-                                for (int iAlbum = 0; iAlbum < ArrayArtistsSongs.Length; iAlbum++)
+                                for (int iTrack = 0; iTrack < ArrayAlbumSongs.Length; iTrack++)
                                 {
-                                    Info.File[] ArrayArtistsSongFile = BaseDeDonnees.FindFiles("Num_Track = " + ArrayArtistsSongs[iAlbum].num.ToString());
-                                    if (ArrayArtistsSongFile != null)
+                                    Info.File[] ArrayAlbumSongFile = BaseDeDonnees.FindFiles("Num_Track = " + ArrayAlbumSongs[iTrack].num.ToString());
+                                    if (ArrayAlbumSongFile != null)
                                     {
-                                        for (int Song = 0; Song < ArrayArtistsSongFile.Length; Song++)
+                                        for (int Song = 0; Song < ArrayAlbumSongFile.Length; Song++)
                                         {
                                             ExportAlbums = true;
-                                            Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png", DateTimeLastWallPaperForAlbumInfo);
-                                            if (!Fichiers.Exists2(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png"))
+                                            Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "Song.png", DateTimeLastWallPaperForAlbumInfo);
+                                            if (!Fichiers.Exists2(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "Song.png"))
                                             {
                                                 System.Drawing.Image ImageSong = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "Song.png")),
                                                                                                                         Dessin.CalculateSizeMaxIconForOneTemplate(Templates.AlbumInfo.area_item));
-                                                ImageSong.Save(Fichiers.CheminLocal(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Song.png"), ImageFormat.Png);
+                                                ImageSong.Save(Fichiers.CheminLocal(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "Song.png"), ImageFormat.Png);
                                                 ImageSong.Dispose();
                                             }
 
@@ -1521,17 +1519,17 @@ namespace MyDuneMusic
                                             Item.media_action = "play";
                                             Item.icon_scale_factor = Templates.AlbumInfo.area_item.icon_scale_factor;
                                             Item.icon_sel_scale_factor = Templates.AlbumInfo.area_item.icon_sel_scale_factor;
-                                            Item.media_url = CalculateFullPath(ArrayArtistsSongFile[Song].FullPath);
+                                            Item.media_url = CalculateFullPath(ArrayAlbumSongFile[Song].FullPath);
                                             string TrackNumber = "";
                                             // Position 0 means no known position and gets no
                                             // prefix; position 3 gives "03) Title".
-                                            if (ArrayArtistsSongs[iAlbum].Track_Position != 0)
+                                            if (ArrayAlbumSongs[iTrack].Track_Position != 0)
                                             {
-                                                TrackNumber = ArrayArtistsSongs[iAlbum].Track_Position.ToString("00") + ") ";
+                                                TrackNumber = ArrayAlbumSongs[iTrack].Track_Position.ToString("00") + ") ";
                                             }
-                                            Item.caption = TrackNumber + ArrayArtistsSongs[iAlbum].Title.Trim(new char[] { '-', ' ' });
-                                            DuneAlbumsOfAnArtist.AddItem(Item);
-                                            PlayListOfAlbum.AddItem(new Playlist.Item(CalculateFullPath(ArrayArtistsSongFile[Song].FullPath), ArrayArtistsSongs[iAlbum].Title, ArrayArtistsSongFile[Song].Duration, ArrayArtistsSongFile[Song].Album + "-" + ArrayArtistsSongFile[Song].Track_Position.ToString("000")));
+                                            Item.caption = TrackNumber + ArrayAlbumSongs[iTrack].Title.Trim(new char[] { '-', ' ' });
+                                            DuneSongsOfAnAlbum.AddItem(Item);
+                                            PlayListOfAlbum.AddItem(new Playlist.Item(CalculateFullPath(ArrayAlbumSongFile[Song].FullPath), ArrayAlbumSongs[iTrack].Title, ArrayAlbumSongFile[Song].Duration, ArrayAlbumSongFile[Song].Album + "-" + ArrayAlbumSongFile[Song].Track_Position.ToString("000")));
                                         }
                                     }
                                 }
@@ -1539,26 +1537,26 @@ namespace MyDuneMusic
 
                             if (PlayListOfAlbum._NbItem > 0)
                             {
-                                Tools.CreateDirectories(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Playlist.dir");
+                                Tools.CreateDirectories(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "Playlist.dir");
 
-                                    if ((colAlphaA[iArtist].wallpaper != null) & MakeExportWallPaperForplayback)
+                                    if ((colAlphaA[iAlbum].wallpaper != null) & MakeExportWallPaperForplayback)
                                     {
-                                        InfosWindowExport.labelProgressBar2.Text = "Generate Wallpaper for " + colAlphaA[iArtist].Title;
+                                        InfosWindowExport.labelProgressBar2.Text = "Generate Wallpaper for " + colAlphaA[iAlbum].Title;
                                         InfosWindowExport.labelProgressBar2.Refresh();
                                         Application.DoEvents();
                                         Application.DoEvents();
-                                        for (int iii = 0; iii < colAlphaA[iArtist].wallpaper.Length; iii++)
+                                        for (int iii = 0; iii < colAlphaA[iAlbum].wallpaper.Length; iii++)
                                         {
                                             // Pumping messages between backdrops keeps the window
                                             // responsive while LoadWallPaper runs.
                                             Application.DoEvents();
-                                            string wallpaperDest = htbackdrops.LoadWallPaper(colAlphaA[iArtist].wallpaper[iii],colAlphaA[iArtist].Title);
+                                            string wallpaperDest = htbackdrops.LoadWallPaper(colAlphaA[iAlbum].wallpaper[iii],colAlphaA[iAlbum].Title);
                                             if (wallpaperDest != null)
                                             {
                                                 try
                                                 {
                                                     // Copy wallpaper
-                                                    string NewExport = FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Playlist.dir" + @"\" + wallpaperDest.Substring(wallpaperDest.LastIndexOf("\\") + 1);
+                                                    string NewExport = FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "Playlist.dir" + @"\" + wallpaperDest.Substring(wallpaperDest.LastIndexOf("\\") + 1);
 
                                                     Fichiers.DeleteFileIfOlderThan(NewExport, System.IO.File.GetLastWriteTime(wallpaperDest));
 
@@ -1580,17 +1578,17 @@ namespace MyDuneMusic
                                     }
                                     if (MakeExportWallPaperForplayback)
                                     {
-                                        Fichiers.CopyIfNew(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "background.jpg", FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Playlist.dir" + @"\" + "background.jpg");
+                                        Fichiers.CopyIfNew(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "background.jpg", FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "Playlist.dir" + @"\" + "background.jpg");
                                     }
 
-                                PlayListOfAlbum.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "Playlist.dir" + @"\" + "All.pls");
+                                PlayListOfAlbum.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "Playlist.dir" + @"\" + "All.pls");
 
-                                Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png", DateTimeLastWallPaperForAlbumInfo);
-                                if (!Fichiers.Exists2(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png"))
+                                Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "PlayList.png", DateTimeLastWallPaperForAlbumInfo);
+                                if (!Fichiers.Exists2(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "PlayList.png"))
                                 {
                                     System.Drawing.Image ImagePlayList = Dessin.RetailleImage(System.Drawing.Image.FromFile(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\" + "PlayList.png")),
                                                                                                 Dessin.CalculateSizeMaxIconForOneTemplate(Templates.AlbumInfo.area_item));
-                                    ImagePlayList.Save(Fichiers.CheminLocal(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid + @"\" + "PlayList.png"), ImageFormat.Png);
+                                    ImagePlayList.Save(Fichiers.CheminLocal(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid + @"\" + "PlayList.png"), ImageFormat.Png);
                                     ImagePlayList.Dispose();
                                 }
 
@@ -1599,21 +1597,21 @@ namespace MyDuneMusic
                                 Item.icon_sel_scale_factor = Templates.ArtistInfo.area_item.icon_sel_scale_factor;
                                 Item.media_url = "Playlist.dir";
                                 Item.media_action = "play";
-                                Item.caption = "-- " + (PlayListOfAlbum._NbItem + 1).ToString() + " Songs " + colAlphaA[iArtist].Title + " --";
-                                DuneAlbumsOfAnArtist.AddItem(Item);
+                                Item.caption = "-- " + (PlayListOfAlbum._NbItem + 1).ToString() + " Songs " + colAlphaA[iAlbum].Title + " --";
+                                DuneSongsOfAnAlbum.AddItem(Item);
                             }
                             
                             // Save the Album
-                            DuneAlbumsOfAnArtist.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid);
+                            DuneSongsOfAnAlbum.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid);
 
                             // Item of Album in Alpha Folder
-                            Item = new DuneFolder.Item(colAlphaA[iArtist].mbid + ".png");
+                            Item = new DuneFolder.Item(colAlphaA[iAlbum].mbid + ".png");
                             Item.icon_scale_factor = Templates.Menu_Album_Level2.area.icon_scale_factor;
                             Item.icon_sel_scale_factor = Templates.Menu_Album_Level2.area.icon_sel_scale_factor;
                             // Points at the album's folder under AllAlbums.dir, relative to this
                             // letter folder.
-                            Item.media_url = Tools.PathToDunePath(FolderExport_AllAlbums + @"\" + colAlphaA[iArtist].mbid, FolderExport_Albums + @"\" + ModeAlphaA + ".dir");
-                            Item.caption = colAlphaA[iArtist].Title.Trim(new char[] { '-', ' ' });
+                            Item.media_url = Tools.PathToDunePath(FolderExport_AllAlbums + @"\" + colAlphaA[iAlbum].mbid, FolderExport_Albums + @"\" + ModeAlphaA + ".dir");
+                            Item.caption = colAlphaA[iAlbum].Title.Trim(new char[] { '-', ' ' });
                             // Only albums with at least one file appear in the letter menu.
                             if (ExportAlbums)
                             {
@@ -1629,13 +1627,13 @@ namespace MyDuneMusic
                         }
                     }
                     // Save letter Menu
-                    bool MustSave1 = DuneAlphaMenu.Save(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".dir");
+                    bool MustSaveAlpha = DuneAlphaMenu.Save(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".dir");
                     string FinalFileNameTry = ModeAlphaA + ".png";
-                    if (Fichiers.Exists2(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".png") && File.GetLastWriteTime((FolderCacheExport_Albums + @"\" + ModeAlphaA + ".png")) < DateTimeLastWallPaperForMenu_Album_Level2)
+                    if (Fichiers.Exists2(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".png") && File.GetLastWriteTime(FolderCacheExport_Albums + @"\" + ModeAlphaA + ".png") < DateTimeLastWallPaperForMenu_Album_Level2)
                     {
-                        MustSave1 = true;
+                        MustSaveAlpha = true;
                     }
-                    if (MustSave1)
+                    if (MustSaveAlpha)
                     {
                             InfosWindowExport.labelProgressBar2.Text = "Create Thumbnail for " + ModeAlphaA;
                             UpDateWindowInfos();
@@ -1755,10 +1753,10 @@ namespace MyDuneMusic
                         wallpaper.Dispose();
                     }
 
-                    DuneFolder DuneCompilMenu0_9 = new DuneFolder();
-                    DuneCompilMenu0_9.UpDateWithTemplates(Templates.Menu_Compilation_Level2.area);
-                    DuneCompilMenu0_9._background_path = Templates.Menu_Compilation_Level2.background;
-                    DuneCompilMenu0_9._icon_path = Templates.Menu_Compilation_Level2.Icon;
+                    DuneFolder DuneAlphaMenu = new DuneFolder();
+                    DuneAlphaMenu.UpDateWithTemplates(Templates.Menu_Compilation_Level2.area);
+                    DuneAlphaMenu._background_path = Templates.Menu_Compilation_Level2.background;
+                    DuneAlphaMenu._icon_path = Templates.Menu_Compilation_Level2.Icon;
 
                     // Make Array list of Albums Compilation Alphabetically Compilations Albums
                     Info.Album[] colAlphaA = null;
@@ -1974,25 +1972,25 @@ namespace MyDuneMusic
                             }
 
                             // Menu level 2 for wallpaper of this Album..
-                            DuneFolder DuneCompMenu0_9AAA = new DuneFolder();
-                            DuneCompMenu0_9AAA.UpDateWithTemplates(Templates.CompilationInfo.area_item);
-                            DuneCompMenu0_9AAA._background_path = "background.jpg";
+                            DuneFolder DuneSongsOfACompilation = new DuneFolder();
+                            DuneSongsOfACompilation.UpDateWithTemplates(Templates.CompilationInfo.area_item);
+                            DuneSongsOfACompilation._background_path = "background.jpg";
 
                             // Albums
                             bool ExportAlbums = false;
 
                             // Songs
                             // ####
-                            Info.Track[] ArrayArtistsSongs = colAlphaA[iComp].Track;
+                            Info.Track[] ArrayAlbumSongs = colAlphaA[iComp].Track;
                             Playlist PlayListOfCompilation = new Playlist();
-                            if (ArrayArtistsSongs != null)
+                            if (ArrayAlbumSongs != null)
                             {
-                                for (int iAlbum = 0; iAlbum < ArrayArtistsSongs.Length; iAlbum++)
+                                for (int iTrack = 0; iTrack < ArrayAlbumSongs.Length; iTrack++)
                                 {
-                                    Info.File[] ArrayArtistsSongFile = BaseDeDonnees.FindFiles("Num_Track = " + ArrayArtistsSongs[iAlbum].num.ToString());
-                                    if (ArrayArtistsSongFile != null)
+                                    Info.File[] ArrayAlbumSongFile = BaseDeDonnees.FindFiles("Num_Track = " + ArrayAlbumSongs[iTrack].num.ToString());
+                                    if (ArrayAlbumSongFile != null)
                                     {
-                                        for (int Song = 0; Song < ArrayArtistsSongFile.Length; Song++)
+                                        for (int Song = 0; Song < ArrayAlbumSongFile.Length; Song++)
                                         {
                                             ExportAlbums = true;
                                             Fichiers.DeleteFileIfOlderThan(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid + @"\" + "Song.png", DateTimeLastWallPaperForCompilationInfo);
@@ -2008,15 +2006,15 @@ namespace MyDuneMusic
                                             Item.media_action = "play";
                                             Item.icon_scale_factor = Templates.CompilationInfo.area_item.icon_scale_factor;
                                             Item.icon_sel_scale_factor = Templates.CompilationInfo.area_item.icon_sel_scale_factor;
-                                            Item.media_url = CalculateFullPath(ArrayArtistsSongFile[Song].FullPath);
+                                            Item.media_url = CalculateFullPath(ArrayAlbumSongFile[Song].FullPath);
                                             string TrackNumber = "";
-                                            if (ArrayArtistsSongs[iAlbum].Track_Position != 0)
+                                            if (ArrayAlbumSongs[iTrack].Track_Position != 0)
                                             {
-                                                TrackNumber = ArrayArtistsSongs[iAlbum].Track_Position.ToString("00") + ") ";
+                                                TrackNumber = ArrayAlbumSongs[iTrack].Track_Position.ToString("00") + ") ";
                                             }
-                                            Item.caption = TrackNumber + ArrayArtistsSongs[iAlbum].Title.Trim(new char[] { '-', ' ' });
-                                            DuneCompMenu0_9AAA.AddItem(Item);
-                                            PlayListOfCompilation.AddItem(new Playlist.Item(CalculateFullPath(ArrayArtistsSongFile[Song].FullPath), ArrayArtistsSongs[iAlbum].Title, ArrayArtistsSongFile[Song].Duration, ArrayArtistsSongFile[Song].Album + "-" + ArrayArtistsSongFile[Song].Track_Position.ToString("000")));
+                                            Item.caption = TrackNumber + ArrayAlbumSongs[iTrack].Title.Trim(new char[] { '-', ' ' });
+                                            DuneSongsOfACompilation.AddItem(Item);
+                                            PlayListOfCompilation.AddItem(new Playlist.Item(CalculateFullPath(ArrayAlbumSongFile[Song].FullPath), ArrayAlbumSongs[iTrack].Title, ArrayAlbumSongFile[Song].Duration, ArrayAlbumSongFile[Song].Album + "-" + ArrayAlbumSongFile[Song].Track_Position.ToString("000")));
                                         }
                                     }
                                 }
@@ -2082,11 +2080,11 @@ namespace MyDuneMusic
                                 Item.media_url = "Playlist.dir";
                                 Item.media_action = "play";
                                 Item.caption = "-- " + (PlayListOfCompilation._NbItem + 1).ToString() + " " + colAlphaA[iComp].Title + " Songs --";
-                                DuneCompMenu0_9AAA.AddItem(Item);
+                                DuneSongsOfACompilation.AddItem(Item);
                             }
                             
                             // Save the Compilation
-                            DuneCompMenu0_9AAA.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid);
+                            DuneSongsOfACompilation.Save(FolderCacheExport_AllAlbums + @"\" + colAlphaA[iComp].mbid);
 
                             // Item of Compilation in Alpha Folder
                             Item = new DuneFolder.Item(colAlphaA[iComp].mbid + ".png");
@@ -2096,7 +2094,7 @@ namespace MyDuneMusic
                             Item.caption = colAlphaA[iComp].Title.Trim(new char[] { '-', ' ' });
                             if (ExportAlbums)
                             {
-                                DuneCompilMenu0_9.AddItem(Item);
+                                DuneAlphaMenu.AddItem(Item);
                             }
                             if (InfosWindowExport.Cancelled)
                             {
@@ -2108,15 +2106,15 @@ namespace MyDuneMusic
                         }
                     }
                     // Save letter Menu
-                    bool MustSave2 = DuneCompilMenu0_9.Save(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".dir");
+                    bool MustSaveAlpha = DuneAlphaMenu.Save(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".dir");
 
-                    if (Fichiers.Exists2(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".png") && File.GetLastWriteTime((FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".png")) < DateTimeLastWallPaperForMenu_Compilation_Level2)
+                    if (Fichiers.Exists2(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".png") && File.GetLastWriteTime(FolderCacheExport_Compilations + @"\" + ModeAlphaA + ".png") < DateTimeLastWallPaperForMenu_Compilation_Level2)
                     {
-                        MustSave2 = true;
+                        MustSaveAlpha = true;
                     }
 
                     string FinalFileNameTry = ModeAlphaA + ".png";
-                    if (MustSave2)
+                    if (MustSaveAlpha)
                     {
                         InfosWindowExport.labelProgressBar2.Text = "Create Thumbnail for " + ModeAlphaA;
                         UpDateWindowInfos();
@@ -2136,7 +2134,7 @@ namespace MyDuneMusic
 
                     // Create Item for Compilations letter for Main Menu
                     Item = new DuneFolder.Item(FinalFileNameTry);
-                    if (DuneCompilMenu0_9._NbItem == -1)
+                    if (DuneAlphaMenu._NbItem == -1)
                     {
                         Item.icon_path = "Empty.png";
                     }
@@ -2246,13 +2244,13 @@ namespace MyDuneMusic
                         Info.Artist[] BigArtistList = new Info.Artist[0];
 
                         Playlist PlayListForAGenre = new Playlist();
-                        for (int iAlbum = 0; iAlbum < ArrayAlbumsSongs.Length; iAlbum++)
+                        for (int iFile = 0; iFile < ArrayAlbumsSongs.Length; iFile++)
                         {
                             // Create Playlist for this Genre
-                            PlayListForAGenre.AddItem(new Playlist.Item(CalculateFullPath(ArrayAlbumsSongs[iAlbum].FullPath), ArrayAlbumsSongs[iAlbum].Track, ArrayAlbumsSongs[iAlbum].Duration, ArrayAlbumsSongs[iAlbum].Album + "-" + ArrayAlbumsSongs[iAlbum].Track_Position.ToString("000")));
+                            PlayListForAGenre.AddItem(new Playlist.Item(CalculateFullPath(ArrayAlbumsSongs[iFile].FullPath), ArrayAlbumsSongs[iFile].Track, ArrayAlbumsSongs[iFile].Duration, ArrayAlbumsSongs[iFile].Album + "-" + ArrayAlbumsSongs[iFile].Track_Position.ToString("000")));
 
                             // Find the Album of the track... for the Album and update informations of Artists...
-                            Info.Track InfosTrack = BaseDeDonnees.FindAlbum_OneTrack("num = " + ArrayAlbumsSongs[iAlbum].Num_Track.ToString(), false);
+                            Info.Track InfosTrack = BaseDeDonnees.FindAlbum_OneTrack("num = " + ArrayAlbumsSongs[iFile].Num_Track.ToString(), false);
                             if (InfosTrack.artist != null)
                             {
                                 if (BaseDeDonneesExploitation.ExistFileForTrack(InfosTrack))
@@ -2342,9 +2340,9 @@ namespace MyDuneMusic
                             // once, and only if that artist has a cached info wallpaper to build
                             // the icon from: "B", "A", "B" becomes "A", "B".
                             IEnumerable<Info.Artist> BigArtistList2 =
-                            from Bigartistlist in TempBigArtistList
-                            orderby Bigartistlist.Name
-                            select Bigartistlist;
+                            from artist in TempBigArtistList
+                            orderby artist.Name
+                            select artist;
 
                             foreach (var item in BigArtistList2)
                             {
@@ -2365,7 +2363,7 @@ namespace MyDuneMusic
                             // Create one Item for a one Artist
                             if (BigArtistList != null)
                             {
-                                for (int iAlbum1 = 0; iAlbum1 < BigArtistList.Length; iAlbum1++)
+                                for (int iArtist = 0; iArtist < BigArtistList.Length; iArtist++)
                                 {
                                     try
                                     {
@@ -2373,15 +2371,15 @@ namespace MyDuneMusic
                                         // sized with CalculateIconForOneTemplate. It is rebuilt
                                         // when absent or older than the Level2 date. Any exception
                                         // skips just that artist.
-                                        if (BigArtistList[iAlbum1].mbid != "")
+                                        if (BigArtistList[iArtist].mbid != "")
                                         {
-                                            Fichiers.DeleteFileIfOlderThan(FolderCacheExport_Genres1 + @"\" + BigArtistList[iAlbum1].mbid + ".png", DateTimeLastWallPaperForMenu_Genres_Level2);
-                                            if (Fichiers.Exists2(Init.FolderCacheWallPapperArtists + @"\" + BigArtistList[iAlbum1].mbid + ".jpg") && !Fichiers.Exists2( FolderCacheExport_Genres1 + @"\" + BigArtistList[iAlbum1].mbid + ".png"))
+                                            Fichiers.DeleteFileIfOlderThan(FolderCacheExport_Genres1 + @"\" + BigArtistList[iArtist].mbid + ".png", DateTimeLastWallPaperForMenu_Genres_Level2);
+                                            if (Fichiers.Exists2(Init.FolderCacheWallPapperArtists + @"\" + BigArtistList[iArtist].mbid + ".jpg") && !Fichiers.Exists2( FolderCacheExport_Genres1 + @"\" + BigArtistList[iArtist].mbid + ".png"))
                                             {
-                                                System.Drawing.Image ImageFond = new Bitmap(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + @"\" + BigArtistList[iAlbum1].mbid + ".jpg"));
+                                                System.Drawing.Image ImageFond = new Bitmap(Fichiers.CheminLocal(Init.FolderCacheWallPapperArtists + @"\" + BigArtistList[iArtist].mbid + ".jpg"));
                                                 System.Drawing.Image ImageWithFramework = Dessin.AddFrameworkToImage(ImageFond, Templates.Menu_Genres_Level2.framework);
                                                 System.Drawing.Image ImageWithFrameworkResized = Dessin.RetailleImage(ImageWithFramework, Dessin.CalculateIconForOneTemplate(Templates.Menu_Genres_Level2.area));
-                                                ImageWithFrameworkResized.Save(Fichiers.CheminLocal(FolderCacheExport_Genres1 + @"\" + BigArtistList[iAlbum1].mbid + ".png"), ImageFormat.Png);
+                                                ImageWithFrameworkResized.Save(Fichiers.CheminLocal(FolderCacheExport_Genres1 + @"\" + BigArtistList[iArtist].mbid + ".png"), ImageFormat.Png);
                                                 ImageWithFramework.Dispose();
                                                 System.Windows.Forms.Application.DoEvents();
                                                 ImageWithFrameworkResized.Dispose();
@@ -2392,14 +2390,14 @@ namespace MyDuneMusic
                                             }
                                             System.Windows.Forms.Application.DoEvents();
                                             System.Windows.Forms.Application.DoEvents();
-                                            Item = new DuneFolder.Item(BigArtistList[iAlbum1].mbid + ".png");
+                                            Item = new DuneFolder.Item(BigArtistList[iArtist].mbid + ".png");
                                             Item.icon_scale_factor = Templates.Menu_Genres_Level2.area.icon_scale_factor;
                                             Item.icon_sel_scale_factor = Templates.Menu_Genres_Level2.area.icon_sel_scale_factor;
                                             // Links to the artist's folder under AllArtists.dir,
                                             // written by ExportArtists, relative to this genre
                                             // folder.
-                                            Item.media_url = Tools.RelativePathForDune(Tools.PathToDunePath(FolderExport_AllArtists + @"\" + BigArtistList[iAlbum1].mbid, BaseDune),FolderExport_Genres1);
-                                            Item.caption = BigArtistList[iAlbum1].Name;
+                                            Item.media_url = Tools.RelativePathForDune(Tools.PathToDunePath(FolderExport_AllArtists + @"\" + BigArtistList[iArtist].mbid, BaseDune),FolderExport_Genres1);
+                                            Item.caption = BigArtistList[iArtist].Name;
                                             DuneGenrePerGenreLevel2.AddItem(Item);
                                         }
                                     }
@@ -2412,11 +2410,11 @@ namespace MyDuneMusic
                             System.Windows.Forms.Application.DoEvents();
                             DuneGenrePerGenreLevel2.Save(FolderCacheExport_Genres1);
 
-                            string FichierJpg1 = "MyDuneMusic.png";
+                            string FichierPng = "MyDuneMusic.png";
                             // Icon of the current Genre...
                             // Genres.dir/Country.png
 
-                            FichierJpg1 = "MyDuneMusic.png";
+                            FichierPng = "MyDuneMusic.png";
                             System.Drawing.Image MyDuneMusicIcon;
                             // MyDuneMusic.png in Genres.dir is rewritten for every genre that has
                             // files. It comes from IconsGenres\default.png when the template has
@@ -2431,7 +2429,7 @@ namespace MyDuneMusic
                             }
 
                             System.Drawing.Image GreatMyDuneMusicIcon = Dessin.RetailleImage(MyDuneMusicIcon, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Genres.area));
-                            GreatMyDuneMusicIcon.Save(Fichiers.CheminLocal(FolderCacheExport_Genres + @"\" + FichierJpg1), ImageFormat.Png);
+                            GreatMyDuneMusicIcon.Save(Fichiers.CheminLocal(FolderCacheExport_Genres + @"\" + FichierPng), ImageFormat.Png);
 
                             MyDuneMusicIcon.Dispose();
                             GreatMyDuneMusicIcon.Dispose();
@@ -2441,13 +2439,13 @@ namespace MyDuneMusic
                             // kept while it exists.
                             if (Fichiers.Exists2(Templates.TemplateEnCours.Path + @"\IconsGenres\" + Tools.ValideFileName(colGenres[i].Genre.ToLower()) + ".png"))
                             {
-                                FichierJpg1 = Tools.ValideFileName(colGenres[i].Genre.ToLower()) + ".png";
+                                FichierPng = Tools.ValideFileName(colGenres[i].Genre.ToLower()) + ".png";
 
-                                if (!Fichiers.Exists2(FolderCacheExport_Genres + @"\" + FichierJpg1))
+                                if (!Fichiers.Exists2(FolderCacheExport_Genres + @"\" + FichierPng))
                                 {
                                     System.Drawing.Image MyIconMyDuneMusic = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + @"\IconsGenres\" + Tools.ValideFileName(colGenres[i].Genre.ToLower()) + ".png"));
                                     System.Drawing.Image MyIconResized = Dessin.RetailleImage(MyIconMyDuneMusic, Dessin.CalculateSizeMaxIconForOneTemplate(Templates.Menu_Genres.area));
-                                    MyIconResized.Save(Fichiers.CheminLocal(FolderCacheExport_Genres + @"\" + FichierJpg1), ImageFormat.Png);
+                                    MyIconResized.Save(Fichiers.CheminLocal(FolderCacheExport_Genres + @"\" + FichierPng), ImageFormat.Png);
 
                                     MyIconMyDuneMusic.Dispose();
                                     MyIconResized.Dispose();
@@ -2455,12 +2453,12 @@ namespace MyDuneMusic
                             }
                             else
                             {
-                                FichierJpg1 = "MyDuneMusic.png";
+                                FichierPng = "MyDuneMusic.png";
                             }
 
 
                             // Item
-                            Item = new DuneFolder.Item(FichierJpg1);
+                            Item = new DuneFolder.Item(FichierPng);
                             Item.icon_scale_factor = Templates.Menu_Genres.area.icon_scale_factor;
                             Item.icon_sel_scale_factor = Templates.Menu_Genres.area.icon_sel_scale_factor;
                             Item.media_url = Tools.RelativePathForDune( FolderExport_Genres + @"\" + Tools.ValideFileName(colGenres[i].Genre) + ".dir", FolderExport_Genres);
@@ -2539,16 +2537,16 @@ namespace MyDuneMusic
 
         static private string CalculateFullPath(string Fichier)
         {
-            string test = @"\\" + Init.DuneName + @"\";
-            if (Fichier.Substring(0, Init.DuneName.Length + 3) == test)
+            string PrefixDune = @"\\" + Init.DuneName + @"\";
+            if (Fichier.Substring(0, Init.DuneName.Length + 3) == PrefixDune)
             {
-                return "storage_name://" + Fichier.Replace(test, "").Replace(@"\", "/");
+                return "storage_name://" + Fichier.Replace(PrefixDune, "").Replace(@"\", "/");
             }
             else
             {
-                string[] localisation1 = Fichier.Split('\\');
-                string test1 = localisation1[2];
-                string test2 = @"\\" + test1 + @"\";
+                string[] PathParts = Fichier.Split('\\');
+                string ServerName = PathParts[2];
+                string PrefixServer = @"\\" + ServerName + @"\";
                 string login = "";
                 Configs.LeNode UseSMB = Configs.ReadNode("UseLoginAndPasswordForSMB");
                 // Credentials come from the first two attributes of the UseLoginAndPasswordForSMB
@@ -2556,8 +2554,8 @@ namespace MyDuneMusic
                 // ":p@", and neither gives just "@".
                 if (UseSMB.Value == "True")
                 {
-                    string DuneUserName = UseSMB.AttrValue[0].ToString();
-                    string DunePassword = UseSMB.AttrValue[1].ToString();
+                    string DuneUserName = UseSMB.AttrValue[0];
+                    string DunePassword = UseSMB.AttrValue[1];
                     if (DuneUserName != "")
                     {
                         login = DuneUserName;
@@ -2570,7 +2568,7 @@ namespace MyDuneMusic
                 }
                 // Replace removes every occurrence of "\\server\", not only the leading one; the
                 // same holds for the storage_name case above.
-                return "smb://" + login + test1 + @"/" + Fichier.Replace(test2, "").Replace(@"\", "/");
+                return "smb://" + login + ServerName + @"/" + Fichier.Replace(PrefixServer, "").Replace(@"\", "/");
             }
         }
     }
