@@ -198,13 +198,13 @@ namespace MyDuneMusic
                 // stops.
                 XmlNode node = LeXmlDocument.SelectSingleNode("//template");
 
-                XmlAttribute node2 = node.Attributes["name"];
-                XmlAttribute node3 = node.Attributes["author"];
-                XmlAttribute node4 = node.Attributes["version"];
+                XmlAttribute attribute = node.Attributes["name"];
+                XmlAttribute attributeAuthor = node.Attributes["author"];
+                XmlAttribute attributeVersion = node.Attributes["version"];
 
-                TemplateEnCours.version = node4.InnerText.ToString();
-                TemplateEnCours.InternalName = node2.InnerText;
-                TemplateEnCours.author = node3.InnerText;
+                TemplateEnCours.version = attributeVersion.InnerText;
+                TemplateEnCours.InternalName = attribute.InnerText;
+                TemplateEnCours.author = attributeAuthor.InnerText;
 
 
                 //Main 
@@ -224,11 +224,11 @@ namespace MyDuneMusic
                 // both x and y are required.
                 if (node != null)
                 {
-                    node2 = node.Attributes["x"];
-                    Main.logo_x = int.Parse(node2.InnerText);
+                    attribute = node.Attributes["x"];
+                    Main.logo_x = int.Parse(attribute.InnerText);
 
-                    node2 = node.Attributes["y"];
-                    Main.logo_y = int.Parse(node2.InnerText);
+                    attribute = node.Attributes["y"];
+                    Main.logo_y = int.Parse(attribute.InnerText);
                 }
                 else
                 {

@@ -24,12 +24,12 @@ namespace MyDuneMusic
         /// </summary>
         private static Image MakeFramework(Image ImageInfo, Templates._Info LeTemplate)
         {
-            Bitmap imMaskInfo;
+            Bitmap imFramework;
             Bitmap imMaskInfoTempo = null;
             Bitmap imMaskInfoTempo2 = null;
 
-            imMaskInfo = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + LeTemplate.framework.Default));
-            Image imFrame = new Bitmap(imMaskInfo.Width, imMaskInfo.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            imFramework = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + LeTemplate.framework.Default));
+            Image imFrame = new Bitmap(imFramework.Width, imFramework.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics oGraphicImage = Graphics.FromImage(imFrame);
 
             oGraphicImage.CompositingQuality = CompositingQuality.HighQuality;
@@ -64,13 +64,13 @@ namespace MyDuneMusic
             }
 
             // The frame is drawn last so its opaque border covers the edges of the cover.
-            oGraphicImage.DrawImage(imMaskInfo, 1, 1, (int)imFrame.Width, (int)imFrame.Height);
+            oGraphicImage.DrawImage(imFramework, 1, 1, imFrame.Width, imFrame.Height);
             oGraphicImage.Dispose();
             // The output is the cover size plus the frame border. Example: frame 600x600 with a
             // 500x500 hole and a 300x300 cover gives 400x400, which the next line fits to
             // taillemax on its longest side.
-            Image Stamp = Dessin.RetailleImage(imFrame, ImageInfo.Width + (imMaskInfo.Width - LeTemplate.framework.width), ImageInfo.Height + (imMaskInfo.Height - LeTemplate.framework.height));
-            imFrame = Dessin.RetailleImage((System.Drawing.Image)Stamp, LeTemplate.image.taillemax);
+            Image Stamp = Dessin.RetailleImage(imFrame, ImageInfo.Width + (imFramework.Width - LeTemplate.framework.width), ImageInfo.Height + (imFramework.Height - LeTemplate.framework.height));
+            imFrame = Dessin.RetailleImage(Stamp, LeTemplate.image.taillemax);
 
             if (imMaskInfoTempo2 != null) { imMaskInfoTempo2.Dispose(); imMaskInfoTempo2 = null; imMaskInfoTempo.Dispose(); imMaskInfoTempo = null; }
             // These refer to the same objects as Image2Info and imMaskInfoTempo. Disposing an
@@ -82,7 +82,7 @@ namespace MyDuneMusic
             if (imTempoInfo != null) { imTempoInfo.Dispose(); imTempoInfo = null; }
             if (Image2Info != null) { Image2Info.Dispose(); Image2Info = null; }
             if (Stamp != null) { Stamp.Dispose(); Stamp = null; }
-            if (imMaskInfo != null) { imMaskInfo.Dispose(); imMaskInfo = null; }
+            if (imFramework != null) { imFramework.Dispose(); imFramework = null; }
             return imFrame;
         }
 
@@ -114,12 +114,12 @@ namespace MyDuneMusic
         /// </summary>
         public static Image AddFrameworkToImage(Image Image, Templates._ImageInfo TheFramework)
         {
-            Bitmap imMaskInfo;
+            Bitmap imFramework;
             Bitmap imMaskInfoTempo = null;
             Bitmap imMaskInfoTempo2 = null;
 
-            imMaskInfo = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + TheFramework.Default));
-            Image imFrame = new Bitmap(imMaskInfo.Width, imMaskInfo.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            imFramework = new Bitmap(Fichiers.CheminLocal(Templates.TemplateEnCours.Path + "\\" + TheFramework.Default));
+            Image imFrame = new Bitmap(imFramework.Width, imFramework.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics oGraphicImage = Graphics.FromImage(imFrame);
 
             oGraphicImage.CompositingQuality = CompositingQuality.HighQuality;
@@ -151,11 +151,11 @@ namespace MyDuneMusic
                 oGraphicImage.DrawImage(Image, TheFramework.x, TheFramework.y, TheFramework.width, TheFramework.height);
             }
 
-            oGraphicImage.DrawImage(imMaskInfo, 1, 1, (int)imMaskInfo.Width, (int)imMaskInfo.Height);
+            oGraphicImage.DrawImage(imFramework, 1, 1, imFramework.Width, imFramework.Height);
             oGraphicImage.Dispose();
 
-            imMaskInfo.Dispose();
-            Image FrameToShow = Dessin.RetailleImage((System.Drawing.Image)imFrame, Image.Width, Image.Height);
+            imFramework.Dispose();
+            Image FrameToShow = Dessin.RetailleImage(imFrame, Image.Width, Image.Height);
             if (imMaskInfoTempo2 != null) { imMaskInfoTempo2.Dispose(); imMaskInfoTempo2 = null; imMaskInfoTempo.Dispose(); imMaskInfoTempo = null; }
 
             if (Mask.loadedImage != null) { Mask.loadedImage.Dispose(); Mask.loadedImage = null; }
@@ -215,18 +215,18 @@ namespace MyDuneMusic
             // Greedy word wrap. Each word is appended with a leading space, so every line starts
             // with a space. A new line begins when the trial line's width reaches name.width, and
             // a single word wider than the box still gets its own line.
-            string[] tabInfo1 = Name.Split(new string[] { " " }, StringSplitOptions.None);
-            string[] tabInfo2 = new string[0];
+            string[] tabMotsName = Name.Split(new string[] { " " }, StringSplitOptions.None);
+            string[] tabLignesName = new string[0];
 
             int NbLigne = 1;
 
             iLog.AddLigne("Calcul taille Name");
-            Array.Resize(ref tabInfo2, NbLigne);
-            for (int i = 0; i < tabInfo1.Length; i++)
+            Array.Resize(ref tabLignesName, NbLigne);
+            for (int i = 0; i < tabMotsName.Length; i++)
             {
                 try
                 {
-                    string sMesure = tabInfo2[NbLigne - 1] + " " + tabInfo1[i];
+                    string sMesure = tabLignesName[NbLigne - 1] + " " + tabMotsName[i];
                     iLog.AddLigne("MeasureString 1:" + sMesure);
                     stringSize = oGraphicImage.MeasureString(sMesure, fontName);
                     iLog.AddLigne("End MeasureString 1");
@@ -241,19 +241,19 @@ namespace MyDuneMusic
 
                 if (stringSize.Width < LeTemplate.name.width)
                 {
-                    tabInfo2[NbLigne - 1] = tabInfo2[NbLigne - 1] + " " + tabInfo1[i];
+                    tabLignesName[NbLigne - 1] = tabLignesName[NbLigne - 1] + " " + tabMotsName[i];
                 }
                 else
                 {
                     NbLigne++;
-                    Array.Resize(ref tabInfo2, NbLigne);
-                    tabInfo2[NbLigne - 1] = tabInfo2[NbLigne - 1] + " " + tabInfo1[i];
+                    Array.Resize(ref tabLignesName, NbLigne);
+                    tabLignesName[NbLigne - 1] = tabLignesName[NbLigne - 1] + " " + tabMotsName[i];
                 }
 
                 string resultString = "";
-                for (int a = 0; a < tabInfo2.Length; a++)
+                for (int a = 0; a < tabLignesName.Length; a++)
                 {
-                    resultString = resultString + tabInfo2[a] + "\r\n";
+                    resultString = resultString + tabLignesName[a] + "\r\n";
                 }
 
                 try
@@ -282,16 +282,16 @@ namespace MyDuneMusic
                 {
                     if ((NbLigne - 1) > 1)
                     {
-                        Array.Resize(ref tabInfo2, (NbLigne - 1));
+                        Array.Resize(ref tabLignesName, (NbLigne - 1));
                     }
 
                     break;
                 }
             }
             Name = "";
-            for (int a = 0; a < tabInfo2.Length; a++)
+            for (int a = 0; a < tabLignesName.Length; a++)
             {
-                Name = Name + tabInfo2[a] + "\r\n";
+                Name = Name + tabLignesName[a] + "\r\n";
             }
 
             try
@@ -331,18 +331,18 @@ namespace MyDuneMusic
             {
                 // The text is filtered first.
                 Info = MyDuneMusic.LastFm.FiltreCommentaire(Info);
-                string[] tabInfo3 = Info.Split(new string[] { " " }, StringSplitOptions.None);
-                string[] tabInfo4 = new string[0];
+                string[] tabMotsInfo = Info.Split(new string[] { " " }, StringSplitOptions.None);
+                string[] tabLignesInfo = new string[0];
 
                 NbLigne = 1;
 
                 iLog.AddLigne("Calcul taille Info");
-                Array.Resize(ref tabInfo4, NbLigne);
-                for (int i = 0; i < tabInfo3.Length; i++)
+                Array.Resize(ref tabLignesInfo, NbLigne);
+                for (int i = 0; i < tabMotsInfo.Length; i++)
                 {
                     try
                     {
-                        string sMesure = tabInfo4[NbLigne - 1] + " " + tabInfo3[i];
+                        string sMesure = tabLignesInfo[NbLigne - 1] + " " + tabMotsInfo[i];
                         iLog.AddLigne("MeasureString 1:" + sMesure);
                         stringSize = oGraphicImage.MeasureString(sMesure, fontInfo);
                         iLog.AddLigne("End MeasureString 1");
@@ -355,19 +355,19 @@ namespace MyDuneMusic
 
                     if (stringSize.Width < LeTemplate.info.width)
                     {
-                        tabInfo4[NbLigne - 1] = tabInfo4[NbLigne - 1] + " " + tabInfo3[i];
+                        tabLignesInfo[NbLigne - 1] = tabLignesInfo[NbLigne - 1] + " " + tabMotsInfo[i];
                     }
                     else
                     {
                         NbLigne++;
-                        Array.Resize(ref tabInfo4, NbLigne);
-                        tabInfo4[NbLigne - 1] = tabInfo4[NbLigne - 1] + " " + tabInfo3[i];
+                        Array.Resize(ref tabLignesInfo, NbLigne);
+                        tabLignesInfo[NbLigne - 1] = tabLignesInfo[NbLigne - 1] + " " + tabMotsInfo[i];
                     }
 
                     string resultString = "";
-                    for (int a = 0; a < tabInfo4.Length; a++)
+                    for (int a = 0; a < tabLignesInfo.Length; a++)
                     {
-                        resultString = resultString + tabInfo4[a] + "\r\n";
+                        resultString = resultString + tabLignesInfo[a] + "\r\n";
                     }
 
                     try
@@ -397,18 +397,18 @@ namespace MyDuneMusic
                     {
                         if ((NbLigne - 1) > 1)
                         {
-                            Array.Resize(ref tabInfo4, (NbLigne - 1));
+                            Array.Resize(ref tabLignesInfo, (NbLigne - 1));
                         }
                         int LastLine = Math.Max(NbLigne - 2, 0);
-                        tabInfo4[LastLine] = tabInfo4[LastLine] + " ...";
+                        tabLignesInfo[LastLine] = tabLignesInfo[LastLine] + " ...";
                         break;
                     }
                 }
 
                 string resultString2 = "";
-                for (int a = 0; a < tabInfo4.Length; a++)
+                for (int a = 0; a < tabLignesInfo.Length; a++)
                 {
-                    resultString2 = resultString2 + tabInfo4[a] + "\r\n";
+                    resultString2 = resultString2 + tabLignesInfo[a] + "\r\n";
                 }
 
                 drawBrush = new SolidBrush(LeTemplate.info.color);
@@ -482,10 +482,10 @@ namespace MyDuneMusic
         {
             System.Drawing.Size isize = new Size();
 
-            int a = ((LeTemplate.width - (LeTemplate.Padding.left + LeTemplate.Padding.right)) / LeTemplate.num_cols);
-            int b = ((LeTemplate.height - (LeTemplate.Padding.top + LeTemplate.Padding.bottom)) / (LeTemplate.num_rows));
-            isize.Width = a - 30;
-            isize.Height = b - 56;
+            int iWidthWithPadding = ((LeTemplate.width - (LeTemplate.Padding.left + LeTemplate.Padding.right)) / LeTemplate.num_cols);
+            int iHeightWithPadding = ((LeTemplate.height - (LeTemplate.Padding.top + LeTemplate.Padding.bottom)) / LeTemplate.num_rows);
+            isize.Width = iWidthWithPadding - 30;
+            isize.Height = iHeightWithPadding - 56;
 
             return isize;
         }
@@ -538,7 +538,7 @@ namespace MyDuneMusic
                     }
                 }
 
-                System.Drawing.Image imDefaultIcon = RetailleImage((System.Drawing.Image)new Bitmap(MyDuneMusic.Properties.Resources.MyDuneHDMusic), Dessin.CalculateSizeMaxIconForOneTemplate(LeTemplate));
+                System.Drawing.Image imDefaultIcon = RetailleImage(new Bitmap(MyDuneMusic.Properties.Resources.MyDuneHDMusic), Dessin.CalculateSizeMaxIconForOneTemplate(LeTemplate));
 
                 if (LesIcons == null)
                 {
@@ -551,11 +551,9 @@ namespace MyDuneMusic
                     }
                 }
 
-                int iWidthWithPadding = ((LeTemplate.width - (LeTemplate.Padding.left + LeTemplate.Padding.right)) / LeTemplate.num_cols);
-                int iIconWidthWithPadding = iWidthWithPadding;
+                int iIconWidthWithPadding = ((LeTemplate.width - (LeTemplate.Padding.left + LeTemplate.Padding.right)) / LeTemplate.num_cols);
 
-                int iHeightWithPadding = ((LeTemplate.height - (LeTemplate.Padding.top + LeTemplate.Padding.bottom)) / LeTemplate.num_rows);
-                int iIconHeightWithPadding = iHeightWithPadding;
+                int iIconHeightWithPadding = ((LeTemplate.height - (LeTemplate.Padding.top + LeTemplate.Padding.bottom)) / LeTemplate.num_rows);
 
                 int xIcon = LeTemplate.Padding.left;
                 int yIcon = LeTemplate.Padding.top;
@@ -786,12 +784,12 @@ namespace MyDuneMusic
 
             foreach (FileInfo CurFile in files)
             {
-                string strig = CurFile.Name.Substring(0, CurFile.Name.Length - CurFile.Extension.Length);
-                if (MyDuneMusic.Fichiers.Exists2(PathCache + "\\" + strig + ".jpg"))
+                string NameWithoutExtension = CurFile.Name.Substring(0, CurFile.Name.Length - CurFile.Extension.Length);
+                if (MyDuneMusic.Fichiers.Exists2(PathCache + "\\" + NameWithoutExtension + ".jpg"))
                 {
                     try
                     {
-                        imLocalImage = new Bitmap(Fichiers.CheminLocal(PathCache + "\\" + strig + ".jpg"));
+                        imLocalImage = new Bitmap(Fichiers.CheminLocal(PathCache + "\\" + NameWithoutExtension + ".jpg"));
 
                         // The longest side becomes 200 px before framing.
                         imResize = RetailleImage(imLocalImage, 200);
