@@ -888,8 +888,7 @@ namespace MyDuneMusic
                     {
                         // The mbid column is passed as text, "" when null, which makes
                         // GetAlbumsUnArtist match by name.
-                        Info.Album[] sa = GetAlbumsUnArtist((string)sdrMatch[i]["Name"].ToString(), (string)sdrMatch[i]["mbid"].ToString());
-                        if (sa == null) ToSave = false;
+                        if (GetAlbumsUnArtist(sdrMatch[i]["Name"].ToString(), sdrMatch[i]["mbid"].ToString()) == null) ToSave = false;
                     }
                     if (ToSave)
                     {
@@ -955,10 +954,10 @@ namespace MyDuneMusic
             {
                 // The num is read before Delete because the image and wallpaper rows are found by
                 // it, and a deleted row's values cannot be read.
-                int i = (int)sdrMatch[0]["num"];
+                int NumArtist = (int)sdrMatch[0]["num"];
                 sdrMatch[0].Delete();
-                DeleteArtist_Images(i);
-                DeleteArtist_Wallpapers(i);
+                DeleteArtist_Images(NumArtist);
+                DeleteArtist_Wallpapers(NumArtist);
                 GestionDate.ResetToNow("LastModifArtists");
             }
         }
@@ -1856,13 +1855,13 @@ namespace MyDuneMusic
                 }
             }
             // Removes repeats only when there is more than one track. The tracks are sorted by
-            // title and the first of each title is kept; mbidTmp holds titles here. OrderBy is
+            // title and the first of each title is kept. OrderBy is
             // stable, so the copy from the earlier album wins. For example, "Intro" (album 1),
             // "Song", "Intro" (album 2) becomes "Intro" (album 1), "Song". Different tracks that
             // share a title also become one.
             if (Tracks.Length > 1)
             {
-                string mbidTmp = "";
+                string TitleTmp = "";
                 Info.Track[] TracksTrie = Tracks;
                 Tracks = new Info.Track[0];
                 var Query = from item in TracksTrie
@@ -1870,11 +1869,11 @@ namespace MyDuneMusic
                             select item;
                 foreach (var g in Query)
                 {
-                    if (g.Title != mbidTmp)
+                    if (g.Title != TitleTmp)
                     {
                         Array.Resize(ref Tracks, Tracks.Length + 1);
                         Tracks[Tracks.Length - 1] = g;
-                        mbidTmp = g.Title;
+                        TitleTmp = g.Title;
                     }
                 }
             }
