@@ -66,7 +66,7 @@ namespace MyDuneMusic
             this.Refresh(); Application.DoEvents();
 
             updateImagePortrait();
-            updateAffichageWallpaperArtist();
+            updateAffichageWallpaper();
 
             this.UseWaitCursor = false;
             this.Cursor = Cursors.Default;
@@ -80,7 +80,7 @@ namespace MyDuneMusic
         /// Rebuilds the list and image list from TheAlbum.wallpaper. IndexListImage counts only
         /// images actually added, so each item's ImageIndex matches its slot in imageListWallpaper.
         /// </summary>
-        private void updateAffichageWallpaperArtist()
+        private void updateAffichageWallpaper()
         {
             listViewImageWallPaper.Items.Clear(); imageListWallpaper.Images.Clear();
             listViewImageWallPaper.Refresh();
@@ -90,12 +90,10 @@ namespace MyDuneMusic
             {
                 for (int i = 0; i < TheAlbum.wallpaper.Length; i++)
                 {
-                    string fileNameWallPaperToLoad = TheAlbum.wallpaper[i];
-
                     // An entry starting with "htbackdrops:" is a reference, not a path.
                     // LoadWallPaper turns it into a local file name and keeps a path whose file
                     // exists; a null result leaves that entry out of the list.
-                    fileNameWallPaperToLoad = htbackdrops.LoadWallPaper(fileNameWallPaperToLoad, TheAlbum.Title);
+                    string fileNameWallPaperToLoad = htbackdrops.LoadWallPaper(TheAlbum.wallpaper[i], TheAlbum.Title);
 
                     this.Focus();
                     if (fileNameWallPaperToLoad != null)
@@ -172,7 +170,7 @@ namespace MyDuneMusic
                 catch
                 {
                 }
-                imageTempo.Dispose(); string[] tabTempo = { fileNameExchange }; TheAlbum.image = tabTempo;
+                imageTempo.Dispose(); TheAlbum.image = new string[] { fileNameExchange };
                 TheAlbum.regenre = 1;
                 pictureBoxPortrait.BackgroundImage = Image.FromFile(Fichiers.CheminLocal(TheAlbum.image[0]));
                 pictureBoxPortrait.Refresh(); Application.DoEvents();
@@ -318,7 +316,7 @@ namespace MyDuneMusic
                     // cleared. If every entry was cleared, tabTempo stays null and wallpaper
                     // becomes null. The database row is updated here only when something was
                     // removed.
-                    bool Tchange = false; string[] tabTempo = null; int j = 0;
+                    bool wallpaperRemoved = false; string[] tabTempo = null; int j = 0;
                     for (int i = 0; i < TheAlbum.wallpaper.Length; i++)
                     {
                         if (TheAlbum.wallpaper[i] != null)
@@ -328,10 +326,10 @@ namespace MyDuneMusic
                         }
                         else
                         {
-                            Tchange = true;
+                            wallpaperRemoved = true;
                         }
                     }
-                    if (Tchange == true)
+                    if (wallpaperRemoved == true)
                     {
                         TheAlbum.wallpaper = tabTempo;
                         BaseDeDonnees.UpdateAlbum(TheAlbum);
@@ -370,8 +368,7 @@ namespace MyDuneMusic
             openFileDialog1.ShowDialog();
             if (openFileDialog1.FileName != "")
             {
-                String P1File = openFileDialog1.FileName;
-                Image imageTempo = Image.FromFile(Fichiers.CheminLocal(P1File));
+                Image imageTempo = Image.FromFile(Fichiers.CheminLocal(openFileDialog1.FileName));
 
                 FrmImportImage frm = new FrmImportImage();
                 frm.ImportWallpaper = true;
@@ -382,10 +379,9 @@ namespace MyDuneMusic
                 // added.
                 if (frm.ImageTempo != null)
                 {
-                    string TTempo = TempoWallpaperPerso;
                     // The name joins mbid and the current tick count, so repeated adds for one
                     // album get distinct files. For example, <mbid>-<ticks>.jpg.
-                    String FileNameNew = TTempo.ToString() + "\\" + TheAlbum.mbid + "-" + DateTime.Now.Ticks.ToString() + ".jpg";
+                    String FileNameNew = TempoWallpaperPerso + "\\" + TheAlbum.mbid + "-" + DateTime.Now.Ticks.ToString() + ".jpg";
                     if (TheAlbum.wallpaper == null)
                     {
                         Array.Resize(ref TheAlbum.wallpaper, 1);
@@ -396,7 +392,7 @@ namespace MyDuneMusic
                     }
                     frm.ImageTempo.Save(Fichiers.CheminLocal(FileNameNew), System.Drawing.Imaging.ImageFormat.Jpeg);
                     TheAlbum.wallpaper[TheAlbum.wallpaper.Length - 1] = FileNameNew;
-                    updateAffichageWallpaperArtist(); frm.ImageTempo.Dispose();
+                    updateAffichageWallpaper(); frm.ImageTempo.Dispose();
                 }
                 imageTempo.Dispose();
             }
@@ -447,7 +443,7 @@ namespace MyDuneMusic
             }
             TheAlbum.wallpaper = wallpapersResize;
             TheAlbum.regenre = 1;
-            updateAffichageWallpaperArtist();
+            updateAffichageWallpaper();
         }
 
         private void buttonPosArtistwallpaperUp_Click(object sender, EventArgs e)
@@ -461,13 +457,13 @@ namespace MyDuneMusic
                 // The items' Names give their entries in TheAlbum.wallpaper, which also holds the
                 // entries that failed to load. Up is enabled only when the selected index is
                 // above 0.
-                int IndexSelected = int.Parse(listViewImageWallPaper.Items[i].Name), IndexToDown = int.Parse(listViewImageWallPaper.Items[i - 1].Name);
+                int IndexSelected = int.Parse(listViewImageWallPaper.Items[i].Name), IndexOther = int.Parse(listViewImageWallPaper.Items[i - 1].Name);
                 string SelectedWallpaper = TheAlbum.wallpaper[IndexSelected];
-                String ToDownWallpaper = TheAlbum.wallpaper[IndexToDown];
+                String OtherWallpaper = TheAlbum.wallpaper[IndexOther];
 
-                TheAlbum.wallpaper[IndexSelected] = ToDownWallpaper; TheAlbum.wallpaper[IndexToDown] = SelectedWallpaper;
+                TheAlbum.wallpaper[IndexSelected] = OtherWallpaper; TheAlbum.wallpaper[IndexOther] = SelectedWallpaper;
                 TheAlbum.regenre = 1;
-                updateAffichageWallpaperArtist();
+                updateAffichageWallpaper();
                 // The rebuild clears the list, so the moved item is selected again at its new
                 // position. Selecting it raises SelectedIndexChanged, which sets the Up/Down
                 // buttons again.
@@ -482,13 +478,13 @@ namespace MyDuneMusic
             if (listViewImageWallPaper.SelectedItems.Count > 0)
             {
                 int i = listViewImageWallPaper.SelectedIndices[0];
-                int IndexSelected = int.Parse(listViewImageWallPaper.Items[i].Name), IndexToDown = int.Parse(listViewImageWallPaper.Items[i + 1].Name);
+                int IndexSelected = int.Parse(listViewImageWallPaper.Items[i].Name), IndexOther = int.Parse(listViewImageWallPaper.Items[i + 1].Name);
                 string SelectedWallpaper = TheAlbum.wallpaper[IndexSelected];
-                String ToDownWallpaper = TheAlbum.wallpaper[IndexToDown];
+                String OtherWallpaper = TheAlbum.wallpaper[IndexOther];
 
-                TheAlbum.wallpaper[IndexSelected] = ToDownWallpaper; TheAlbum.wallpaper[IndexToDown] = SelectedWallpaper;
+                TheAlbum.wallpaper[IndexSelected] = OtherWallpaper; TheAlbum.wallpaper[IndexOther] = SelectedWallpaper;
                 TheAlbum.regenre = 1;
-                updateAffichageWallpaperArtist();
+                updateAffichageWallpaper();
                 this.listViewImageWallPaper.Items[i + 1].Selected = true;
                 this.listViewImageWallPaper.Select();
             }
@@ -549,8 +545,7 @@ namespace MyDuneMusic
             {
                 if (listBoxOtherAlbums.SelectedItem.ToString() != "")
                 {
-                    var index = listBoxOtherAlbums.SelectedItem;
-                    string val = ((MyDuneMusic.Tools.ComboboxItem)index).Value.ToString();
+                    string val = ((MyDuneMusic.Tools.ComboboxItem)listBoxOtherAlbums.SelectedItem).Value.ToString();
                     TheAlbum = BaseDeDonnees.FindAlbum("mbid = '" + val.Replace("'", "''") + "'");
                     if (TheAlbum.Compilation == true)
                     {
@@ -561,7 +556,7 @@ namespace MyDuneMusic
                         radioButtonAlbum.Checked = true;
                     }
                     updateImagePortrait();
-                    updateAffichageWallpaperArtist();
+                    updateAffichageWallpaper();
                     // Title and summary are overwritten with the target album's values, so Update
                     // saves those values rather than the ones typed before the pick.
                     textBoxName.Text = TheAlbum.Title;
@@ -641,7 +636,7 @@ namespace MyDuneMusic
                 // index. actual - 1 therefore preselects the album just before it. When the
                 // current album is first this is -1, which leaves nothing selected.
                 try { listBoxOtherAlbums.SelectedIndex = actual - 1; }
-                catch { };
+                catch { }
             }
 
             this.UseWaitCursor = false;

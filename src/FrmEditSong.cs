@@ -264,9 +264,9 @@ namespace MyDuneMusic
                 if (listBoxOtherAlbums.SelectedItem.ToString() != "")
                 {
 
-                    string mdid = ((Tools.ComboboxItem)listBoxOtherAlbums.SelectedItem).Value.ToString();
+                    string mbid = ((Tools.ComboboxItem)listBoxOtherAlbums.SelectedItem).Value.ToString();
 
-                    TheAlbum = BaseDeDonnees.FindAlbum("mbid = '" + mdid.Replace("'", "''") + "'");
+                    TheAlbum = BaseDeDonnees.FindAlbum("mbid = '" + mbid.Replace("'", "''") + "'");
                     if (TheAlbum.Compilation)
                     {
                         labelAlbum.Text = "Compilation : " + TheAlbum.Title;

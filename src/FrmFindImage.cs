@@ -267,25 +267,25 @@ namespace MyDuneMusic
                                 if (_ArtistInfo.image.Length > 0)
                                 {
                                     // Download Image
-                                    System.Drawing.Image Image1 = Download.DownloadImage(_ArtistInfo.image, "dummy");
-                                    if (Image1 != null)
+                                    System.Drawing.Image imageDownload = Download.DownloadImage(_ArtistInfo.image, "dummy");
+                                    if (imageDownload != null)
                                     {
                                         IndexImage = IndexImage + 1;
                                         // Redimensionnement de l'image à 200x200
-                                        System.Drawing.Image _ImageResize = Dessin.RetailleImage(Image1,
+                                        System.Drawing.Image _ImageResize = Dessin.RetailleImage(imageDownload,
                                             this.imageList.ImageSize.Width, this.imageList.ImageSize.Height, true);
                                         // Creation path image
                                         string PathImage = PathTempo + "\\Img" + IndexImage.ToString()+".jpg";
                                         // Saved at full size so the chosen file is not the reduced
                                         // thumbnail.
-                                        Image1.Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
+                                        imageDownload.Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                                         // Affiche image
                                         imageList.Images.Add(_ImageResize);
                                         litemimageArtist = new ListViewItem();
                                         litemimageArtist.ImageIndex = IndexImage;
                                         listViewImageWallPaper.Items.Add(litemimageArtist);
                                         this.listViewImageWallPaper.Refresh();
-                                        Image1.Dispose();
+                                        imageDownload.Dispose();
                                     }
                                 }
                             }
@@ -330,23 +330,23 @@ namespace MyDuneMusic
                                 if (_AlbumInfo.image.Length > 0)
                                     {
                                     // Download Image
-                                    System.Drawing.Image Image1 = Download.DownloadImage(_AlbumInfo.image, "dummy");
-                                    if (Image1 != null)
+                                    System.Drawing.Image imageDownload = Download.DownloadImage(_AlbumInfo.image, "dummy");
+                                    if (imageDownload != null)
                                     {
                                         IndexImage = IndexImage + 1;
                                         // Redimensionnement de l'image à 200x200
-                                        System.Drawing.Image _ImageResize = Dessin.RetailleImage(Image1,
+                                        System.Drawing.Image _ImageResize = Dessin.RetailleImage(imageDownload,
                                             this.imageList.ImageSize.Width, this.imageList.ImageSize.Height, true);
                                         // Creation path image
                                         string PathImage = PathTempo + "\\Img" + IndexImage.ToString() + ".jpg";
-                                        Image1.Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
+                                        imageDownload.Save(Fichiers.CheminLocal(PathImage), System.Drawing.Imaging.ImageFormat.Jpeg);
                                         // Affiche image
                                         imageList.Images.Add(_ImageResize);
                                         litemimageArtist = new ListViewItem();
                                         litemimageArtist.ImageIndex = IndexImage;
                                         listViewImageWallPaper.Items.Add(litemimageArtist);
                                         this.listViewImageWallPaper.Refresh();
-                                        Image1.Dispose();
+                                        imageDownload.Dispose();
                                     }
                                 }
                             }
@@ -417,7 +417,6 @@ namespace MyDuneMusic
         {
             if (listViewImageWallPaper.SelectedItems.Count > 0)
             {
-                int Index = listViewImageWallPaper.SelectedIndices[0];
                 // Ok can only be pressed while an item is selected; buttonOk_Click still checks
                 // again.
                 this.buttonOk.Enabled = true;
