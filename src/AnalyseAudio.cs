@@ -41,18 +41,18 @@ namespace MyDuneMusic
                 Application.DoEvents();
 
                 // Calcul du nouveau fichier audio
-                System.Diagnostics.Process Pressrun = new System.Diagnostics.Process();
-                Pressrun.EnableRaisingEvents = true;
-                Pressrun.StartInfo.FileName = "ffmpeg";
-                Pressrun.StartInfo.Arguments = ArgsFfmpeg;
-                Pressrun.StartInfo.UseShellExecute = false;
-                Pressrun.StartInfo.CreateNoWindow = true;
-                Pressrun.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
-                Pressrun.Start();
+                System.Diagnostics.Process Ffmpeg = new System.Diagnostics.Process();
+                Ffmpeg.EnableRaisingEvents = true;
+                Ffmpeg.StartInfo.FileName = "ffmpeg";
+                Ffmpeg.StartInfo.Arguments = ArgsFfmpeg;
+                Ffmpeg.StartInfo.UseShellExecute = false;
+                Ffmpeg.StartInfo.CreateNoWindow = true;
+                Ffmpeg.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
+                Ffmpeg.Start();
                 // fpcalc reads output.wav, so it must not start until ffmpeg has finished writing
                 // it.
-                Pressrun.WaitForExit();
-                Pressrun.Dispose();
+                Ffmpeg.WaitForExit();
+                Ffmpeg.Dispose();
                 Application.DoEvents();
 
                 // récupère le resultat
@@ -199,10 +199,10 @@ namespace MyDuneMusic
                         // kept.
                         int num_recordings = -1;
 
-                        XmlNodeList ResulArtistXML = ResultXML[num_MaxScore].SelectNodes("recordings/recording");
-                        for ( int recordingNum=0; recordingNum < ResulArtistXML.Count;recordingNum++ )
+                        XmlNodeList ResultRecordingsXML = ResultXML[num_MaxScore].SelectNodes("recordings/recording");
+                        for ( int recordingNum=0; recordingNum < ResultRecordingsXML.Count;recordingNum++ )
                         {
-                            XmlNode Dureerecording = ResulArtistXML[recordingNum].SelectSingleNode("duration");
+                            XmlNode Dureerecording = ResultRecordingsXML[recordingNum].SelectSingleNode("duration");
                             if( Dureerecording != null )
                             {
                                 int ThisDuree = int.Parse(Dureerecording.InnerText);
@@ -224,7 +224,7 @@ namespace MyDuneMusic
                         if (num_recordings > -1 )
                         {
                             // On déclare un nœud XML depuis la répertoire le plus proche
-                            XmlNode xnoeudrecording = ResulArtistXML[num_recordings];
+                            XmlNode xnoeudrecording = ResultRecordingsXML[num_recordings];
                             if ( ! (xnoeudrecording == null))
                             {
                                 // On recherche des artistes

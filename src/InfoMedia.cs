@@ -52,7 +52,7 @@ namespace MyDuneMusic
             MediaInfo MI = new MediaInfo();
             MI.Open(FullPath);
             string sum = MI.Get(StreamKind.General, 0, "Comment");
-            string ssr = MI.Get(StreamKind.General, 0, "ContentType");
+            string contentType = MI.Get(StreamKind.General, 0, "ContentType");
             MI.Close();
 
             aFile.summary = sum.ToString();
@@ -117,7 +117,6 @@ namespace MyDuneMusic
                         string[] arts = new string[0];
                         for (int i = 0; i < aFile.Performers.Length; i++)
                         {
-                            int Position1 = aFile.Performers[i].IndexOf('&');
                             // String.Split tries the separators in array order at each position,
                             // so "FEAT." comes before "FEAT" and the dot is consumed with the
                             // word. The spaced words (" With ", " - ", " Featuring ") only match
@@ -464,8 +463,7 @@ namespace MyDuneMusic
                     {
                         // The outer spaces and semicolons are removed before splitting, but the
                         // items are not trimmed. Example: " Rock; Pop; " gives "Rock" and " Pop".
-                        string nlg1 = lesTags.genres.Trim().Trim(';').Trim();
-                        string[] genres = nlg1.Split(';');
+                        string[] genres = lesTags.genres.Trim().Trim(';').Trim().Split(';');
                         InfoMedia.SetTagGenres(PathsFiles[I], genres);
                     }
                     if (lesTags.image != null)

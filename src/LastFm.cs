@@ -34,8 +34,7 @@ namespace MyDuneMusic
                         {
                             if (morceau[i].IndexOf("=\"http://", 0) > -1)
                             {
-                                int if1 = morceau[i].IndexOf(">", 0);
-                                Commentaire += morceau[i].Substring(if1 + 1);
+                                Commentaire += morceau[i].Substring(morceau[i].IndexOf(">", 0) + 1);
                             }
                             else
                             {
@@ -68,7 +67,7 @@ namespace MyDuneMusic
             try
             {
                 XmlNode nd;
-                XmlDocument xFoo = new XmlDocument();
+                XmlDocument xDoc = new XmlDocument();
                 if (mbid != "")
                 {
                     if (mbid.IndexOf("MyDuneMusic") < 0)
@@ -107,23 +106,23 @@ namespace MyDuneMusic
                     xml = wc.DownloadString(LastFmUrl);
                 }
 
-                xFoo.LoadXml(xml);
+                xDoc.LoadXml(xml);
 
-                nd = xFoo.SelectSingleNode("//lfm");
+                nd = xDoc.SelectSingleNode("//lfm");
                 // A reply without a root lfm element or a status attribute throws here. The catch
                 // below then returns the empty artist.
                 XmlAttribute status = nd.Attributes["status"];
                 if (status.Value == "ok")
                 {
-                    nd = xFoo.SelectSingleNode("//lfm/artist/name");
+                    nd = xDoc.SelectSingleNode("//lfm/artist/name");
                     if (nd != null)
                         artist.Name = nd.InnerText.Replace("’", "'");
-                    nd = xFoo.SelectSingleNode("//lfm/artist/mbid");
+                    nd = xDoc.SelectSingleNode("//lfm/artist/mbid");
                     if (nd != null)
                         artist.mbid = nd.InnerText;
 
                     int depart = 0;
-                    XmlNodeList theImages = xFoo.SelectNodes("//lfm/artist/image");
+                    XmlNodeList theImages = xDoc.SelectNodes("//lfm/artist/image");
                     if (theImages != null)
                     {
                         // Images are walked from last to first, keeping only non-empty URLs. For
@@ -140,7 +139,7 @@ namespace MyDuneMusic
                     }
 
                     int i = 0;
-                    XmlNodeList theTags = xFoo.SelectNodes("//lfm/artist/tags/tag");
+                    XmlNodeList theTags = xDoc.SelectNodes("//lfm/artist/tags/tag");
                     if (theTags != null)
                     {
                         foreach (XmlNode theTagNode in theTags)
@@ -158,7 +157,7 @@ namespace MyDuneMusic
                         }
                     }
 
-                    nd = xFoo.SelectSingleNode("//lfm/artist/bio/summary");
+                    nd = xDoc.SelectSingleNode("//lfm/artist/bio/summary");
                     if (nd != null)
                     {
                         artist.bio = nd.InnerText;
@@ -218,7 +217,7 @@ namespace MyDuneMusic
             try
             {
                 XmlNode nd;
-                XmlDocument xFoo = new XmlDocument();
+                XmlDocument xDoc = new XmlDocument();
 
                 String xml;
                 using (WebClient wc = new WebClient())
@@ -233,27 +232,27 @@ namespace MyDuneMusic
                     xml = wc.DownloadString(LastFmUrl);
                 }
 
-                xFoo.LoadXml(xml);
+                xDoc.LoadXml(xml);
 
-                nd = xFoo.SelectSingleNode("//lfm");
+                nd = xDoc.SelectSingleNode("//lfm");
                 XmlAttribute status = nd.Attributes["status"];
                 if (status.Value == "ok")
                 {
                     int i;
-                    nd = xFoo.SelectSingleNode("//lfm/track/name");
+                    nd = xDoc.SelectSingleNode("//lfm/track/name");
                     if (nd != null)
                         track.Title = nd.InnerText.Replace("’", "'");
-                    nd = xFoo.SelectSingleNode("//lfm/track/mbid");
+                    nd = xDoc.SelectSingleNode("//lfm/track/mbid");
                     if (nd != null)
                         track.mbid = nd.InnerText;
                     if (track.mbid == "")
                     {
                         track.mbid = null;
                     }
-                    nd = xFoo.SelectSingleNode("//lfm/track/id");
+                    nd = xDoc.SelectSingleNode("//lfm/track/id");
                     if (nd != null)
                         track.id = nd.InnerText;
-                    nd = xFoo.SelectSingleNode("//lfm/track/album");
+                    nd = xDoc.SelectSingleNode("//lfm/track/album");
                     if (nd != null)
                     {
                         // int.Parse throws on a non-numeric position. The catch then returns the
@@ -262,22 +261,22 @@ namespace MyDuneMusic
                         if (tp != null)
                             track.Track_Position = int.Parse(tp.Value);
                     }
-                    nd = xFoo.SelectSingleNode("//lfm/track/album/title");
+                    nd = xDoc.SelectSingleNode("//lfm/track/album/title");
                     if (nd != null)
                         track.album.Title = nd.InnerText.Replace("’", "'");
-                    nd = xFoo.SelectSingleNode("//lfm/track/album/mbid");
+                    nd = xDoc.SelectSingleNode("//lfm/track/album/mbid");
                     if (nd != null)
                         track.album.mbid = nd.InnerText;
                     if (track.album.mbid == "")
                     {
                         track.album.mbid = null;
                     }
-                    nd = xFoo.SelectSingleNode("//lfm/track/album/id");
+                    nd = xDoc.SelectSingleNode("//lfm/track/album/id");
                     if (nd != null)
                         track.album.id = nd.InnerText;
 
                     i = 0;
-                    XmlNodeList theImages = xFoo.SelectNodes("//lfm/track/album/image");
+                    XmlNodeList theImages = xDoc.SelectNodes("//lfm/track/album/image");
                     if (theImages != null)
                     {
                         for (int x = theImages.Count - 1; x > -1; x--)
@@ -291,22 +290,22 @@ namespace MyDuneMusic
                         }
                     }
 
-                    XmlNodeList theArtists = xFoo.SelectNodes("//lfm/track/artist");
+                    XmlNodeList theArtists = xDoc.SelectNodes("//lfm/track/artist");
                     if (theArtists != null)
                     {
                         // track.artist is sized to one entry, holding the name and mbid of the
                         // first artist element found.
                         Array.Resize(ref track.artist, 1);
-                        nd = xFoo.SelectSingleNode("//lfm/track/artist/name");
+                        nd = xDoc.SelectSingleNode("//lfm/track/artist/name");
                         if (nd != null)
                             track.artist[0].Name = nd.InnerText.Replace("’", "'");
-                        nd = xFoo.SelectSingleNode("//lfm/track/artist/mbid");
+                        nd = xDoc.SelectSingleNode("//lfm/track/artist/mbid");
                         if (nd != null)
                             track.artist[0].mbid = nd.InnerText;
                     }
 
                     i = 0;
-                    XmlNodeList theTags = xFoo.SelectNodes("//lfm/track/toptags/tag");
+                    XmlNodeList theTags = xDoc.SelectNodes("//lfm/track/toptags/tag");
                     if (theTags != null)
                     {
                         foreach (XmlNode theTagNode in theTags)
@@ -366,7 +365,7 @@ namespace MyDuneMusic
             try
             {
                 XmlNode nd;
-                XmlDocument xFoo = new XmlDocument();
+                XmlDocument xDoc = new XmlDocument();
 
                 String xml;
                 using (WebClient wc = new WebClient())
@@ -381,18 +380,18 @@ namespace MyDuneMusic
                     xml = wc.DownloadString(urlLastFm);
                 }
 
-                xFoo.LoadXml(xml);
+                xDoc.LoadXml(xml);
 
-                nd = xFoo.SelectSingleNode("//lfm");
+                nd = xDoc.SelectSingleNode("//lfm");
                 XmlAttribute status = nd.Attributes["status"];
                 if (status.Value == "ok")
                 {
                     int i;
 
-                    nd = xFoo.SelectSingleNode("//lfm/album/name");
+                    nd = xDoc.SelectSingleNode("//lfm/album/name");
                     if (nd != null)
                         albumstruct.Title = nd.InnerText.Replace("’", "'");
-                    nd = xFoo.SelectSingleNode("//lfm/album/artist");
+                    nd = xDoc.SelectSingleNode("//lfm/album/artist");
                     if (nd != null)
                         albumstruct.artist.Name = nd.InnerText.Replace("’", "'");
                     // An artist named exactly "Various Artists" marks the album as a compilation.
@@ -400,19 +399,19 @@ namespace MyDuneMusic
                     {
                         albumstruct.Compilation = true;
                     }
-                    nd = xFoo.SelectSingleNode("//lfm/album/mbid");
+                    nd = xDoc.SelectSingleNode("//lfm/album/mbid");
                     // An empty mbid is left unset rather than stored.
                     if (nd != null && nd.InnerText != "")
                         albumstruct.mbid = nd.InnerText;
-                    nd = xFoo.SelectSingleNode("//lfm/album/id");
+                    nd = xDoc.SelectSingleNode("//lfm/album/id");
                     if (nd != null)
                         albumstruct.id = nd.InnerText;
-                    nd = xFoo.SelectSingleNode("//lfm/album/releasedate");
+                    nd = xDoc.SelectSingleNode("//lfm/album/releasedate");
                     if (nd != null)
                         albumstruct.releasedate = nd.InnerText.Trim();
 
                     i = 0;
-                    XmlNodeList theImages = xFoo.SelectNodes("//lfm/album/image");
+                    XmlNodeList theImages = xDoc.SelectNodes("//lfm/album/image");
                     if (theImages != null)
                     {
                         for (int x = theImages.Count - 1; x > -1; x--)
@@ -427,7 +426,7 @@ namespace MyDuneMusic
                     }
 
                     i = 0;
-                    XmlNodeList theTags = xFoo.SelectNodes("//lfm/album/toptags/tag");
+                    XmlNodeList theTags = xDoc.SelectNodes("//lfm/album/toptags/tag");
                     if (theTags != null)
                     {
                         foreach (XmlNode theTagNode in theTags)
@@ -443,7 +442,7 @@ namespace MyDuneMusic
                         }
                     }
 
-                    nd = xFoo.SelectSingleNode("//lfm/album/wiki/summary");
+                    nd = xDoc.SelectSingleNode("//lfm/album/wiki/summary");
                     if (nd != null)
                     {
                         albumstruct.summary = nd.InnerText;
@@ -451,7 +450,7 @@ namespace MyDuneMusic
                     }
 
                     int trackposition = 0;
-                    XmlNodeList Lesarticles = xFoo.SelectNodes("//lfm/album/tracks/track");
+                    XmlNodeList Lesarticles = xDoc.SelectNodes("//lfm/album/tracks/track");
                     if (Lesarticles != null)
                     {
                         foreach (XmlNode Article in Lesarticles)

@@ -300,14 +300,12 @@ namespace MyDuneMusic
         /// </summary>
         private static void Wait1Seconde()
         {
-            long myLong;
             TimeSpan ts;
             do
             {
                 // If the clock goes backwards, the difference is negative and the wait grows by
                 // that amount.
-                myLong = DateTime.Now.Ticks - LastRequest.Ticks;
-                ts = new TimeSpan(myLong);
+                ts = new TimeSpan(DateTime.Now.Ticks - LastRequest.Ticks);
                 Application.DoEvents();
 
             } while (ts.TotalSeconds < 1);

@@ -434,15 +434,15 @@ namespace MyDuneMusic
             {
                 // If samba build the URL for this                
                 string[] PathSplit = Path.Split(new string[] { "\\" }, StringSplitOptions.None);
-                string Logon = PathSplit[2];
-                string BaseLan = "\\\\" + Logon + "\\";
+                string ServerName = PathSplit[2];
+                string BaseLan = "\\\\" + ServerName + "\\";
                 string SMBlogon = "";
 
-                Configs.LeNode LeNode2 = Configs.ReadNode("UseLoginAndPasswordForSMB");
-                if (LeNode2.Value == "True")
+                Configs.LeNode UseSMB = Configs.ReadNode("UseLoginAndPasswordForSMB");
+                if (UseSMB.Value == "True")
                 {
-                    string Username = LeNode2.AttrValue[0].ToString();
-                    string Pass = LeNode2.AttrValue[1].ToString();
+                    string Username = UseSMB.AttrValue[0];
+                    string Pass = UseSMB.AttrValue[1];
                     if (Username != "")
                         SMBlogon = Username;
                     if (Pass != "")
@@ -451,7 +451,7 @@ namespace MyDuneMusic
                     // are empty. The result is "user:pass@", "user@", ":pass@" or "@".
                     SMBlogon = SMBlogon + "@";
                 }
-                NewPath = "smb://" + SMBlogon + Logon + "/" + Path.Replace(BaseLan, "").Replace("\\", "/");
+                NewPath = "smb://" + SMBlogon + ServerName + "/" + Path.Replace(BaseLan, "").Replace("\\", "/");
             }
             return NewPath;
         }
@@ -569,22 +569,22 @@ namespace MyDuneMusic
             {
                 // If samba build the URL for this                
                 string[] PathSplit = File.Split(new string[] { "\\" }, StringSplitOptions.None);
-                string Logon = PathSplit[2];
-                string BaseLan = "\\\\" + Logon + "\\";
+                string ServerName = PathSplit[2];
+                string BaseLan = "\\\\" + ServerName + "\\";
                 string SMBlogon = "";
 
-                Configs.LeNode LeNode2 = Configs.ReadNode("UseLoginAndPasswordForSMB");
-                if (LeNode2.Value == "True")
+                Configs.LeNode UseSMB = Configs.ReadNode("UseLoginAndPasswordForSMB");
+                if (UseSMB.Value == "True")
                 {
-                    string Username = LeNode2.AttrValue[0].ToString();
-                    string Pass = LeNode2.AttrValue[1].ToString();
+                    string Username = UseSMB.AttrValue[0];
+                    string Pass = UseSMB.AttrValue[1];
                     if (Username != "")
                         SMBlogon = Username;
                     if (Pass != "")
                         SMBlogon = SMBlogon + ":" + Pass;
                     SMBlogon = SMBlogon + "@";
                 }
-                File = "smb://" + SMBlogon + Logon + "/" + File.Replace(BaseLan, "").Replace("\\", "/");
+                File = "smb://" + SMBlogon + ServerName + "/" + File.Replace(BaseLan, "").Replace("\\", "/");
             }
 
 
@@ -615,22 +615,22 @@ namespace MyDuneMusic
             {
                 // If samba build the URL for this                
                 string[] PathSplit = File.Split(new string[] { "\\" }, StringSplitOptions.None);
-                string Logon = PathSplit[2];
-                string BaseLan = "\\\\" + Logon + "\\";
+                string ServerName = PathSplit[2];
+                string BaseLan = "\\\\" + ServerName + "\\";
                 string SMBlogon = "";
 
-                Configs.LeNode LeNode2 = Configs.ReadNode("UseLoginAndPasswordForSMB");
-                if (LeNode2.Value == "True")
+                Configs.LeNode UseSMB = Configs.ReadNode("UseLoginAndPasswordForSMB");
+                if (UseSMB.Value == "True")
                 {
-                    string Username = LeNode2.AttrValue[0].ToString();
-                    string Pass = LeNode2.AttrValue[1].ToString();
+                    string Username = UseSMB.AttrValue[0];
+                    string Pass = UseSMB.AttrValue[1];
                     if (Username != "")
                         SMBlogon = Username;
                     if (Pass != "")
                         SMBlogon = SMBlogon + ":" + Pass;
                     SMBlogon = SMBlogon + "@";
                 }
-                File = "smb://" + SMBlogon + Logon + "/" + File.Replace(BaseLan, "").Replace("\\", "/");
+                File = "smb://" + SMBlogon + ServerName + "/" + File.Replace(BaseLan, "").Replace("\\", "/");
             }
 
 
