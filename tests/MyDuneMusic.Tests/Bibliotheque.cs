@@ -12,9 +12,6 @@ using Xunit.Sdk;
 
 namespace MyDuneMusic.Tests
 {
-    /// <summary>
-    /// The tests' data folder and the library they build through BaseDeDonnees' own calls.
-    /// </summary>
     // Each test starts on an empty library (the test classes run in any order)
     class BibliothequeVideAttribute : BeforeAfterTestAttribute
     {
@@ -24,6 +21,9 @@ namespace MyDuneMusic.Tests
         }
     }
 
+    /// <summary>
+    /// The tests' data folder and the library they build through BaseDeDonnees' own calls.
+    /// </summary>
     static class Bibliotheque
     {
         public static readonly string Dossier = Path.Combine(Path.GetTempPath(), "MyDuneMusicTests-" + Guid.NewGuid().ToString("N"));

@@ -16,7 +16,7 @@ namespace MyDuneMusic.Tests
         public void SelectingANodeShowsItsPanelOrPreview()
         {
             StandIn.Start();
-            Info.Track track = Ajoute("Northwind Brass", "Open Roads", "Milestone", "Brass Band");
+            Ajoute("Northwind Brass", "Open Roads", "Milestone", "Brass Band");
             using (FrmMain frm = Ouvre())
             {
                 TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");
@@ -73,7 +73,7 @@ namespace MyDuneMusic.Tests
         [Fact]
         public void AGenreJobOnAnEmptyGenreChangesNothing()
         {
-            Info.Track track = Ajoute("Artist Ska", "Album Ska", "Song Ska", "Ska");
+            Ajoute("Artist Ska", "Album Ska", "Song Ska", "Ska");
             using (FrmMain frm = Ouvre())
             {
                 TreeView tree = Bibliotheque.Control<TreeView>(frm, "treeViewInfo");

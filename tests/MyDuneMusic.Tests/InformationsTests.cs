@@ -24,7 +24,7 @@ namespace MyDuneMusic.Tests
             // Last.fm's sizes, largest first
             Assert.Equal("http://images.example/300x300/copper-lanterns.jpg", artist.image[0]);
             Assert.Equal(new[] { "htbackdrops:5101.jpg", "htbackdrops:5102.jpg" }, artist.wallpaper);
-            string picture = Download.DownloadImage((object)artist, artist.Name);
+            string picture = Download.DownloadImage(artist, artist.Name);
             Assert.Equal(Init.FolderCacheArtist + "\\" + artist.mbid + ".jpg", picture);
             Assert.True(Fichiers.Exists2(picture));
         }
@@ -41,7 +41,7 @@ namespace MyDuneMusic.Tests
             Assert.Equal(new[] { "Before Dawn", "Streetlight Waltz" }, album.Track.Select(t => t.Title));
             Assert.Equal(new[] { 1, 2 }, album.Track.Select(t => t.Track_Position));
             Assert.Equal("Mira Solenne", album.Track[0].artist[0].Name);
-            string cover = Download.DownloadImage((object)album, album.Title);
+            string cover = Download.DownloadImage(album, album.Title);
             Assert.Equal(Init.FolderCacheAlbum + "\\" + album.mbid + ".jpg", cover);
             Assert.True(Fichiers.Exists2(cover));
         }
